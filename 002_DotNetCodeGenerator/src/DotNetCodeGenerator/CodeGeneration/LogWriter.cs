@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Resources;
+using System.IO;
+
+namespace DotNetCodeGenerator.CodeGeneration
+{
+    class LogWriter
+    {
+        public static void WriteException(Exception ex)
+        {
+            string Filepath = System.Environment.GetEnvironmentVariable("temp") + @"\DNCG_Log.log";
+            string Content =
+                string.Format("Exception : \"{0}\" , \n in \"{1}\" , \n Stack Trace \"{2}\"",
+                            ex.Message,
+                            ex.Source,
+                            ex.StackTrace);
+            WriteLog(Content);
+        }
+
+        public static void WriteLog(string text)
+        {
+            string path = System.Environment.GetEnvironmentVariable("temp") + @"\DNCG_Log.log";
+            try
+            {
+                // The directory is created only when the path holds a backslash, since the
+                // directory name is cut at the last one.
+                if (path.IndexOf(@"\") > -1)
+                {
+                    string dir = path.Substring(0, path.LastIndexOf(@"\"));
+                    if (!Directory.Exists(dir))
+                    {
+                        Directory.CreateDirectory(dir);
+                    }
+                }
+                using (FileStream f = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+                {
+                    StreamWriter m = new StreamWriter(f);
+                    // OpenOrCreate starts at offset 0, so seeking to the end makes each entry
+                    // append instead of overwriting earlier ones.
+                    m.BaseStream.Seek(0, SeekOrigin.End);
+                    m.Write("======" + DateTime.Now.ToShortDateString() + "======\n" + text + "\r\n");
+                    m.Flush();
+                    m.Close();
+                }
+            }
+            catch { }
+        }
+    }
+}
