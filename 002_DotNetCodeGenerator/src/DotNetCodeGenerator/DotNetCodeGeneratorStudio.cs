@@ -1168,6 +1168,11 @@ namespace DotNetCodeGenerator
 
 		private void DotNetCodeGeneratorStudio_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			// Application.Exit below closes this form again; Mono does not stop that from recurring.
+			if (e.CloseReason == CloseReason.ApplicationExitCall)
+			{
+				return;
+			}
 			base.OnClosing(e);
 
 			try

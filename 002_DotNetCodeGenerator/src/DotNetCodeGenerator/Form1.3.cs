@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using Storer.Exception;
 using System.IO;
 using Storer.Utilities;
 

@@ -6,8 +6,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.IO;
-using NETXP.Controls.Docking;
-using NETXP.Controls.Docking.Docking;
 
 namespace DotNetCodeGenerator
 {
@@ -454,15 +452,6 @@ namespace DotNetCodeGenerator
 				}
 			}
 			sw.WriteLine("\t\t}");
-		}
-
-		/// <summary>
-		/// Wraps a value as an N'...' Unicode SQL literal, doubling each single quote so the value
-		/// stays inside the literal; null becomes N''. Example: O'Brien becomes N'O''Brien'.
-		/// </summary>
-		private static string SqlLiteral(string value)
-		{
-			return "N'" + (value ?? string.Empty).Replace("'", "''") + "'";
 		}
 
 		#endregion

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
-using NETXP.Controls;
-using NETXP.Controls.Docking;
 namespace DotNetCodeGenerator
 {
 	public partial class Form1 : System.Windows.Forms.Form

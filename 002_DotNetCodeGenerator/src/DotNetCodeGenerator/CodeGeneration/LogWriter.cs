@@ -7,9 +7,15 @@ namespace DotNetCodeGenerator.CodeGeneration
 {
     class LogWriter
     {
+        // The temp folder, as Windows names it and as Mono finds it.
+        internal static string LogFilePath
+        {
+            get { return Path.GetTempPath().TrimEnd('\\', '/') + @"\DNCG_Log.log"; }
+        }
+
         public static void WriteException(Exception ex)
         {
-            string Filepath = System.Environment.GetEnvironmentVariable("temp") + @"\DNCG_Log.log";
+            string Filepath = LogFilePath;
             string Content =
                 string.Format("Exception : \"{0}\" , \n in \"{1}\" , \n Stack Trace \"{2}\"",
                             ex.Message,
@@ -20,7 +26,7 @@ namespace DotNetCodeGenerator.CodeGeneration
 
         public static void WriteLog(string text)
         {
-            string path = System.Environment.GetEnvironmentVariable("temp") + @"\DNCG_Log.log";
+            string path = LogFilePath;
             try
             {
                 // The directory is created only when the path holds a backslash, since the

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using DotNetCodeGenerator;
+using Xunit;
+
+namespace Tests.Wizard
+{
+	// The wizard changes the working folder (GenerateGUIBase reads it), so its tests run alone.
+	[CollectionDefinition("Wizard", DisableParallelization = true)]
+	public class WizardCollection { }
+
+	/// <summary>
+	/// Drives the wizard's main form against the SQL Server stand-in on port 1433, on a database
+	/// with three related tables: tblOrder refers to tblCustomer, tblOrderItem to tblOrder.
+	/// </summary>
+	[Collection("Wizard")]
+	public class WizardTests
+	{
+		const string Db = "WizardShop";
+		static readonly string[] Tables = { "tblCustomer", "tblOrder", "tblOrderItem" };
+		static bool created;
+
+		static string ConnStr(string db)
+		{
+			return "user id=sa;data source=" + Environment.MachineName + ";initial catalog=" + db;
+		}
+
+		static void Sql(string db, string text)
+		{
+			using (SqlConnection cn = new SqlConnection(ConnStr(db)))
+			{
+				cn.Open();
+				new SqlCommand(text, cn).ExecuteNonQuery();
+			}
+		}
+
+		/// <summary>Creates the database once per run, without the wizard's procedures.</summary>
+		static void CreateDatabase()
+		{
+			if (created)
+				return;
+			try { Sql("master", "DROP DATABASE " + Db); } catch (SqlException) { }
+			Sql("master", "CREATE DATABASE " + Db);
+			Sql(Db, "CREATE TABLE tblCustomer (CustomerId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_tblCustomer PRIMARY KEY, Name nvarchar(50) NOT NULL, City nvarchar(50) NULL)");
+			Sql(Db, "CREATE TABLE tblOrder (OrderId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_tblOrder PRIMARY KEY, CustomerId int NOT NULL CONSTRAINT FK_tblOrder_tblCustomer REFERENCES tblCustomer(CustomerId), OrderDate datetime NOT NULL)");
+			Sql(Db, "CREATE TABLE tblOrderItem (ItemId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_tblOrderItem PRIMARY KEY, OrderId int NOT NULL CONSTRAINT FK_tblOrderItem_tblOrder REFERENCES tblOrder(OrderId), Product nvarchar(50) NOT NULL, Quantity int NOT NULL)");
+			created = true;
+		}
+
+		/// <summary>
+		/// Starts the wizard as its Main does (Load lists the databases), picks the test database
+		/// and language, leaves only the given options checked and runs body on the UI thread,
+		/// from the wizard's bin folder. Every dialog that opens meanwhile is handed to onDialog
+		/// (or closed) and its title returned, so that no test waits on a modal dialog.
+		/// </summary>
+		static List<string> Run(string language, Func<Form1, CheckBox[]> options, Action<Form1, string> body, Func<Form, bool> onDialog = null)
+		{
+			CreateDatabase();
+			List<string> dialogs = new List<string>();
+			Exception error = null;
+			string output = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N"));
+			string cwd = Environment.CurrentDirectory;
+			Thread ui = new Thread(() =>
+			{
+				System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer();
+				try
+				{
+					Environment.CurrentDirectory = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_DotNetCodeGenerator/Wizard/bin/Debug"));
+					using (Form1 form = new Form1())
+					{
+						watcher.Interval = 100;
+						watcher.Tick += delegate
+						{
+							foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+							{
+								if (f.Modal)
+								{
+									dialogs.Add(f.GetType().Name + ": " + f.Text);
+									if (onDialog == null || !onDialog(f))
+										f.Close();
+								}
+							}
+						};
+						watcher.Start();
+						form.Show();
+						form.cbodatabase.SelectedIndex = form.cbodatabase.FindStringExact(Db);
+						form.cbolanguage.Text = language;
+						form.txtprojectname.Text = "Shop";
+						form.txtpath.Text = output;
+						foreach (CheckBox c in new CheckBox[] { form.chkdbhelper, form.chkdata, form.chkinterface, form.chkprocedures, form.chkgui, form.chkMasterDetailGUI })
+							c.Checked = false;
+						foreach (CheckBox c in options(form))
+							c.Checked = true;
+						body(form, output);
+					}
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+				finally
+				{
+					watcher.Dispose();
+					Environment.CurrentDirectory = cwd;
+				}
+			});
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			ui.Join();
+			if (error != null)
+				ExceptionDispatchInfo.Capture(error).Throw();
+			return dialogs;
+		}
+
+		/// <summary>Moves to the tables step, selects the tables and clicks Generate on the last step.</summary>
+		static void Generate(Form1 form, params string[] tables)
+		{
+			form.btnnext.PerformClick();
+			foreach (string table in tables)
+			{
+				form.lstTables.ClearSelected();
+				form.lstTables.SelectedItem = table;
+				form.btnadd.PerformClick();
+			}
+			form.btnnext.PerformClick();
+			form.btnnext.PerformClick();
+			form.btngenerate.PerformClick();
+		}
+
+		static string Read(string folder, string file)
+		{
+			return File.ReadAllText(Path.Combine(folder, file));
+		}
+
+		const string Done = "MessageBoxForm: Code Generation Wizard";
+
+		[Theory]
+		[InlineData("CSharp", "cls_dtblOrder.cs", "public int OrderId")]
+		[InlineData("VB", "cls_dtblOrder.vb", "Public Property OrderId() AS Integer")]
+		public void DataClassesHoldAFieldAndAPropertyPerColumn(string language, string file, string property)
+		{
+			string text = null;
+			List<string> dialogs = Run(language, f => new[] { f.chkdata }, (f, dir) =>
+			{
+				Generate(f, "tblOrder");
+				text = Read(dir, "DataClasses/" + file);
+			});
+			Assert.Equal(new[] { Done }, dialogs);
+			Assert.Contains(property, text);
+			Assert.Contains("mOrderDate", text);
+			Assert.Contains("CustomerId", text);
+		}
+
+		[Theory]
+		[InlineData("CSharp", "cls_itblOrder.cs", "public bool AddtblOrder(cls_dtblOrder pData)", "Parameters.AddWithValue(\"@CustomerId\" , mData.CustomerId);")]
+		[InlineData("VB", "cls_itblOrder.vb", "Public Function AddtblOrder( ByVal pData AS  cls_dtblOrder  ) AS Boolean", "Parameters.Add(\"@CustomerId\" , mData.CustomerId)")]
+		public void InterfaceClassesCallTheTablesProcedures(string language, string file, string add, string parameter)
+		{
+			string text = null;
+			List<string> dialogs = Run(language, f => new[] { f.chkinterface }, (f, dir) =>
+			{
+				Generate(f, "tblOrder");
+				text = Read(dir, "Interface/" + file);
+			});
+			Assert.Equal(new[] { Done }, dialogs);
+			Assert.Contains(add, text);
+			Assert.Contains(parameter, text);
+			Assert.Contains("\"deletetblOrder\"", text);
+			Assert.Contains("GettblOrderThroughQuery(", text);
+		}
+
+		[Theory]
+		[InlineData("CSharp")]
+		[InlineData("VB")]
+		public void GuiFormsComeWithTheirBaseFormsAndValidationControls(string language)
+		{
+			string entry = null, grid = null;
+			string[] bases = null;
+			List<string> dialogs = Run(language, f => new[] { f.chkgui }, (f, dir) =>
+			{
+				Generate(f, "tblOrder");
+				entry = Read(dir, "GUI/frmOrder.cs");
+				grid = Read(dir, "GUI/frmOrderGrid.cs");
+				bases = new[] { Read(dir, "GUI/GUIBase/frmEntryBase.cs"), Read(dir, "GUI/GUIBase/frmGridBase.cs"), Read(dir, "Validation Controls/README.txt") };
+			});
+			Assert.Equal(new[] { Done }, dialogs);
+			Assert.Contains("public class frmOrder : Shop.GUI.GUIBase.frmEntryBase", entry);
+			Assert.Contains("cboCustomerId.DataSource = dttblCustomer;", entry);
+			Assert.Contains("public class frmOrderGrid : Shop.GUI.GUIBase.frmGridBase", grid);
+			Assert.Contains("public class frmEntryBase", bases[0]);
+			Assert.Contains("public class frmGridBase", bases[1]);
+			Assert.Contains("Validate.Validation_Controls", bases[2]);
+		}
+
+		[Theory]
+		[InlineData("CSharp", ".cs")]
+		[InlineData("VB", ".vb")]
+		public void HelperClassesConnectToTheChosenDatabase(string language, string ext)
+		{
+			string dbop = null, util = null;
+			List<string> dialogs = Run(language, f => new[] { f.chkdbhelper }, (f, dir) =>
+			{
+				Generate(f, "tblOrder");
+				dbop = Read(dir, "Utility/dboperation" + ext);
+				util = Read(dir, "Utility/BLUtil" + ext);
+			});
+			// With no per-table option checked the wizard says so after the first table.
+			Assert.Equal(new[] { "MessageBoxForm: ", Done }, dialogs);
+			Assert.Contains("initial catalog=" + Db + "\"", dbop);
+			Assert.Contains("filldata()", dbop);
+			Assert.Contains("SetTableStyle", util);
+		}
+
+		static bool Exists(Form1 f, string procedure)
+		{
+			return f.IsProcedureExist(new dboperation(f.constr), procedure);
+		}
+
+		[Fact]
+		public void ProceduresAreCreatedThenAlteredOnTheNextRun()
+		{
+			List<string> missing = new List<string>();
+			List<string> dialogs = Run("CSharp", f => new[] { f.chkprocedures }, (f, dir) =>
+			{
+				Generate(f, Tables);
+				f.btngenerate.PerformClick();
+				foreach (string table in Tables)
+					foreach (string kind in new[] { "add", "update", "delete", "get" })
+						if (!Exists(f, kind + table))
+							missing.Add(kind + table);
+			});
+			Assert.Equal(new[] { Done, Done }, dialogs);
+			Assert.Empty(missing);
+		}
+
+		[Fact]
+		public void MasterDetailPairGetsClassesProceduresAndForms()
+		{
+			string data = null, iface = null, grid = null, entry = null;
+			bool[] procedures = null;
+			List<string> dialogs = Run("CSharp", f => new[] { f.chkdbhelper, f.chkdata, f.chkinterface, f.chkprocedures, f.chkMasterDetailGUI }, (f, dir) =>
+			{
+				f.btnnext.PerformClick();
+				f.Addmasterdetail.PerformClick();
+				f.btnnext.PerformClick();
+				f.btnnext.PerformClick();
+				f.btngenerate.PerformClick();
+				data = Read(dir, "DataClasses/cls_dtblOrder.cs") + Read(dir, "DataClasses/cls_dtblOrderItem.cs");
+				iface = Read(dir, "Interface/cls_itblOrder.cs");
+				grid = Read(dir, "GUI/frmtblOrderGrid.cs");
+				entry = Read(dir, "GUI/frmtblOrder.cs");
+				procedures = new[] { Exists(f, "addtblOrder"), Exists(f, "updatetblOrder"), Exists(f, "deletetblOrder"), Exists(f, "deletetblOrderItem") };
+			}, d =>
+			{
+				frmMasterDetail md = d as frmMasterDetail;
+				if (md == null)
+					return false;
+				md.cbomaster.SelectedItem = "tblOrder";
+				md.cbodetail.SelectedItem = "tblOrderItem";
+				md.btnadd.PerformClick();
+				md.btnok.PerformClick();
+				return true;
+			});
+			Assert.Equal(new[] { "frmMasterDetail: Master Detail Tables", Done }, dialogs);
+			Assert.Contains("public string Detail", data);
+			Assert.Contains("public class cls_dtblOrderItem", data);
+			Assert.Contains("Parameters.AddWithValue(\"@tblOrderItem\" , mData.Detail);", iface);
+			Assert.Contains("BindToGrid(int.Parse(m_Id));", grid);
+			Assert.Contains("dobj.Detail = dstemp.GetXml();", entry);
+			Assert.Equal(new[] { true, true, true, true }, procedures);
+		}
+
+		[Fact]
+		public void FailingCommandOpensTheQueryBatchWithItsText()
+		{
+			string query = null;
+			List<string> dialogs = Run("CSharp", f => new[] { f.chkprocedures }, (f, dir) =>
+			{
+				// Tables listed from the test database, then generated against master.
+				f.btnnext.PerformClick();
+				f.lstTables.SelectedItem = "tblCustomer";
+				f.btnadd.PerformClick();
+				f.btnback.PerformClick();
+				f.cbodatabase.SelectedIndex = f.cbodatabase.FindStringExact("master");
+				f.tabControl1.SelectedIndex = 3;
+				f.btngenerate.PerformClick();
+			}, d =>
+			{
+				frmQueryBatch batch = d as frmQueryBatch;
+				if (batch != null)
+					query = batch.txtquery.Text;
+				return false;
+			});
+			Assert.Equal(new[] { "MessageBoxForm: ", "frmQueryBatch: Query Batch" }, dialogs);
+			Assert.Equal(" exec sp_Columns N'tblCustomer'", query);
+		}
+	}
+}
