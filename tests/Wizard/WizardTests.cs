@@ -108,6 +108,8 @@ namespace Tests.Wizard
 				{
 					watcher.Dispose();
 					Environment.CurrentDirectory = cwd;
+					if (Directory.Exists(output))
+						Directory.Delete(output, true);
 				}
 			});
 			ui.SetApartmentState(ApartmentState.STA);

@@ -1579,9 +1579,7 @@ namespace DotNetCodeGenerator
 			{
 				return;
 			}
-            FolderBrowserDialog _dlgFolderBrowser = new FolderBrowserDialog();
             DialogResult _dlgRes = dlgSaveASPX.ShowDialog();
-            _dlgFolderBrowser.ShowDialog(this);
 
 			if (_dlgRes == DialogResult.Cancel)
 			{
@@ -1676,6 +1674,7 @@ namespace DotNetCodeGenerator
 				}
 				catch (Exception ex)
 				{
+					LogWriter.WriteException(ex);
 					MessageBox.Show("Failed To Save GUI Files : " + ex, "Saving Result", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}

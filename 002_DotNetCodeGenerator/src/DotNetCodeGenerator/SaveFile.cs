@@ -21,7 +21,7 @@ namespace DotNetCodeGenerator
 
                 return true;
             }
-            catch (Exception) { }
+            catch (Exception ex) { CodeGeneration.LogWriter.WriteException(ex); }
 
             return false;
         }
@@ -46,9 +46,9 @@ namespace DotNetCodeGenerator
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                CodeGeneration.LogWriter.WriteException(ex);
             }
 
             return false;
@@ -70,6 +70,8 @@ namespace DotNetCodeGenerator
             System.CodeDom.Compiler.CompilerResults results = comp.CompileAssemblyFromSource(options, Code);
 
             // Compile errors do not throw, so only the count decides the result.
+            foreach (System.CodeDom.Compiler.CompilerError error in results.Errors)
+                CodeGeneration.LogWriter.WriteLog(error.ToString());
             return results.Errors.Count == 0;
         }
     }

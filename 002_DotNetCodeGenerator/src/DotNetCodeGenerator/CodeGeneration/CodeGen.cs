@@ -205,14 +205,14 @@ namespace DotNetCodeGenerator.CodeGeneration
             {
                 _autoNumberMember = "ref IDbDataParameter AutoNumberParam";
                 // The generated Save passes _autoNumberParam by ref so GetSaveParams can hand back
-                // the InputOutput parameter. After Execute, its Value holds the database-assigned
+                // the InputOutput parameter. After the call, its Value holds the database-assigned
                 // number.
-                _sqlParams = "\r\n\t\t\t\tIDbDataParameter _autoNumberParam = null;\t\r\n\t\t\t\t_cmd.Parameters.AddRange(GetSaveParams(ref _autoNumberParam));";
+                _sqlParams = "\r\n\t\t\t\tIDbDataParameter _autoNumberParam = null;\t\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, _spName, GetSaveParams(ref _autoNumberParam));";
                 _assignAutoNumber =
 string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (({1})_autoNumberParam.Value);", _autoIncKey.Name, _autoIncKey.NetDataType);
             }
             else
-                _sqlParams = "\r\n\t\t\t\t_cmd.Parameters.AddRange(GetSaveParams());";
+                _sqlParams = "\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, _spName, GetSaveParams());";
 
             string _save = "";
 
@@ -237,18 +237,10 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 			try
 			{{	
 				
-				DbCommand _cmd		= new DbCommand(Database.DBObject);
-				_cmd.CommandText	= ""{3}{0}_save"";				
-				_cmd.CommandType	= CommandType.StoredProcedure;
+				string _spName = ""{3}{0}_save"";
 
 				
                 {1}
-
-				if(null != MainTransaction)
-				{{
-					_cmd.Transaction = MainTransaction;
-				}}
-				_cmd.Execute();
 
                 {2}
 				
@@ -1319,11 +1311,13 @@ ControlName, GetPascalName(_tableName), ColumnName);
                 { 
                     "System.dll",
                     "System.Data.dll",
-                    "System.XML.dll",
+                    "System.Xml.dll",
                     "DAL.dll"
                 };
 
                 bool _return;
+                // The compiler finds the "DAL.dll" referenced above in the current folder.
+                this.SaveDAL(Environment.CurrentDirectory, false, true, true);
                 // When a sibling bin folder exists the library is written there; otherwise it goes
                 // next to the BOL sources.
                 if (Directory.Exists(FilePath.Replace(@"App_Code\BOL\", @"bin\")))
@@ -1372,7 +1366,7 @@ ControlName, GetPascalName(_tableName), ColumnName);
                     "System.dll",
                     "System.Data.dll",
                     "System.Data.OracleClient.dll",
-                    "System.XML.dll",
+                    "System.Xml.dll",
                     "System.Web.dll",
                     "System.Configuration.dll",
                 };

@@ -29,8 +29,6 @@ namespace DotNetCodeGenerator.CodeGeneration
             SchemaExtractor Extractor = DBDriver.Extractor;
 
             SqlCommand cmd = new SqlCommand();
-            cmd.Connection = (SqlConnection)DBDriver.CreateConnection();
-            cmd.Connection.Open();
             ColumnInfo[] Columns = Extractor.GetColumns(TableName);
 
             ColumnInfo[] Keys;
@@ -396,6 +394,9 @@ namespace DotNetCodeGenerator.CodeGeneration
 
             try
             {
+                // Another provider's connection is no SqlConnection: that failure is logged too.
+                cmd.Connection = (SqlConnection)DBDriver.CreateConnection();
+                cmd.Connection.Open();
 
                 // Splitting on ';' sends each batch separately. CREATE PROCEDURE must be the first
                 // statement in its batch, so the helper procedure is created alone, and its body
@@ -449,7 +450,8 @@ namespace DotNetCodeGenerator.CodeGeneration
             }
             catch (Exception ex)
             {
-                cmd.Connection.Close();
+                if (cmd.Connection != null)
+                    cmd.Connection.Close();
                 LogWriter.WriteException(ex);
                 return false;
             }
