@@ -2,17 +2,34 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using DotNetCodeGenerator.CodeGeneration;
+using DotNetCodeGenerator.CodeGeneration.ControlGen;
 using DotNetCodeGenerator.Database;
 using Xunit;
 
 namespace Tests.Studio
 {
-    public class GenerateTests
+    /// <summary>
+    /// A database of its own on the SQL Server stand-in: dcg_item (identity key) and dcg_note (no keys).
+    /// </summary>
+    public class GenerateDatabase : IDisposable
     {
-        private const string MsSqlLocation = "provider=mssql;server=localhost;user id=sa;password=dcg;database=";
+        private const string Location = "provider=mssql;server=localhost;user id=sa;password=dcg;database=";
+        private readonly string _name = "dcg_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        public readonly Driver Driver;
 
-        private static void Run(Driver driver, params string[] statements)
+        public GenerateDatabase()
+        {
+            Run(DriverFactory.GetDriver(Location + "master"), "CREATE DATABASE " + _name);
+            Driver = DriverFactory.GetDriver(Location + _name);
+            Run(Driver,
+                "CREATE TABLE dcg_item (ItemID int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(50) NOT NULL, Price decimal(10,2))",
+                "CREATE TABLE dcg_note (Body nvarchar(200), Created datetime)");
+        }
+
+        public static void Run(Driver driver, params string[] statements)
         {
             using (IDbConnection connection = driver.CreateConnection())
             {
@@ -26,69 +43,192 @@ namespace Tests.Studio
             }
         }
 
-        [Fact]
-        public void Explore()
+        public void Dispose()
         {
-            string database = "dcg_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Driver master = DriverFactory.GetDriver(MsSqlLocation + "master");
-            Run(master, "CREATE DATABASE " + database);
-            Driver driver = DriverFactory.GetDriver(MsSqlLocation + database);
-            Run(driver,
-                "CREATE TABLE dcg_item (ItemID int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(50) NOT NULL, Price decimal(10,2))",
-                "CREATE TABLE dcg_note (Body nvarchar(200), Created datetime)");
-            string root = "/tmp/gen7/" + database + "\\";
-            CodeGen gen = new CodeGen(driver);
-            gen.SPPrefix = "pro_";
-            gen.DALNameSpace = "BOL";
-            gen.TableName = "dcg_item";
-            gen.AutoIncColumn = "ItemID";
-            Console.WriteLine("BOLcs " + gen.SaveBOL(root, false, false));
-            Console.WriteLine("BOLvb " + gen.SaveBOL(root, true, false));
-            Console.WriteLine("DALcs " + gen.SaveDAL(root, false, false, false));
-            Console.WriteLine("DALdll " + gen.SaveDAL(root, false, true, false));
-            Console.WriteLine("BOLdll " + gen.SaveBOL(root, false, true));
-            Console.WriteLine("SP " + gen.SaveSP());
-            Console.WriteLine("SP2 " + gen.SaveSP());
-            gen.TableName = "dcg_note";
-            gen.AutoIncColumn = "";
-            Console.WriteLine("BOLcs " + gen.SaveBOL(root, false, false));
-            Console.WriteLine("SP " + gen.SaveSP());
-            Console.WriteLine("BOLdll-nokey " + gen.SaveBOL(root, false, true));
-            gen.GenerateSaveNotInsertUpdate = true;
-            Console.WriteLine("BOLdll-nokey-save " + gen.SaveBOL(root, false, true));
-            gen.TableName = "dcg_item";
-            gen.AutoIncColumn = "ItemID";
-            Console.WriteLine("SPsave " + gen.SaveSP());
-            Console.WriteLine("BOLdll-save " + gen.SaveBOL(root, false, true));
-            Console.WriteLine(Environment.CurrentDirectory);
-            gen.GenerateSaveNotInsertUpdate = false;
-            Console.WriteLine("SPins " + gen.SaveSP());
-            using (SqlConnection c = (SqlConnection)driver.CreateConnection())
+            SqlConnection.ClearAllPools();
+            Run(DriverFactory.GetDriver(Location + "master"), "DROP DATABASE " + _name);
+        }
+    }
+
+    public class GenerateTests : IClassFixture<GenerateDatabase>, IDisposable
+    {
+        private readonly Driver _driver;
+        // the Studio hands CodeGen the chosen folder with a backslash at its end
+        private readonly string _root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "\\";
+
+        public GenerateTests(GenerateDatabase database)
+        {
+            _driver = database.Driver;
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_root))
             {
-                c.Open();
-                foreach (string sp in new[]{"pro_dcg_item_insert","pro_dcg_item_insert"}) {
-                SqlCommand cmd = new SqlCommand(sp, c);
-                cmd.CommandType = CommandType.StoredProcedure;
-                SqlParameter p = cmd.Parameters.AddWithValue("@pItemID", 0); p.Direction = ParameterDirection.InputOutput;
-                cmd.Parameters.AddWithValue("@pName", "n1");
-                cmd.Parameters.AddWithValue("@pPrice", 2.5m);
-                try { cmd.ExecuteNonQuery(); Console.WriteLine("ins id " + p.Value); } catch (Exception e) { Console.WriteLine("INSERR " + e.Message); }
-                }
-                SqlCommand q = new SqlCommand("select name from sysobjects where xtype='P' order by name", c);
-                using (var r = q.ExecuteReader()) while (r.Read()) Console.WriteLine("PROC " + r[0]);
-                q = new SqlCommand("select * from AppIdentity", c);
-                using (var r = q.ExecuteReader()) while (r.Read()) Console.WriteLine("APPID " + r[0] + " " + r[3]);
-                q = new SqlCommand("select ItemID, Name from dcg_item", c);
-                using (var r = q.ExecuteReader()) while (r.Read()) Console.WriteLine("ROW " + r[0] + " " + r[1]);
-                SqlCommand u = new SqlCommand("pro_dcg_item_update", c); u.CommandType = CommandType.StoredProcedure;
-                u.Parameters.AddWithValue("@pItemID", 1); u.Parameters.AddWithValue("@pName", "n2"); u.Parameters.AddWithValue("@pPrice", 3m);
-                try { u.ExecuteNonQuery(); } catch (Exception e) { Console.WriteLine("UPDERR " + e.Message); }
-                SqlCommand d = new SqlCommand("pro_dcg_item_delete", c); d.CommandType = CommandType.StoredProcedure;
-                d.Parameters.AddWithValue("@pItemID", 2);
-                try { d.ExecuteNonQuery(); } catch (Exception e) { Console.WriteLine("DELERR " + e.Message); }
-                q = new SqlCommand("select ItemID, Name from dcg_item", c);
-                using (var r = q.ExecuteReader()) while (r.Read()) Console.WriteLine("ROW2 " + r[0] + " " + r[1]);
+                Directory.Delete(_root, true);
             }
+        }
+
+        // as StartGeneration sets it up for one table
+        private CodeGen Generator(string table, string autoIncColumn, bool saveMethods)
+        {
+            CodeGen generator = new CodeGen(_driver);
+            generator.SPPrefix = "pro_";
+            generator.GenerateSaveNotInsertUpdate = saveMethods;
+            generator.DALNameSpace = "Shop";
+            generator.TableName = table;
+            generator.AutoIncColumn = autoIncColumn;
+            return generator;
+        }
+
+        [Fact]
+        public void BolOfIdentityKeyTableInsertsUpdatesAndDeletesThroughItsProcedures()
+        {
+            Assert.True(Generator("dcg_item", "ItemID", false).SaveBOL(_root, false, false));
+
+            string bol = File.ReadAllText(_root + "App_Code\\BOL\\dcg_item.cs");
+            Assert.Contains("namespace Shop", bol);
+            Assert.Contains("_dal.SP_ExecuteNonQuery(MainTransaction, \"pro_dcg_item_insert\", GetInsertParams(ref _autoNumberParam));", bol);
+            Assert.Contains("AutoNumberParam = _dal.GetDBParameter(\"@pItemID\", _itemID);", bol);
+            Assert.Contains("AutoNumberParam.Direction = ParameterDirection.InputOutput;", bol);
+            Assert.Contains("ItemID = ((int)_autoNumberParam.Value);", bol);
+            Assert.Contains("\"pro_dcg_item_update\", GetUpdateParams()", bol);
+            Assert.Contains("\"pro_dcg_item_delete\", GetDeleteParams()", bol);
+            Assert.Contains("_filter.Add(dcg_item.cItemID , Operator.Equal , this.ItemID);", bol);
+            Assert.Contains("public static dcg_item CreateInstance(int ItemID)", bol);
+        }
+
+        [Fact]
+        public void BolOfTableWithoutKeysOnlyInserts()
+        {
+            Assert.True(Generator("dcg_note", "", false).SaveBOL(_root, false, false));
+
+            string bol = File.ReadAllText(_root + "App_Code\\BOL\\dcg_note.cs");
+            Assert.Contains("_dal.SP_ExecuteNonQuery(MainTransaction, \"pro_dcg_note_insert\", GetInsertParams());", bol);
+            Assert.Contains("_sqlParams[1] = _dal.GetDBParameter(\"@pCreated\", _created);", bol);
+            Assert.DoesNotContain("public void Update(", bol);
+            Assert.DoesNotContain("public void Delete(", bol);
+            Assert.DoesNotContain("public void Save(", bol);
+        }
+
+        [Fact]
+        public void DalFilesAndDllAndTheBolDllThatReferencesIt()
+        {
+            // a new solution's folder: the DLLs go to its bin folder
+            Directory.CreateDirectory(_root + "bin");
+            CodeGen generator = Generator("dcg_item", "ItemID", true);
+
+            Assert.True(generator.SaveDAL(_root, false, false, false));
+            Assert.Contains("public class DAL", File.ReadAllText(_root + "App_Code\\DAL\\DAL.cs"));
+            Assert.Contains("public class DataProvider", File.ReadAllText(_root + "App_Code\\DAL\\DataProvider.cs"));
+            Assert.Contains("public class Filter", File.ReadAllText(_root + "App_Code\\DAL\\DALUtil.cs"));
+
+            Assert.True(generator.SaveDAL(_root, false, true, false));
+            Assembly dal = Assembly.Load(File.ReadAllBytes(_root + "bin\\DAL.dll"));
+            Assert.NotNull(dal.GetType("BelleTix.DAL"));
+
+            // the BOL with Save methods, as the trial compiles it
+            Assert.True(generator.SaveBOL(_root, false, true));
+            Assembly bol = Assembly.Load(File.ReadAllBytes(_root + "bin\\dcg_item_BOL.dll"));
+            Assert.NotNull(bol.GetType("Shop.dcg_item"));
+            Assert.Contains("DAL", bol.GetReferencedAssemblies().Select(a => a.Name));
+        }
+
+        private string[] Procedures()
+        {
+            using (IDbConnection connection = _driver.CreateConnection())
+            {
+                connection.Open();
+                IDbCommand command = connection.CreateCommand();
+                command.CommandText = "SELECT name FROM sysobjects WHERE xtype = 'P' ORDER BY name";
+                using (IDataReader reader = command.ExecuteReader())
+                {
+                    DataTable table = new DataTable();
+                    table.Load(reader);
+                    return table.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+                }
+            }
+        }
+
+        [Fact]
+        public void ProceduresAreCreatedAndMadeAgainOnTheNextRun()
+        {
+            Assert.True(Generator("dcg_item", "ItemID", false).SaveSP());
+            Assert.True(Generator("dcg_item", "ItemID", false).SaveSP());
+            Assert.Equal(new[] { "pro_GetNextID", "pro_dcg_item_delete", "pro_dcg_item_insert", "pro_dcg_item_update" },
+                Procedures().OrderBy(n => n, StringComparer.Ordinal));
+
+            // the insert takes its key from pro_GetNextID and hands it back
+            using (SqlConnection connection = (SqlConnection)_driver.CreateConnection())
+            {
+                connection.Open();
+                SqlCommand insert = new SqlCommand("pro_dcg_item_insert", connection);
+                insert.CommandType = CommandType.StoredProcedure;
+                SqlParameter id = insert.Parameters.AddWithValue("@pItemID", 0);
+                id.Direction = ParameterDirection.InputOutput;
+                insert.Parameters.AddWithValue("@pName", "Pen");
+                insert.Parameters.AddWithValue("@pPrice", 2.5m);
+                insert.ExecuteNonQuery();
+                Assert.Equal(1, id.Value);
+            }
+
+            Assert.True(Generator("dcg_item", "ItemID", true).SaveSP());
+            Assert.Equal(new[] { "pro_GetNextID", "pro_dcg_item_delete", "pro_dcg_item_save" },
+                Procedures().OrderBy(n => n, StringComparer.Ordinal));
+        }
+
+        [Fact]
+        public void StoredProceduresOfAnotherProviderFailIntoTheLog()
+        {
+            // .ci/run makes this database and user on the local MariaDB
+            Driver mysql = DriverFactory.GetDriver("provider=mysql;server=localhost;database=dcg_test;user id=dcg;password=dcg");
+            GenerateDatabase.Run(mysql, "CREATE TABLE IF NOT EXISTS dcg_gen_note (Body VARCHAR(40))");
+            CodeGen generator = new CodeGen(mysql);
+            generator.TableName = "dcg_gen_note";
+
+            Assert.False(generator.SaveSP());
+            Assert.Contains("Exception : \"" + new InvalidCastException().Message, File.ReadAllText(LogWriter.LogFilePath));
+        }
+
+        [Fact]
+        public void PageAndUserControlCodeBehindInANewGuiFolder()
+        {
+            ExControl name = new ExControl();
+            name.ControlColumnName = name.ControlName = "Name";
+            name.ControlType = "asp:TextBox";
+            name.ControlPrefix = "txt";
+            ExControl price = new ExControl();
+            price.ControlColumnName = price.ControlName = "Price";
+            price.ControlType = "asp:TextBox";
+            price.ControlPrefix = "txt";
+            ExControl item = new ExControl();
+            item.ControlColumnName = item.ControlName = "ItemID";
+            item.ControlType = "asp:DropDownList";
+            item.ControlPrefix = "ddl";
+            item.ControlMisc = new ExControlMisc[3];
+            string[] misc = { "DataSource", "dcg_item", "DataValueField", "ItemID", "DataTextField", "Name" };
+            for (int i = 0; i < 3; i++)
+            {
+                item.ControlMisc[i] = new ExControlMisc();
+                item.ControlMisc[i].PropName = misc[2 * i];
+                item.ControlMisc[i].ProValue = misc[2 * i + 1];
+            }
+
+            // as Generate on a user control in the GUI explorer: no options dialog, so no namespace set
+            CodeGen generator = new CodeGen(_driver);
+            generator.TableName = "dcg_item";
+            Assert.True(generator.SaveUserControlCodeBehind(_root + "GUI\\", true, new[] { item, name, price }));
+            Assert.True(generator.SaveASPXPageCodeBehind(_root + "GUI\\", false, "Items.aspx", new ExUserControl[0]));
+
+            string uc = File.ReadAllText(_root + "GUI\\dcg_item.ascx.vb");
+            Assert.Contains("using BOL;\n    public partial class _dcg_item : UserControl", uc.Replace("\r\n", "\n"));
+            Assert.Contains("Database.BindLookup(ddlItemID, \"dcg_item\", \"ItemID\" , \"Name\");", uc);
+            Assert.Contains("txtName.Text = _dcg_item.Name;", uc);
+            Assert.Contains("ddlItemID.SelectedValue = _dcg_item.ItemID.ToString();", uc);
+            Assert.Contains("_dcg_item.Price = Convert.ToDecimal(txtPrice.Text);", uc);
+            Assert.Contains("txtPrice.Enabled = Enable;", uc);
+            Assert.Contains("ddlItemID.SelectedIndex = 0;", uc);
+            Assert.Contains("public partial class _Items : Page", File.ReadAllText(_root + "GUI\\Items.aspx.cs"));
         }
     }
 }

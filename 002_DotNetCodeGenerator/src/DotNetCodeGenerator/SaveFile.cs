@@ -15,11 +15,8 @@ namespace DotNetCodeGenerator
                 // kept.
                 VBCode = CodeConverter.SnippetConversion.CS2VB(Code, VBCode);
 
-                using (StreamWriter sw = new StreamWriter(FilePath)) {
-                    sw.Write(VBCode);
-                }
-
-                return true;
+                // Save also makes the folder, as the C# files get it.
+                return Save(VBCode, FilePath);
             }
             catch (Exception ex) { CodeGeneration.LogWriter.WriteException(ex); }
 

@@ -18,7 +18,8 @@ namespace DotNetCodeGenerator.CodeGeneration
 
         private string _tableName = "";
         private string _autoIncColumn = "";
-        private string _dALNameSpace = "";
+        // The options dialog's default, for Generate in the GUI explorer, which shows no dialog.
+        private string _dALNameSpace = "BOL";
         private string _spPrefix = "";
 
         SchemaExtractor _schema;
