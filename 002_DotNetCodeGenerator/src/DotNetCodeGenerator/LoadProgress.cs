@@ -19,15 +19,22 @@ namespace DotNetCodeGenerator
 
 		public static void ShowForm()
 		{
-			LoadProgress form = new LoadProgress();
+			// The window itself lives on the Studio's thread: Mono's WinForms does not bear a second
+			// thread running windows beside the Studio's, nor one aborted in the middle of that.
+			if (Application.OpenForms.Count == 0)
+			{
+				return;
+			}
+			Form owner = Application.OpenForms[0];
+			LoadProgress form = null;
+			owner.BeginInvoke((MethodInvoker)delegate { form = new LoadProgress(); form.Show(owner); });
 			try
 			{
-				// Not modal: a modal window left behind by the abort would keep the Studio disabled.
-				Application.Run(form);
+				System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
 			}
 			finally
 			{
-				form.Dispose();
+				owner.BeginInvoke((MethodInvoker)delegate { form.Dispose(); });
 			}
 		}
 
