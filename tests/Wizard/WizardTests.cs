@@ -219,6 +219,26 @@ namespace Tests.Wizard
 			Assert.Contains("SetTableStyle", util);
 		}
 
+		[Fact]
+		public void AllSelectedTablesMoveEachWay()
+		{
+			string[] moved = null, back = null;
+			Run("CSharp", f => new CheckBox[0], (f, dir) =>
+			{
+				f.btnnext.PerformClick();
+				for (int i = 0; i < f.lstTables.Items.Count; i++)
+					f.lstTables.SetSelected(i, Tables.Contains(f.lstTables.Items[i].ToString()));
+				f.btnadd.PerformClick();
+				moved = f.lstSelectedTables.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+				for (int i = 0; i < f.lstSelectedTables.Items.Count; i++)
+					f.lstSelectedTables.SetSelected(i, true);
+				f.btnremove.PerformClick();
+				back = f.lstTables.Items.Cast<object>().Select(o => o.ToString()).Where(Tables.Contains).ToArray();
+			});
+			Assert.Equal(Tables, moved);
+			Assert.Equal(Tables, back);
+		}
+
 		static bool Exists(Form1 f, string procedure)
 		{
 			return f.IsProcedureExist(new dboperation(f.constr), procedure);

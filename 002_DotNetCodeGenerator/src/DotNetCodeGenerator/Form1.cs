@@ -249,15 +249,15 @@ namespace DotNetCodeGenerator
 		{
 			if(lstTables.SelectedIndex != -1)
 			{
-				// The loop runs one more time than the selection count and always uses
-				// SelectedIndex, which moves to the next selected item after each RemoveAt. When
-				// nothing is left selected, an index of -1 throws.
-				for(int i=0;i<=lstTables.SelectedItems.Count;i++)
+				// The selection is copied first: removing an item changes the list's selection.
+				object[] selected = new object[lstTables.SelectedItems.Count];
+				lstTables.SelectedItems.CopyTo(selected, 0);
+				foreach(object table in selected)
 				{
-					if(lstSelectedTables.Items.Contains(lstTables.Items[lstTables.SelectedIndex])==false)
+					if(lstSelectedTables.Items.Contains(table)==false)
 					{
-						lstSelectedTables.Items.Add(lstTables.Items[lstTables.SelectedIndex]);
-						lstTables.Items.RemoveAt(lstTables.SelectedIndex);
+						lstSelectedTables.Items.Add(table);
+						lstTables.Items.Remove(table);
 						if(lstSelectedTables.Items.Count > 0)
 						{
 							btnremove.Enabled =true;
@@ -283,12 +283,14 @@ namespace DotNetCodeGenerator
 		{
 			if(lstSelectedTables.SelectedIndex != -1)
 			{
-				for(int i=0;i<=lstSelectedTables.SelectedItems.Count;i++)
+				object[] selected = new object[lstSelectedTables.SelectedItems.Count];
+				lstSelectedTables.SelectedItems.CopyTo(selected, 0);
+				foreach(object table in selected)
 				{
-					if(lstTables.Items.Contains(lstSelectedTables.Items[lstSelectedTables.SelectedIndex])==false)
+					if(lstTables.Items.Contains(table)==false)
 					{
-						lstTables.Items.Add(lstSelectedTables.Items[lstSelectedTables.SelectedIndex]);
-						lstSelectedTables.Items.RemoveAt(lstSelectedTables.SelectedIndex);
+						lstTables.Items.Add(table);
+						lstSelectedTables.Items.Remove(table);
 						if(lstTables.Items.Count > 0 && lstSelectedTables.Items.Count==0)
 						{
 							btnremove.Enabled =false;

@@ -23,7 +23,7 @@ namespace DotNetCodeGenerator
 		{
 			lblstatus.Text = message;
 			Show();
-			Refresh();
+			Application.DoEvents();
 		}
 
 		#region Windows Form Designer generated code
