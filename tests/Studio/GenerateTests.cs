@@ -4,15 +4,18 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using DotNetCodeGenerator;
 using DotNetCodeGenerator.CodeGeneration;
 using DotNetCodeGenerator.CodeGeneration.ControlGen;
 using DotNetCodeGenerator.Database;
+using DotNetCodeGenerator.SaveDialogs;
 using Xunit;
 
 namespace Tests.Studio
 {
     /// <summary>
-    /// A database of its own on the SQL Server stand-in: dcg_item (identity key) and dcg_note (no keys).
+    /// A database of its own on the SQL Server stand-in: dcg_item (identity key), dcg_line (identity
+    /// key, ItemID refers to dcg_item) and dcg_note (no keys).
     /// </summary>
     public class GenerateDatabase : IDisposable
     {
@@ -26,6 +29,7 @@ namespace Tests.Studio
             Driver = DriverFactory.GetDriver(Location + _name);
             Run(Driver,
                 "CREATE TABLE dcg_item (ItemID int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(50) NOT NULL, Price decimal(10,2))",
+                "CREATE TABLE dcg_line (LineID int IDENTITY(1,1) PRIMARY KEY, ItemID int REFERENCES dcg_item(ItemID), Quantity int)",
                 "CREATE TABLE dcg_note (Body nvarchar(200), Created datetime)");
         }
 
@@ -229,6 +233,53 @@ namespace Tests.Studio
             Assert.Contains("txtPrice.Enabled = Enable;", uc);
             Assert.Contains("ddlItemID.SelectedIndex = 0;", uc);
             Assert.Contains("public partial class _Items : Page", File.ReadAllText(_root + "GUI\\Items.aspx.cs"));
+        }
+
+        [Fact]
+        public void LookupWithoutExtraPropertiesGetsTheBindTemplate()
+        {
+            // the foreign key's drop-down list as the type map gives it, no extra property set
+            ExControl item = new ExControl();
+            item.ControlColumnName = item.ControlName = "ItemID";
+            item.ControlType = "asp:DropDownList";
+            item.ControlPrefix = "ddl";
+            CodeGen generator = new CodeGen(_driver);
+            generator.TableName = "dcg_line";
+
+            Assert.True(generator.SaveUserControlCodeBehind(_root + "GUI\\", false, new[] { item }));
+            Assert.Contains("//Database.BindLookup(ddlItemID, \"TableName\", \"ID_ColumnName\" , \"Text_ColumnName\");",
+                File.ReadAllText(_root + "GUI\\dcg_line.ascx.cs"));
+        }
+
+        [Fact]
+        public void StudioGivesTheAutoIncrementColumnOnlyToTheTableThatUsesIt()
+        {
+            Project project = new Project();
+            project.DBDriver = _driver;
+            foreach (string name in new[] { "dcg_item", "dcg_line" })
+            {
+                ExTable table = new ExTable();
+                table.TableName = name;
+                table.TableSelected = true;
+                table.UseAutoIncrementColumn = name == "dcg_item";
+                table.AutoIncrementColumn = table.UseAutoIncrementColumn ? "ItemID" : "";
+                project.ExTableGen.SetTable(table);
+            }
+            SaveOptions options = new SaveOptions();
+            options.SaveASPX = false;
+            options.SaveBOL = true;
+
+            using (DotNetCodeGeneratorStudio studio = new DotNetCodeGeneratorStudio(""))
+            {
+                studio.Show();
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                typeof(DotNetCodeGeneratorStudio).GetField("_project", flags).SetValue(studio, project);
+                typeof(DotNetCodeGeneratorStudio).GetMethod("buildTreeView", flags).Invoke(studio, null);
+                typeof(DotNetCodeGeneratorStudio).GetMethod("StartGeneration", flags).Invoke(studio, new object[] { false, _root, options });
+            }
+
+            Assert.Contains("AutoNumberParam = _dal.GetDBParameter(\"@pItemID\"", File.ReadAllText(_root + "App_Code\\BOL\\dcg_item.cs"));
+            Assert.DoesNotContain("AutoNumberParam", File.ReadAllText(_root + "App_Code\\BOL\\dcg_line.cs"));
         }
     }
 }

@@ -1721,6 +1721,10 @@ namespace DotNetCodeGenerator
 				{
 					generator.AutoIncColumn = pdt.AutoIncrementColumn;
 				}
+				else
+				{
+					generator.AutoIncColumn = "";
+				}
 				if (_frmSaveOptions.SaveBOL)
 				{
 					if (!generator.SaveBOL(_savePath, _frmSaveOptions.SaveVB, _frmSaveOptions.SaveBOLDLL))

@@ -1252,7 +1252,7 @@ ControlName, GetPascalName(_tableName), ColumnName);
                 string _dataValueField = "";
                 string _dataTextField = "";
 
-                foreach (ExControlMisc _misc in Control.ControlMisc)
+                foreach (ExControlMisc _misc in Control.ControlMisc ?? new ExControlMisc[0])
                 {
                     if (_misc.ProValue != null)
                     {
