@@ -322,6 +322,8 @@ namespace DotNetCodeGenerator
             }
             else
             {
+                // The Loading window, which stays on top, is closed before the message shows.
+                t.Abort();
                 MessageBox.Show(this, "Error in the connection Parameters, retry.");
             }
 
