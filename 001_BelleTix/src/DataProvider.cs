@@ -171,12 +171,11 @@ namespace BelleTix
                     break;
                 case DataBaseType.Oracle:
 
-                    // Oracle parameters are OracleParameter while Oracle commands are
-                    // OleDbCommand.
-                    idbPara = new OracleParameter(Name, Value);
+                    // Oracle commands are OleDbCommand, so their parameters are OleDbParameter too.
+                    idbPara = new OleDbParameter(Name, Value);
                     if (Type != null)
                     {
-                        ((OracleParameter)idbPara).OracleType = (OracleType)Type;
+                        ((OleDbParameter)idbPara).OleDbType = (OleDbType)Type;
                     }
 
                     break;

@@ -1,3 +1,4 @@
+using System;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Configuration;
@@ -5,7 +6,7 @@ using System.Configuration;
 namespace BelleTix
 {
     /// <summary>
-    /// Holds a single process-wide DAL, so all requests share one connection object.
+    /// Holds one DAL per thread, so requests running at the same time do not share a connection.
     /// </summary>
     public class Database
     {
@@ -14,6 +15,7 @@ namespace BelleTix
         /// Read when the type is first used; a missing ConnStr setting throws at that point.
         /// </summary>
         private static string _connStr = ConfigurationManager.AppSettings["ConnStr"].ToString();
+        [ThreadStatic]
         private static DAL _dbObject = null;
 
         /// <summary>
@@ -23,7 +25,7 @@ namespace BelleTix
         {
             get
             {
-                // Lazy creation without locking; two first requests at once can each build a DAL.
+                // Created on the thread's first use.
                 if (_dbObject == null)
                     _dbObject = new DAL(DataBaseType.SQLServer,_connStr);
 

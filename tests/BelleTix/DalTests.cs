@@ -81,6 +81,25 @@ namespace Tests.BelleTixDal
         }
 
         [Fact]
+        public void DBObjectOfAnotherThreadRunsWhileThisThreadHoldsATransaction()
+        {
+            IDbTransaction tran = Database.DBObject.GetTransaction();
+            Exception error = null;
+            object value = null;
+            System.Threading.Thread other = new System.Threading.Thread(() =>
+            {
+                try { value = Database.DBObject.ExecuteQueryValue("SELECT 1"); }
+                catch (Exception e) { error = e; }
+            });
+            other.Start();
+            other.Join();
+            Assert.Null(error);
+            Assert.Equal(1, value);
+            Assert.Equal(ConnectionState.Open, tran.Connection.State);
+            tran.Rollback();
+        }
+
+        [Fact]
         public void ConstructorFailsWhenTheConnectionCannotOpen()
         {
             Assert.Throws<SqlException>(() => new DAL(DataBaseType.SQLServer, ConnStr.Replace("catalog=master", "catalog=NoSuchDatabase;ConnectRetryCount=0")));

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using System.Data.OracleClient;
 using System.Data.SqlClient;
 using BelleTix;
 using Xunit;
@@ -48,14 +47,6 @@ namespace Tests.BelleTixRules
             Assert.Equal(DBNull.Value, p.GetDBParameter("b", DateTime.MinValue, null).Value);
             DateTime now = new DateTime(2020, 1, 2);
             Assert.Equal(now, p.GetDBParameter("c", now, null).Value);
-        }
-
-        [Fact]
-        public void GetDBParameterForOracleIsOracleParameter()
-        {
-            IDbDataParameter o = new DataProvider(DataBaseType.Oracle, "").GetDBParameter("p", "v", OracleType.VarChar);
-            Assert.IsType<OracleParameter>(o);
-            Assert.Equal(OracleType.VarChar, ((OracleParameter)o).OracleType);
         }
     }
 }
