@@ -322,5 +322,120 @@ namespace Tests.Wizard
 			Assert.Equal(new[] { "MessageBoxForm: ", "frmQueryBatch: Query Batch" }, dialogs);
 			Assert.Equal(" exec sp_Columns N'tblCustomer'", query);
 		}
+
+		static bool moreCreated;
+
+		/// <summary>
+		/// Adds the tables of the cases below once per run: a product table with ntext and
+		/// decimal(10,2) columns, a link table keyed on both its columns, and a supplier with a
+		/// text key whose supplies have a key that is not an identity.
+		/// </summary>
+		static void CreateMoreTables()
+		{
+			CreateDatabase();
+			if (moreCreated)
+				return;
+			Sql(Db, "CREATE TABLE tblProduct (ProductId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_tblProduct PRIMARY KEY, Name nvarchar(50) NOT NULL, Notes ntext NULL, Price decimal(10,2) NOT NULL)");
+			Sql(Db, "CREATE TABLE tblProductTag (ProductId int NOT NULL, Tag nvarchar(20) NOT NULL, CONSTRAINT PK_tblProductTag PRIMARY KEY (ProductId, Tag))");
+			Sql(Db, "CREATE TABLE tblSupplier (SupplierCode nvarchar(10) NOT NULL CONSTRAINT PK_tblSupplier PRIMARY KEY, Name nvarchar(50) NOT NULL)");
+			Sql(Db, "CREATE TABLE tblSupply (SupplyNo int NOT NULL CONSTRAINT PK_tblSupply PRIMARY KEY, SupplierCode nvarchar(10) NOT NULL, Price decimal(10,2) NOT NULL)");
+			moreCreated = true;
+		}
+
+		/// <summary>The text of a procedure as the stand-in keeps it.</summary>
+		static string ProcedureText(string name)
+		{
+			using (SqlConnection cn = new SqlConnection(ConnStr(Db)))
+			{
+				cn.Open();
+				SqlCommand cmd = new SqlCommand("SELECT text FROM __procs WHERE name = @name", cn);
+				cmd.Parameters.AddWithValue("@name", name);
+				return cmd.ExecuteScalar() as string;
+			}
+		}
+
+		[Fact]
+		public void UpdateProceduresTakeTheColumnTypesAndSkipALinkTable()
+		{
+			CreateMoreTables();
+			string product = null, bigint = null;
+			bool[] link = null;
+			List<string> dialogs = Run("CSharp", f => new[] { f.chkprocedures }, (f, dir) =>
+			{
+				Generate(f, "tblProduct", "tblProductTag");
+				product = ProcedureText("updatetblProduct");
+				link = new[] { Exists(f, "addtblProductTag"), Exists(f, "updatetblProductTag"), Exists(f, "deletetblProductTag"), Exists(f, "gettblProductTag") };
+				// SQL Server names a bigint identity column "bigint identity" in sp_columns.
+				dboperation db = new dboperation(f.constr);
+				db.objcmd.CommandText = "exec sp_Columns N'tblProduct'";
+				System.Data.DataTable columns = db.filldata().Tables[0];
+				columns.Rows[0][5] = "bigint identity";
+				f.GenerateUpdateProcedure(columns);
+				bigint = ProcedureText("updatetblProduct");
+			});
+			Assert.Equal(new[] { Done }, dialogs);
+			Assert.Contains("@Notes ntext,", product);
+			Assert.Contains("@Price decimal(10,2)", product);
+			Assert.Equal(new[] { true, false, true, true }, link);
+			Assert.Contains("@ProductId bigint,", bigint);
+		}
+
+		/// <summary>Generates the forms or procedures of the given master-detail pairs.</summary>
+		static void GenerateMasterDetail(Func<Form1, CheckBox[]> options, Action<string> read, params string[] pairs)
+		{
+			CreateMoreTables();
+			List<string> dialogs = Run("CSharp", options, (f, dir) =>
+			{
+				f.btnnext.PerformClick();
+				f.Addmasterdetail.PerformClick();
+				f.btnnext.PerformClick();
+				f.btnnext.PerformClick();
+				f.btngenerate.PerformClick();
+				read(dir);
+			}, d =>
+			{
+				frmMasterDetail md = d as frmMasterDetail;
+				if (md == null)
+					return false;
+				for (int i = 0; i < pairs.Length; i += 2)
+				{
+					md.cbomaster.SelectedItem = pairs[i];
+					md.cbodetail.SelectedItem = pairs[i + 1];
+					md.btnadd.PerformClick();
+				}
+				md.btnok.PerformClick();
+				return true;
+			});
+			Assert.Equal(new[] { "frmMasterDetail: Master Detail Tables", Done }, dialogs);
+		}
+
+		[Fact]
+		public void MasterDetailFormsBindTheDetailRowsOfTheWholeKey()
+		{
+			string grid = null, entry = null, textGrid = null, textEntry = null;
+			GenerateMasterDetail(f => new[] { f.chkMasterDetailGUI }, dir =>
+			{
+				grid = Read(dir, "GUI/frmtblOrderGrid.cs");
+				entry = Read(dir, "GUI/frmtblOrder.cs");
+				textGrid = Read(dir, "GUI/frmtblSupplierGrid.cs");
+				textEntry = Read(dir, "GUI/frmtblSupplier.cs");
+			}, "tblOrder", "tblOrderItem", "tblSupplier", "tblSupply");
+			Assert.Contains("from tblOrderItem where OrderId = \"+p_Id)", grid);
+			Assert.Contains("from tblSupply where SupplierCode = '\"+p_Id.Replace(\"'\", \"''\")+ \"'\")", textGrid);
+			Assert.Contains("new frmtblSupplier(Grid[Grid.CurrentRowIndex,0].ToString(), true,", textGrid);
+			Assert.Contains("public frmtblSupplier(string id,bool mode,DataRow dr,", textEntry);
+			Assert.Contains("private string mID = \"\";", textEntry);
+			Assert.Contains("if(mID != \"\")", textEntry);
+			Assert.Contains("((System.ComponentModel.ISupportInitialize)(this.dgdetail)).EndInit();", entry);
+		}
+
+		[Fact]
+		public void MasterDetailUpdateInsertsTheDetailColumnsItSelects()
+		{
+			string update = null;
+			GenerateMasterDetail(f => new[] { f.chkprocedures }, dir => update = ProcedureText("updatetblSupplier"), "tblSupplier", "tblSupply");
+			Assert.Contains("INSERT INTO tblSupply (SupplyNo,SupplierCode,Price)\n\tselect SupplyNo,@SupplierCode,Price \n", update);
+			Assert.Contains("With(SupplyNo int,Price decimal(10,2))xmltblSupply", update);
+		}
 	}
 }

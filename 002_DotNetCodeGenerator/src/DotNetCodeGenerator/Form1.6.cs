@@ -574,11 +574,12 @@ namespace DotNetCodeGenerator
 				case "nvarchar" :
 					blnRes = true ;
 					break ;
+				// text and ntext take no length in T-SQL, so they are declared bare.
 				case "text" :
-					blnRes = true ;
+					blnRes = false ;
 					break ;
 				case "ntext" :
-					blnRes = true ;
+					blnRes = false ;
 					break ;
 				case "binary" :
 					blnRes = true ;
@@ -608,7 +609,8 @@ namespace DotNetCodeGenerator
 			{
 				MessageBox.Show(ee.Message , this.Text);
 			}
-			return GetType(dr[5].ToString()) ;
+			// A column that was not found, or a failed query, maps like an unknown type.
+			return GetType(dr == null ? "" : dr[5].ToString()) ;
 		}
 		/// <summary>
 		/// The match compares the stored part of the constraint name with the table name. A column
@@ -709,8 +711,14 @@ namespace DotNetCodeGenerator
 					// declared length, for example 50 for nvarchar(50).
 					string length = dtColumns.Rows[iPointer][6].ToString() ;
 					string DataColumnType = dtColumns.Rows[iPointer][5].ToString() ;
-					if (DataColumnType == "int identity")
-						DataColumnType = "int" ;
+					// sp_columns reports an identity column as its type with " identity" (a
+					// numeric one as "numeric() identity"); the parameter takes the bare type.
+					bool identity = DataColumnType.EndsWith(" identity") ;
+					DataColumnType = DataColumnType.Replace("()", "").Replace(" identity", "") ;
+					// decimal and numeric keep their precision and scale (index 8), for
+					// example decimal(10,2), so that fractions are not rounded off.
+					if (DataColumnType == "decimal" || DataColumnType == "numeric")
+						DataColumnType += "(" + length + "," + dtColumns.Rows[iPointer][8].ToString() + ")" ;
 					if (IsLengthSpecified(DataColumnType))
 					{
 						strSQL += "@" + colname + " " + DataColumnType + "(" + length + "),\n"  ;
@@ -720,12 +728,17 @@ namespace DotNetCodeGenerator
 						strSQL += "@" + colname + " " + DataColumnType + ",\n"  ;
 					}
 					// Key columns become parameters but stay out of the SET list. Their values
-					// only identify the row through the WHERE clause.
-					if (!IsPrimaryKey(TableName , colname))
+					// only identify the row through the WHERE clause. Identity columns cannot be
+					// set either.
+					if (!IsPrimaryKey(TableName , colname) && !identity)
 					{
 						strSet += colname + " = @" + colname + ",";
 					}
 				}
+				// A table whose every column is a key or identity, such as a link table, has
+				// nothing to set, so no update procedure is produced for it either.
+				if (strSet.Length == 0)
+					return ;
 				// This removes the trailing ",\n" after the last parameter. The next line removes
 				// the trailing comma after the last SET assignment.
 				strSQL = strSQL.Substring(0 , strSQL.Length-2) ;

@@ -247,6 +247,9 @@ namespace DotNetCodeGenerator
 				
 				if(type != "int identity")  //master table Id is identity so don not add 
 				{
+					// decimal and numeric keep their precision and scale (column 8)
+					if(type == "decimal" || type == "numeric")
+						type = type + "(" + fieldLen + "," + dtColumns.Rows[i][8].ToString() + ")";
 					if(IsLengthSpecified(type))
 					{
 						SQL = SQL + "@" + fieldName + " " + type + "(" + fieldLen +"),\n";
@@ -375,6 +378,9 @@ namespace DotNetCodeGenerator
 					// value passed in.
 					if(type == "int identity")
 						type = "int";
+					// decimal and numeric keep their precision and scale (column 8)
+					if(type == "decimal" || type == "numeric")
+						type = type + "(" + fieldLen + "," + dtColumns.Rows[i][8].ToString() + ")";
 
 					if(IsLengthSpecified(type))
 					{
@@ -412,6 +418,9 @@ namespace DotNetCodeGenerator
 						
 						if(type == "int identity")
 							type = "int";
+						// decimal and numeric keep their precision and scale (column 8)
+						if(type == "decimal" || type == "numeric")
+							type = type + "(" + fieldLen + "," + detb.Rows[j][8].ToString() + ")";
 					
 						
 						// The OPENXML WITH schema leaves out columns that belong to the master's
@@ -431,9 +440,10 @@ namespace DotNetCodeGenerator
 						}
 
 						
-						// The detail table's own key is excluded from the select list. Master-key
-						// columns take their value from the @parameter, and every other column is
-						// read through the xml<detail> alias.
+						// The detail table's own key is excluded from the SET list, and from the
+						// insert's select list only when it is an identity column, as in the insert's
+						// column list. Master-key columns take their value from the @parameter, and
+						// every other column is read through the xml<detail> alias.
 						if(!IsPrimaryKey( tbldetail ,fieldName))
 						{
 							if(IsPrimaryKey(tblname , fieldName))
@@ -447,6 +457,8 @@ namespace DotNetCodeGenerator
 								detailinsert = detailinsert + fieldName + " = xml" + tbldetail + "." + fieldName  + ","; //parameters
 							}
 						}
+						else if(detb.Rows[j][5].ToString() != "int identity")
+							detailupdate = detailupdate + (IsPrimaryKey(tblname , fieldName) ? "@" : "") + fieldName + ",";
 					}
 				
 

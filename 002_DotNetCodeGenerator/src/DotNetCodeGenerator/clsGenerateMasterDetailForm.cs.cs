@@ -358,11 +358,11 @@ namespace DotNetCodeGenerator
 			sw.WriteLine("\t\t\tDataTable dt;");
 			if(Pk_Type=="string")
 			{
-				sw.WriteLine("\t\t\tdt = iobj.Get" + m_tblMaster + "ThroughQuery(\"Select  * from " + m_tblDetail + " where "+ Pk_Name +" like '\"+p_Id.Replace(\"'\", \"''\")+ \"%'\").Tables[0];");
+				sw.WriteLine("\t\t\tdt = iobj.Get" + m_tblMaster + "ThroughQuery(\"Select  * from " + m_tblDetail + " where "+ Pk_Name +" = '\"+p_Id.Replace(\"'\", \"''\")+ \"'\").Tables[0];");
 			}
 			else
 			{
-				sw.WriteLine("\t\t\tdt = iobj.Get" + m_tblMaster + "ThroughQuery(\"Select  * from " + m_tblDetail + " where cast("+ Pk_Name +" as nvarchar(10)) like '\"+p_Id+ \"%'\").Tables[0];");
+				sw.WriteLine("\t\t\tdt = iobj.Get" + m_tblMaster + "ThroughQuery(\"Select  * from " + m_tblDetail + " where "+ Pk_Name +" = \"+p_Id).Tables[0];");
 			}
 			sw.WriteLine("\t\t\tdgdetail.TableStyles.Clear();");
 			sw.WriteLine("\t\t\tDataGridTableStyle  mydgdetailTableStyle=new DataGridTableStyle();");
@@ -408,10 +408,11 @@ namespace DotNetCodeGenerator
 		#region GenerateMasterDetailEnteryForm
 		public void GenerateMasterDetailEnteryForm(string masterTblName , string detailTblName)
 		{
+			FileStream fs = null ;
 			try
 			{
 				string FormName = "frm" + masterTblName ;
-				FileStream fs = new FileStream(m_savePath+ @"\" + FormName + ".cs" , FileMode.Create) ;
+				fs = new FileStream(m_savePath+ @"\" + FormName + ".cs" , FileMode.Create) ;
 				StreamWriter sw = new StreamWriter(fs) ;
 				
 				#region UsingSection
@@ -439,7 +440,8 @@ namespace DotNetCodeGenerator
 				#region Controls And Variables
 				
 				sw.WriteLine("\t\t#region Controls And Variables");
-				sw.WriteLine("\t\tprivate int mID = -1;");
+				// The id has the master key's type; -1 or "" marks a new record.
+				sw.WriteLine("\t\tprivate " + Pk_Type + " mID = " + (Pk_Type == "string" ? "\"\"" : "-1") + ";");
 				sw.WriteLine("\t\tprivate DataRow mdr;");
 				sw.WriteLine("\t\tprivate " + FormName + "Grid m_GridForm;");
 				sw.WriteLine("\t\tprivate cls_i" + masterTblName + " iobj = new cls_i" + masterTblName + "();");
@@ -473,7 +475,7 @@ namespace DotNetCodeGenerator
 				sw.WriteLine("\t\t\tthis.Text = \"" + FormName + "\";");
 				sw.WriteLine("\t\t\tm_GridForm = frmgrid;");
 				sw.WriteLine("\t\t}");
-				sw.WriteLine("\t\tpublic " + FormName + "(int id,bool mode,DataRow dr," + FormName + "Grid frmgrid)");
+				sw.WriteLine("\t\tpublic " + FormName + "(" + Pk_Type + " id,bool mode,DataRow dr," + FormName + "Grid frmgrid)");
 				sw.WriteLine("\t\t{");
 				sw.WriteLine("\t\t\t//");
 				sw.WriteLine("\t\t\t// Required for Windows Form Designer support");
@@ -583,6 +585,11 @@ namespace DotNetCodeGenerator
 			{
 				MessageBox.Show(ex.Message);
 			}
+			finally
+			{
+				if(fs != null)
+					fs.Close();
+			}
 		}
 		#endregion
 		
@@ -598,7 +605,7 @@ namespace DotNetCodeGenerator
 			sw.WriteLine("\t\tprotected override void LoadData()");
 			sw.WriteLine("\t\t{");
 			sw.WriteLine("\t\t\tBindCombos();");
-			sw.WriteLine("\t\t\tif(mID != -1)");
+			sw.WriteLine("\t\t\tif(mID != " + (Pk_Type == "string" ? "\"\"" : "-1") + ")");
 			sw.WriteLine("\t\t\t{");
 			for(int i = 0; i<dtSelectedDatabaseTableInfo.Rows.Count; i++)
 			{
@@ -794,6 +801,7 @@ namespace DotNetCodeGenerator
 			sw.WriteLine("\t\t\tthis.btnok.Location = new System.Drawing.Point(48 , " + gdheight.ToString() + ");");
 			sw.WriteLine("\t\t\tthis.btncancel.Location = new System.Drawing.Point(128, " + gdheight.ToString() + ");");
 			#endregion
+			sw.WriteLine("\t\t((System.ComponentModel.ISupportInitialize)(this.dgdetail)).EndInit();");
 			sw.WriteLine("\t\t\tthis.groupBox1.ResumeLayout();");
 		}
 		#endregion GenerateFields
