@@ -1,14 +1,17 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using DotNetCodeGenerator;
 using DotNetCodeGenerator.CodeGeneration.ControlGen;
 using DotNetCodeGenerator.Database;
 using DotNetCodeGenerator.Helpers;
+using DotNetCodeGenerator.SaveDialogs;
 using DotNetCodeGenerator.SolutionMgr;
 using Xunit;
 
@@ -33,8 +36,58 @@ namespace Tests.Studio
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        [Fact]
-        public void SavedProjectGivenOnTheCommandLineOpensWithItsTablesPagesAndControlSettings()
+        /// <summary>
+        /// Clicks the named button of the next window with the given title that the Studio shows
+        /// (a message box, a dialog or the file dialog), or closes it when button is null; first
+        /// types fileName into the file dialog's name box when given.
+        /// </summary>
+        internal static Timer Answer(string title, string button, string fileName = null)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
+                if (form == null)
+                {
+                    return;
+                }
+                timer.Stop();
+                Control[] controls = Descendants(form).ToArray();
+                if (fileName != null)
+                {
+                    controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                }
+                if (button == null)
+                {
+                    form.Close();
+                }
+                else
+                {
+                    controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Saves as the Studio does a project of the tables dcg_part and dcg_maker (both checked),
+        /// the settings of dcg_part's Name column and the page Parts.aspx holding dcg_part.
+        /// </summary>
+        private static void SavePartsProject(string file)
         {
             Driver driver = DriverFactory.GetDriver(MySqlLocation);
             // Without its database the Studio stops on an error message.
@@ -44,6 +97,8 @@ namespace Tests.Studio
                 connection.Open();
                 IDbCommand command = connection.CreateCommand();
                 command.CommandText = "CREATE TABLE IF NOT EXISTS dcg_part (PartID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(40))";
+                command.ExecuteNonQuery();
+                command.CommandText = "CREATE TABLE IF NOT EXISTS dcg_maker (MakerID INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(40))";
                 command.ExecuteNonQuery();
             }
 
@@ -55,12 +110,25 @@ namespace Tests.Studio
             name.ControlTableName = "dcg_part";
             name.ControlColumnName = name.ControlName = "Name";
             name.ControlType = "asp:TextBox";
+            // the extra properties the control settings grid gives a text box
+            object[] misc = { "MaxLength", 40, "TextMode", "SingleLine", "ReadOnly", true };
+            name.ControlMisc = new ExControlMisc[3];
+            for (int i = 0; i < 3; i++)
+            {
+                name.ControlMisc[i] = new ExControlMisc();
+                name.ControlMisc[i].PropName = (string)misc[2 * i];
+                name.ControlMisc[i].ProValue = misc[2 * i + 1];
+            }
             project.ExTableGen.AddExControl(name);
             ExTable table = new ExTable();
             table.TableName = "dcg_part";
             table.TableSelected = true;
             table.ControlsPerRow = 2;
             project.ExTableGen.SetTable(table);
+            ExTable maker = new ExTable();
+            maker.TableName = "dcg_maker";
+            maker.TableSelected = true;
+            project.ExTableGen.SetTable(maker);
             AspxPage page = project.AspxPageMgr.GetPage("Parts.aspx");
             page.PageName = "Parts.aspx";
             project.AspxPageMgr.SetPage(page);
@@ -70,11 +138,17 @@ namespace Tests.Studio
             uc.Table = project.ExTableGen.GetTableProp("dcg_part");
             project.AspxPageMgr.SetUserControl(uc);
 
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dcg");
             using (FileStream stream = File.Open(file, FileMode.Create))
             {
                 new BinaryFormatter().Serialize(stream, project);
             }
+        }
+
+        [Fact]
+        public void SavedProjectGivenOnTheCommandLineOpensWithItsTablesPagesAndControlSettings()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dcg");
+            SavePartsProject(file);
 
             try
             {
@@ -86,12 +160,124 @@ namespace Tests.Studio
                     Project loaded = Field<Project>(studio, "_project");
                     Assert.Equal(2, loaded.ExTableGen.GetTableProp("dcg_part").ControlsPerRow);
                     Assert.Equal("asp:TextBox", loaded.ExTableGen.GetExControl("dcg_part", "Name").ControlType);
+                    Assert.Equal(new object[] { 40, "SingleLine", true },
+                        loaded.ExTableGen.GetExControl("dcg_part", "Name").ControlMisc.Select(m => m.ProValue));
                     Assert.Contains(file, Field<Preferences>(studio, "_preferences").RecentProjects.Cast<string>());
 
                     Field<TabControl>(studio, "tabMainTab").SelectedIndex = 1;
                     TreeNode pages = Field<TreeView>(studio, "tvProjectExplorer").Nodes[0].Nodes[1];
                     Assert.Equal("Parts.aspx", pages.Nodes[0].Text);
                     Assert.Equal("dcg_part", pages.Nodes[0].Nodes[0].Text);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void OpeningAProjectFirstClosesTheCurrentOneAndCancelKeepsIt()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dcg");
+            string other = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dcg");
+            SavePartsProject(file);
+            File.Copy(file, other);
+            MethodInfo openByDialog = typeof(DotNetCodeGeneratorStudio).GetMethod("OpenProject", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo openRecent = typeof(DotNetCodeGeneratorStudio).GetMethod("RecentProjectHandler", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            try
+            {
+                using (DotNetCodeGeneratorStudio studio = new DotNetCodeGeneratorStudio(file))
+                {
+                    studio.Show();
+                    TreeView explorer = Field<TreeView>(studio, "TvDBExplorer");
+                    Project current = Field<Project>(studio, "_project");
+
+                    // File > Open..., the other project, then Cancel at "save changes?"
+                    using (Timer fileDialog = Answer("Open DotNetCodeGenerator Project", "Open", other))
+                    using (Timer savePrompt = Answer("Confirmation", "Cancel"))
+                    {
+                        openByDialog.Invoke(studio, null);
+                    }
+                    Assert.Same(current, Field<Project>(studio, "_project"));
+                    Assert.Single(explorer.Nodes);
+
+                    // Recent Projects > the other project, then No at "save changes?"
+                    ToolStripMenuItem recent = new ToolStripMenuItem();
+                    recent.Tag = other;
+                    using (Timer savePrompt = Answer("Confirmation", "No"))
+                    {
+                        openRecent.Invoke(studio, new object[] { recent, EventArgs.Empty });
+                    }
+                    Assert.NotSame(current, Field<Project>(studio, "_project"));
+                    Assert.Single(explorer.Nodes);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(other);
+            }
+        }
+
+        [Fact]
+        public void UserControlDroppedOnAPagesUserControlGoesToThatPage()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dcg");
+            SavePartsProject(file);
+
+            try
+            {
+                using (DotNetCodeGeneratorStudio studio = new DotNetCodeGeneratorStudio(file))
+                {
+                    studio.Show();
+                    Field<TabControl>(studio, "tabMainTab").SelectedIndex = 1;
+                    TreeView explorer = Field<TreeView>(studio, "tvProjectExplorer");
+                    explorer.ExpandAll();
+                    TreeNode maker = explorer.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "dcg_maker");
+                    TreeNode part = explorer.Nodes[0].Nodes[1].Nodes[0].Nodes[0];
+                    Application.DoEvents();
+
+                    // dcg_maker from the user controls list dropped on dcg_part of Parts.aspx
+                    Point at = explorer.PointToScreen(new Point(part.Bounds.X + 2, part.Bounds.Y + 2));
+                    DragEventArgs drop = new DragEventArgs(new DataObject(maker), 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+                    typeof(DotNetCodeGeneratorStudio).GetMethod("tvProjectExplorer_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(studio, new object[] { explorer, drop });
+
+                    AspxPagesMgr pages = Field<Project>(studio, "_project").AspxPageMgr;
+                    Assert.Equal(new[] { "Parts.aspx" }, pages.GetAllPages().Select(p => p.PageName));
+                    Assert.Equal(new[] { "dcg_maker", "dcg_part" },
+                        pages.GetPage("Parts.aspx").GetExUserControlsList().Select(c => c.ControlName).OrderBy(n => n));
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void DatabaseNodeShowsTheDatabaseTabAndTablesNodeTheTableTab()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dcg");
+            SavePartsProject(file);
+
+            try
+            {
+                using (DotNetCodeGeneratorStudio studio = new DotNetCodeGeneratorStudio(file))
+                {
+                    studio.Show();
+                    TreeView explorer = Field<TreeView>(studio, "TvDBExplorer");
+                    TabControl views = Field<TabControl>(studio, "tcMultiview");
+                    TreeNode tables = explorer.Nodes[0].Nodes["Tables"];
+
+                    explorer.SelectedNode = tables.Nodes.Cast<TreeNode>().Single(n => n.Text == "dcg_part");
+                    Assert.Equal(new[] { "tabTableColumns", "tabTableProperties" }, views.TabPages.Cast<TabPage>().Select(t => t.Name).OrderBy(n => n));
+                    explorer.SelectedNode = explorer.Nodes[0];
+                    Assert.Equal(new[] { "tabDatabase" }, views.TabPages.Cast<TabPage>().Select(t => t.Name));
+                    explorer.SelectedNode = tables;
+                    Assert.Equal(new[] { "tabTableProperties" }, views.TabPages.Cast<TabPage>().Select(t => t.Name));
                 }
             }
             finally
@@ -118,6 +304,72 @@ namespace Tests.Studio
             Preferences loaded = new Preferences();
             loaded.Load();
             Assert.Equal(new[] { "p1.dcg", "p3.dcg", "p4.dcg", "p2.dcg" }, loaded.RecentProjects.Cast<string>());
+        }
+    }
+
+    public class SaveOptionsTests
+    {
+        [Fact]
+        public void BlankNameOfANewSolutionKeepsTheOptionsOpen()
+        {
+            using (SaveOptions options = new SaveOptions())
+            using (Timer message = ProjectFileTests.Answer("DotNet Code Generator Studio v3.0", "OK"))
+            using (Timer cancel = new Timer())
+            {
+                options.Shown += delegate
+                {
+                    ((CheckBox)options.Controls["chkNewSolution"]).Checked = true;
+                    options.Controls["txtSolName"].Text = "";
+                    ((Button)options.Controls["btnSave"]).PerformClick();
+                    // still open after the message: the user gives up
+                    cancel.Interval = 300;
+                    cancel.Tick += delegate { cancel.Stop(); ((Button)options.Controls["btnCancel"]).PerformClick(); };
+                    cancel.Start();
+                };
+                Assert.Equal(DialogResult.Cancel, options.ShowDialog());
+            }
+        }
+    }
+
+    /// <summary>
+    /// The first start registers the project files' type in the machine's registry. The trial
+    /// dialog, closed, ends the start; XDG_CONFIG_HOME keeps its counters in a fresh folder.
+    /// </summary>
+    public class FileTypeTests : IDisposable
+    {
+        private readonly string _oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly string _configHome = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        public FileTypeTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _configHome);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldConfigHome);
+            if (Directory.Exists(_configHome))
+            {
+                Directory.Delete(_configHome, true);
+            }
+        }
+
+        [Fact]
+        public void OpenCommandQuotesTheProgramAndTheFile()
+        {
+            Registry.ClassesRoot.DeleteSubKeyTree(".dcg", false);
+            Registry.ClassesRoot.DeleteSubKeyTree("dcg.test", false);
+            using (Timer trial = ProjectFileTests.Answer("Trial Version", null))
+            {
+                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+            }
+
+            // the folder has spaces in it
+            string program = Environment.GetEnvironmentVariable("programfiles") + "\\DotNet Code Generator\\DotNetCodeGenerator.exe";
+            using (RegistryKey command = Registry.ClassesRoot.OpenSubKey("dcg.test\\shell\\Open\\command"))
+            {
+                Assert.Equal("\"" + program + "\" \"%1\"", command.GetValue(""));
+            }
         }
     }
 

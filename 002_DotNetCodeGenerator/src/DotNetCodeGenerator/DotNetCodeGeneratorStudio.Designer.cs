@@ -1103,7 +1103,7 @@ namespace DotNetCodeGenerator
             // 
             // dlgSaveFile
             // 
-            this.dlgSaveFile.CheckFileExists = true;
+            this.dlgSaveFile.CheckFileExists = false;
             this.dlgSaveFile.DefaultExt = "sln";
             this.dlgSaveFile.FileName = "SolutionName";
             this.dlgSaveFile.RestoreDirectory = true;

@@ -99,6 +99,7 @@ namespace DotNetCodeGenerator
                 toolStripStatusLabel1.Text = "Controls Generation";
                 _currentSelectedTable = "";
                 this.lvTableColumns.Clear();
+                ShowTabs(e.Node.Tag.Equals(DBExplorerNodes.DatabaseNode) ? TabsViews.Database : TabsViews.Tables);
                 return;
             }
             this.lblControlsGeneration.Text = "Controls Generation";
@@ -703,7 +704,7 @@ namespace DotNetCodeGenerator
 					destinationNode.Nodes.Add(newNode);
 				}
 
-				AddPageControl(destinationNode.Text, newNode.Text, newNode.Index);
+				AddPageControl(destinationNode.Parent.Tag.Equals(ProjExplorerNodes.Page) ? destinationNode.Parent.Text : destinationNode.Text, newNode.Text, newNode.Index);
 			}
 		}
 		#endregion
@@ -998,8 +999,7 @@ namespace DotNetCodeGenerator
 			{
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
-					CloseCurrentProject();
-					LoadProjectFromFilename(dlg.FileName);
+					OpenProject(dlg.FileName);
 				}
 			}
 			catch (FileNotFoundException ex)
@@ -1070,6 +1070,7 @@ namespace DotNetCodeGenerator
 				this.Cursor = Cursors.WaitCursor;
 				stream = File.Open(fileName, FileMode.Open);
 				BinaryFormatter bformatter = new BinaryFormatter();
+				bformatter.Binder = new ProjectBinder();
 
 				this._project = (Project)bformatter.Deserialize(stream);
 				this.buildTreeView();
@@ -1114,7 +1115,7 @@ namespace DotNetCodeGenerator
 			ToolStripMenuItem menu = sender as ToolStripMenuItem;
 			if (menu != null)
 			{
-				LoadProjectFromFilename(menu.Tag.ToString());
+				OpenProject(menu.Tag.ToString());
 			}
 		}
 
@@ -1785,7 +1786,7 @@ namespace DotNetCodeGenerator
 
 		private void ShowTabs(params TabsViews[] Tabs)
 		{
-			foreach (TabPage page in tcMultiview.TabPages)
+			foreach (TabPage page in new ArrayList(tcMultiview.TabPages))
 			{
 				_viewsTabs[page.Name] = page;
 				tcMultiview.TabPages.Remove(page);

@@ -24,11 +24,20 @@ namespace DotNetCodeGenerator {
 
                     string ApplicationFullPath = Environment.GetEnvironmentVariable("programfiles") + "\\DotNet Code Generator\\DotNetCodeGenerator.exe";
 
+                    RegistryKeyExt.Close();
                     RegistryKeyExt = RegistryKeyOpen.CreateSubKey("command");
-                    RegistryKeyExt.SetValue("", ApplicationFullPath + " %1");
+                    RegistryKeyExt.SetValue("", "\"" + ApplicationFullPath + "\" \"%1\"");
+                    RegistryKeyExt.Close();
 
                     RegistryKeyExt = RegistryKeyCmd.CreateSubKey("DefaultIcon");
                     RegistryKeyExt.SetValue("", ApplicationFullPath + ",0");
+                    RegistryKeyExt.Close();
+                    RegistryKeyOpen.Close();
+                    RegistryKeyShell.Close();
+                    RegistryKeyCmd.Close();
+                }
+                else {
+                    RegistryKeySubKey.Close();
                 }
             }
             catch {

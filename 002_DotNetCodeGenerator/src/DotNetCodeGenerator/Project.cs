@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
+using System.Reflection;
+using System.Runtime.Serialization;
 using DotNetCodeGenerator.Database;
 using DotNetCodeGenerator.CodeGeneration.ControlGen;
+using SmartCode.Model;
 
 namespace DotNetCodeGenerator
 {
@@ -51,6 +55,41 @@ namespace DotNetCodeGenerator
         public AspxPagesMgr AspxPageMgr
         {
             get { return _aspxPageMgr; }
+        }
+    }
+
+    /// <summary>
+    /// Lets an opened .dcg file hold only the types a saved project is made of: those of the Studio
+    /// and of its database model, and the framework's Hashtable, strings and primitives.
+    /// </summary>
+    internal sealed class ProjectBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            string assembly = new AssemblyName(assemblyName).Name;
+            Type type = null;
+            if (assembly == typeof(Project).Assembly.GetName().Name)
+            {
+                type = typeof(Project).Assembly.GetType(typeName);
+            }
+            else if (assembly == typeof(DatabaseSchema).Assembly.GetName().Name)
+            {
+                type = typeof(DatabaseSchema).Assembly.GetType(typeName);
+            }
+            else if (assembly == typeof(Hashtable).Assembly.GetName().Name)
+            {
+                type = typeof(Hashtable).Assembly.GetType(typeName);
+                if (type != typeof(Hashtable) && type != typeof(string) && (type == null || !type.IsPrimitive))
+                {
+                    type = null;
+                }
+            }
+
+            if (type == null)
+            {
+                throw new SerializationException("A project file cannot hold the type " + typeName + ", " + assemblyName + ".");
+            }
+            return type;
         }
     }
 }

@@ -42,6 +42,7 @@ namespace DotNetCodeGenerator.Helpers
                 {
                 }
             }  
+            lastDirectorySelected = Configuration.LastDirectorySelected;
         }
 
         public void Save()

@@ -27,6 +27,7 @@ namespace DotNetCodeGenerator.RuntimeMgr
 			xmlReader.XmlResolver = null;
 			XmlDocument		xmlDoc = new XmlDocument();
 			xmlDoc.Load(xmlReader);
+			xmlReader.Close();
 			string	xPath1 = "//ControlsDefaults/Type[@From='" + DBType.DBType + "']";
 			string	xPath2 = "//ControlsDefaults/Lable";
 			string	xPath3 = "//ControlsDefaults/lookup_control";

@@ -465,6 +465,8 @@ namespace DotNetCodeGenerator.SaveDialogs
 			{
 				MessageBox.Show("Solution name can't set to blank , please enter solution name", "DotNet Code Generator Studio v3.0", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				txtSolName.Focus();
+				// The button has already set OK; the dialog stays open.
+				this.DialogResult = DialogResult.None;
 				return;
 			}
 
@@ -541,8 +543,9 @@ namespace DotNetCodeGenerator.SaveDialogs
 
 		private void txtSolName_Click(object sender, System.EventArgs e)
 		{
-			// Clears the placeholder on any click, including a name the user already typed.
-			txtSolName.Text = "";
+			// Clears the placeholder only, not a name the user already typed.
+			if (txtSolName.Text == "Solution Name")
+				txtSolName.Text = "";
 		}
 
 		private void chkNewSolution_CheckedChanged(object sender, System.EventArgs e)
