@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using DotNetCodeGenerator;
@@ -141,6 +142,74 @@ namespace Tests.Wizard
 		}
 
 		const string Done = "MessageBoxForm: Code Generation Wizard";
+
+		/// <summary>Creates a table of its own in the test database, anew on each call.</summary>
+		static void Table(string name, string columns)
+		{
+			CreateDatabase();
+			try { Sql(Db, "DROP TABLE " + name); } catch (SqlException) { }
+			Sql(Db, "CREATE TABLE " + name + " (" + columns + ")");
+		}
+
+		[Fact]
+		public void ConnectsWithTheLoginSetting()
+		{
+			string constr = null;
+			Run("CSharp", f => new CheckBox[0], (f, dir) => constr = f.constr);
+			// tests/App.config gives the login "user id=wizard" (the stand-in lets any login in).
+			Assert.Contains(";user id=wizard;", constr);
+			Assert.DoesNotContain("user id=sa", constr);
+		}
+
+		[Fact]
+		public void GridSearchLooksInAColumn()
+		{
+			string grid = null;
+			List<string> dialogs = Run("CSharp", f => new[] { f.chkgui }, (f, dir) =>
+			{
+				Generate(f, "tblCustomer");
+				grid = Read(dir, "GUI/frmCustomerGrid.cs");
+			});
+			Assert.Equal(new[] { Done }, dialogs);
+			Assert.Contains("searchfield = \"Name\";", grid);
+		}
+
+		[Theory]
+		[InlineData("nchar(10)", "String", "\"\"")]
+		[InlineData("ntext", "String", "\"\"")]
+		[InlineData("image", "Byte()", "Nothing")]
+		[InlineData("binary(16)", "Byte()", "Nothing")]
+		public void VbDataClassMembersHoldTheirColumnsType(string column, string type, string initial)
+		{
+			Table("tblDocument", "DocumentId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_tblDocument PRIMARY KEY, Content " + column + " NULL");
+			string text = null;
+			List<string> dialogs = Run("VB", f => new[] { f.chkdata }, (f, dir) =>
+			{
+				Generate(f, "tblDocument");
+				text = Read(dir, "DataClasses/cls_dtblDocument.vb");
+			});
+			Assert.Equal(new[] { Done }, dialogs);
+			Assert.Contains("Private  mContent AS " + type, text);
+			Assert.Contains("Public Property Content() AS " + type, text);
+			Assert.Contains("\t\t\tContent = " + initial, text);
+		}
+
+		[Fact]
+		public void TwoKeysToOneTableGetAComboEach()
+		{
+			Table("tblTransfer", "TransferId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_tblTransfer PRIMARY KEY, FromCustomerId int NOT NULL CONSTRAINT FK_tblTransfer_tblCustomer REFERENCES tblCustomer(CustomerId), ToCustomerId int NOT NULL CONSTRAINT FK_tblTransfer_tblCustomer1 REFERENCES tblCustomer(CustomerId)");
+			string entry = null;
+			List<string> dialogs = Run("CSharp", f => new[] { f.chkgui }, (f, dir) =>
+			{
+				Generate(f, "tblTransfer");
+				entry = Read(dir, "GUI/frmTransfer.cs");
+			});
+			Assert.Equal(new[] { Done }, dialogs);
+			Assert.Contains("cboFromCustomerId.DataSource = dttblCustomer;", entry);
+			Assert.Contains("cboToCustomerId.DataSource = dttblCustomer;", entry);
+			// Each combo's table is declared in a block of its own, so the one name compiles twice.
+			Assert.Equal(2, Regex.Matches(entry, @"\{\s*DataTable dttblCustomer = ").Count);
+		}
 
 		[Theory]
 		[InlineData("CSharp", "cls_dtblOrder.cs", "public int OrderId")]

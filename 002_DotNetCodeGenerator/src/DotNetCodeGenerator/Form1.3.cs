@@ -313,10 +313,9 @@ namespace DotNetCodeGenerator
 				
 				string paste = txtpath.Text + @"\Validation Controls";
 
-				// The controls are copied only when the target folder does not exist yet. An
-				// existing folder, even an empty one, is left as it is and nothing is copied into
-				// it.
-				if (! Directory.Exists(paste))
+				// The controls are copied when the target folder does not exist yet or is empty, as
+				// a failed copy leaves it. A folder that holds anything is left as it is.
+				if (! Directory.Exists(paste) || Directory.GetFileSystemEntries(paste).Length == 0)
 				{
 					Directory.CreateDirectory(paste);
 					xDirectory.Copy(blank , paste , true);
@@ -369,24 +368,30 @@ namespace DotNetCodeGenerator
 			// GenerateConstructor.
 			FileStream fs = new FileStream(tempPath + @"\cls_d" + tblName +".cs" , System.IO.FileMode.Create);
 			StreamWriter sw = new StreamWriter(fs);	
-			sw.WriteLine("using System;\n");
-			sw.WriteLine("namespace " + this.txtprojectname.Text + ".DataClasses");
-			sw.WriteLine("{");
-			sw.WriteLine("\t/// <summary>");
-			sw.WriteLine("\t/// Summary description for cls_d" + tblName+ ".");
-			sw.WriteLine("\t/// </summary>\n");
-			sw.WriteLine("\tpublic class cls_d" + tblName);
-			sw.WriteLine("\t{");
-			
-			// Writes the fields, constructor and properties between the class braces. Exceptions
-			// raised there are caught inside, so the closing braces below are written even when
-			// that content is incomplete.
-			GenerateAttributes(tblName , sw , tbldetail);
+			try
+			{
+				sw.WriteLine("using System;\n");
+				sw.WriteLine("namespace " + this.txtprojectname.Text + ".DataClasses");
+				sw.WriteLine("{");
+				sw.WriteLine("\t/// <summary>");
+				sw.WriteLine("\t/// Summary description for cls_d" + tblName+ ".");
+				sw.WriteLine("\t/// </summary>\n");
+				sw.WriteLine("\tpublic class cls_d" + tblName);
+				sw.WriteLine("\t{");
+				
+				// Writes the fields, constructor and properties between the class braces. An
+				// exception raised there goes on to the caller, after the file is closed, and the
+				// class is not reported as created.
+				GenerateAttributes(tblName , sw , tbldetail);
 
-			sw.WriteLine("\t}");
-			sw.WriteLine("}");
-			sw.Flush();
-			fs.Close();
+				sw.WriteLine("\t}");
+				sw.WriteLine("}");
+				sw.Flush();
+			}
+			finally
+			{
+				fs.Close();
+			}
 			this.txtprogress.AppendText("cls_d" + tblName+ ".cs Created \n"); 
 		}
 
@@ -408,9 +413,8 @@ namespace DotNetCodeGenerator
 				dbobj.objcmd.CommandText = "exec sp_Columns N'" + (TableName ?? "").Replace("'", "''") + "'";
 				DataTable dtcolumns;
 				// An unknown table gives zero rows. Then no fields are written here, and
-				// GenerateConstructor throws when it reads Rows[0]. The catch below reports that,
-				// and the caller still closes the class, so the output file is left with no
-				// constructor.
+				// GenerateConstructor throws when it reads Rows[0]. The catch below passes that on,
+				// so the incomplete class is not reported as created.
 				dtcolumns = dbobj.filldata().Tables[0];
 
 				for (int i = 0; i < dtcolumns.Rows.Count ; i++ )
@@ -441,9 +445,10 @@ namespace DotNetCodeGenerator
 				sw.WriteLine("\t\t#endregion\n");
 
 			}
-			catch(System.Exception e)
+			catch(System.Exception)
 			{
-				MessageBox.Show(e.Message);
+				// Passed on to the Generate button, which shows it with the command that failed.
+				throw;
 			}
 		}
 

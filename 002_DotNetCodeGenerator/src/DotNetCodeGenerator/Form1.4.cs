@@ -145,6 +145,7 @@ namespace DotNetCodeGenerator
 		public void CreateUserInterFace(string TableName)
 		{			
 			string strGridFormName ="";
+			System.IO.FileStream ObjStream = null;
 			try
 			{
 				// Drops the first three characters of the table name and prefixes "frm", so
@@ -153,7 +154,7 @@ namespace DotNetCodeGenerator
 				strGridFormName = "frm" + TableName.Substring(3,TableName.Length - 3);
 				// FileMode.Create overwrites any existing form file of the same name without
 				// asking.
-				System.IO.FileStream ObjStream = new FileStream(Fpath + "\\" + strGridFormName + ".cs",FileMode.Create);
+				ObjStream = new FileStream(Fpath + "\\" + strGridFormName + ".cs",FileMode.Create);
 				System.IO.StreamWriter ObjWriter = new System.IO.StreamWriter(ObjStream);
 				ObjWriter.WriteLine("using System;");
 				ObjWriter.WriteLine("using System.Drawing;");
@@ -283,6 +284,14 @@ namespace DotNetCodeGenerator
 			catch (Exception e)
 			{
 				MessageBox.Show(e.Message);
+			}
+			finally
+			{
+				// Releases the file when a generator above failed before the Close.
+				if(ObjStream != null)
+				{
+					ObjStream.Close();
+				}
 			}
 			// This call sits outside the try block, so the grid form is still generated even when
 			// the entry form failed, for example on a short table name.

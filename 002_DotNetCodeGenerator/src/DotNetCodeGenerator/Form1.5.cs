@@ -17,13 +17,14 @@ namespace DotNetCodeGenerator
 		#region Visual Studio Equivilant Codes
 		public void GenerateCSharpGUIGrid(string TableName)
 		{
+			FileStream file = null;
 			try
 			{
 				// Drops the first three characters of the table name, so the table name must be at
 				// least three characters long or Substring throws. Example: a table named
 				// tblCustomer gives CustomerGrid.
 				string frmGridName = TableName.Substring(3,TableName.Length-3) + "Grid";
-				FileStream file = new FileStream(Fpath + "\\frm" + frmGridName + ".cs",FileMode.Create);
+				file = new FileStream(Fpath + "\\frm" + frmGridName + ".cs",FileMode.Create);
 				StreamWriter sw = new StreamWriter(file);
 				sw.WriteLine("using System;");	
 				sw.WriteLine("using System.Drawing;");	
@@ -163,7 +164,7 @@ namespace DotNetCodeGenerator
 				sw.WriteLine("\t\tprotected override void OnTextChange()");
 				sw.WriteLine("\t\t{");
 				sw.WriteLine("\t\t\tsearchflag = true;");
-				sw.WriteLine("\t\t\tsearchfield = \"\";");
+				sw.WriteLine("\t\t\tsearchfield = \"" + GetNearestStringColumn(TableName) + "\";");
 				sw.WriteLine("\t\t\tsearchtext = txtsearch.Text;");
 				sw.WriteLine("\t\t\tGridBind();");
 				sw.WriteLine("\t\t}");
@@ -181,7 +182,8 @@ namespace DotNetCodeGenerator
 				sw.WriteLine("\t\t\t\telse");
 				// The emitted search query doubles single quotes in the typed text before splicing
 				// it into the LIKE pattern, and appends % so it matches values that start with the
-				// text. searchfield is inserted as written.
+				// text. searchfield is the column OnTextChange names (the table's first string
+				// column).
 				sw.WriteLine("\t\t\t\t\tdt" + TableName.Substring(3,TableName.Length-3) + " = iobj.Get" + TableName + "ThroughQuery(\"Select * from " + TableName + " where \"+ searchfield +\" like '\" + searchtext.Replace(\"'\", \"''\") + \"%'\").Tables[0];");
 				sw.WriteLine("\t\t\t\tGrid.CaptionText = \"" + TableName + "\";");
 				sw.WriteLine("\t\t\t\tGrid.DataSource =dt" + TableName.Substring(3,TableName.Length-3) + " ;");
@@ -210,7 +212,7 @@ namespace DotNetCodeGenerator
 				sw.WriteLine("\t\t}");
 				sw.WriteLine("\t}");
 				// Flush before Close so the buffered text reaches the file. Any exception above
-				// skips both, leaving the handle open until finalization.
+				// skips both; the finally below then releases the file.
 				sw.Flush();
 				file.Close();
 				txtprogress.AppendText("frm" + frmGridName + " Created \n");
@@ -219,7 +221,13 @@ namespace DotNetCodeGenerator
 			{
 				MessageBox.Show(ex.Message);
 			}
-	
+			finally
+			{
+				if(file != null)
+				{
+					file.Close();
+				}
+			}
 		}
 
 		public void GenerateOverridenAddMethod(string TableName,StreamWriter sw)
@@ -436,11 +444,12 @@ namespace DotNetCodeGenerator
 					string FName = dtColumns.Rows[MyCounter][3].ToString() ;
 				
 					// isForeignKey fills FKTable with the referenced table, which names the
-					// DataTable and query below. Two columns referencing the same table would
-					// declare the same dt variable twice.
+					// DataTable and query below. Each combo gets a block of its own, so two
+					// columns referencing the same table can both declare that dt variable.
 					if(DType == "int identity" || !isForeignKey(TableName,FName,ref FKTable))
 						continue;
 
+					sw.WriteLine("\t\t\t{");
 					sw.WriteLine("\t\t\t\tDataTable dt" + FKTable + " = iobj.Get" + TableName + "ThroughQuery(\"Select * from " + FKTable + "\").Tables[0];");
 					sw.WriteLine("\t\t\t\tcbo" + FName + ".DataSource = dt" + FKTable + ";");
 					// The value is taken from the referenced table's first column, so that table
@@ -449,6 +458,7 @@ namespace DotNetCodeGenerator
 					// The display text comes from a string column picked from the referenced table
 					// by GetNearestStringColumn.
 					sw.WriteLine("\t\t\t\tcbo" + FName + ".DisplayMember = dt" + FKTable + ".Columns[\"" + GetNearestStringColumn(FKTable) + "\"].ToString();");
+					sw.WriteLine("\t\t\t}");
 				}
 			}
 			sw.WriteLine("\t\t}");

@@ -314,21 +314,27 @@ namespace DotNetCodeGenerator
             // files are written to separate folders.
             FileStream MyFileStream = new FileStream(tempPath + "\\cls_d" + tblName + ".vb", FileMode.Create);
             StreamWriter sw = new StreamWriter(MyFileStream);
-			sw.WriteLine("Imports System\n");
+			try
+			{
+				sw.WriteLine("Imports System\n");
 
-			sw.WriteLine("\t' <summary>");
-			sw.WriteLine("\t' Summary description for cls_d"+ tblName + ".");
-			sw.WriteLine("\t' </summary>\n");
+				sw.WriteLine("\t' <summary>");
+				sw.WriteLine("\t' Summary description for cls_d"+ tblName + ".");
+				sw.WriteLine("\t' </summary>\n");
 
-			sw.WriteLine("\tPublic Class cls_d" +  tblName);
-			// The private fields, constructor and properties are all written inside the class
-			// opened on the line above, so this call has to stay between the class header and "End
-			// Class".
-			GenerateVBAttributes(tblName,sw);
+				sw.WriteLine("\tPublic Class cls_d" +  tblName);
+				// The private fields, constructor and properties are all written inside the class
+				// opened on the line above, so this call has to stay between the class header and
+				// "End Class". An exception there goes on to the caller after the file is closed.
+				GenerateVBAttributes(tblName,sw);
 
-			sw.WriteLine("\tEnd Class");
-			sw.Flush();
-			MyFileStream.Close();
+				sw.WriteLine("\tEnd Class");
+				sw.Flush();
+			}
+			finally
+			{
+				MyFileStream.Close();
+			}
 			txtprogress.AppendText("cls_d" + tblName + ".vb Created \n");
             #endregion
         }
@@ -363,11 +369,11 @@ namespace DotNetCodeGenerator
                 sw.WriteLine("\t\t#End Region\n");
                 #endregion
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // An error is only shown in a message box, so the caller keeps writing to the file
-                // and can close a class that is missing its members.
-                MessageBox.Show(ex.Message);
+                // Passed on to the Generate button, which shows it with the command that failed,
+                // so a class that is missing its members is not reported as created.
+                throw;
             }
         }
         /// <summary>
@@ -391,7 +397,7 @@ namespace DotNetCodeGenerator
                 case "bigint":
                     return "Long ";
                 case "binary":
-                    return "Byte";
+                    return "Byte()";
                 case "bit":
                     return "Integer";
                 case "char":
@@ -403,13 +409,13 @@ namespace DotNetCodeGenerator
                 case "float":
                     return "Double";
                 case "image":
-                    return "Byte";
+                    return "Byte()";
                 case "money":
                     return "Double";
                 case "nchar":
-                    return "Dtring";
+                    return "String";
                 case "ntext":
-                    return "Dtring";
+                    return "String";
                 case "numeric":
                     return "Integer";
                 case "real":
@@ -447,7 +453,7 @@ namespace DotNetCodeGenerator
             for (int i = 0; i < dtColumns.Rows.Count; i++)
             {
                 // Columns whose type has an initial value are set to it; all others are given an
-                // empty string in the generated constructor.
+                // empty string in the generated constructor, or Nothing for a Byte() array.
                 if (GetInitValue(dtColumns.Rows[i][5].ToString()) != "")
                 {
                     // The assignment targets the property name rather than the "m" field, so it
@@ -456,7 +462,7 @@ namespace DotNetCodeGenerator
                 }
                 else
                 {
-                    sw.WriteLine("\t\t\t" + dtColumns.Rows[i][3].ToString() + " = \"\" ");
+                    sw.WriteLine("\t\t\t" + dtColumns.Rows[i][3].ToString() + " = " + (GetVBType(dtColumns.Rows[i][5].ToString()) == "Byte()" ? "Nothing" : "\"\"") + " ");
                 }
             }
             sw.WriteLine("\t\tEnd Sub");
@@ -484,10 +490,11 @@ namespace DotNetCodeGenerator
         //GenerateVBInterfaceClass
         public void GenerateVBInterfaceClass(string TableName)
         {
+            FileStream MyFileStream = null;
             try
             {
                 #region interface
-                FileStream MyFileStream = new FileStream(Ipath + "\\cls_i" + TableName + ".vb", FileMode.Create);
+                MyFileStream = new FileStream(Ipath + "\\cls_i" + TableName + ".vb", FileMode.Create);
                 StreamWriter sw = new StreamWriter(MyFileStream);
                 sw.WriteLine("Imports System\nImports System.Data\nImports System.Data.SqlClient");
 
@@ -537,6 +544,13 @@ namespace DotNetCodeGenerator
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (MyFileStream != null)
+                {
+                    MyFileStream.Close();
+                }
             }
         }
         public void GenerateVBAddMethod(string TableName, System.IO.StreamWriter sw)

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.IO;
+using System.Configuration;
 namespace DotNetCodeGenerator
 {
 	public partial class Form1 : System.Windows.Forms.Form
@@ -21,10 +22,9 @@ namespace DotNetCodeGenerator
 				try
 				{
 					DataSet _objds = new DataSet();
-                    // Retries until the server answers; every failure shows its message and loops,
-                    // so the status form stays open and the wizard never opens until a connection
-                    // succeeds.
-                    dbobj = new dboperation("workstation id=" + Environment.MachineName + ";packet size=4096;user id=sa;data source=" + Environment.MachineName + ";persist security info=False;initial catalog= master");
+                    // Retries while the server does not answer and the user chooses Retry; Cancel
+                    // ends the wizard. The login comes from the Login setting (App.config).
+                    dbobj = new dboperation("workstation id=" + Environment.MachineName + ";packet size=4096;" + ConfigurationManager.AppSettings["Login"] + ";data source=" + Environment.MachineName + ";persist security info=False;initial catalog= master");
 					dbobj.objcmd.CommandText = "exec sp_databases";
 					_objds = dbobj.filldata();
 					cbodatabase.DataSource = _objds.Tables[0];
@@ -32,7 +32,7 @@ namespace DotNetCodeGenerator
                     // Built from the first listed database; cbodatabase_SelectedIndexChanged
                     // rebuilds it only after isloaded is set below, so this line fills the gap
                     // while binding raises the event early.
-                    constr = "workstation id=" + Environment.MachineName + ";packet size=4096;user id=sa;data source=" + Environment.MachineName + ";persist security info=False;initial catalog= " + cbodatabase.Text + "";
+                    constr = "workstation id=" + Environment.MachineName + ";packet size=4096;" + ConfigurationManager.AppSettings["Login"] + ";data source=" + Environment.MachineName + ";persist security info=False;initial catalog= " + cbodatabase.Text + "";
 					// Set last so the selection handler ignores change events raised while the
 					// combo box is being bound.
 					this.isloaded = true;
@@ -40,7 +40,12 @@ namespace DotNetCodeGenerator
 				}
 				catch(Exception ex)
 				{
-					MessageBox.Show(ex.Message,this.Text);
+					if(MessageBox.Show(ex.Message,this.Text,MessageBoxButtons.RetryCancel) == DialogResult.Cancel)
+					{
+						objfrmStatus.Close();
+						this.Close();
+						return;
+					}
 				}
 			}
 			objfrmStatus.Close();
@@ -370,7 +375,7 @@ namespace DotNetCodeGenerator
 			// Ignores events raised before the first load completes; constr is already set there.
 			if(isloaded)
 			{
-                constr = "workstation id=" + Environment.MachineName + ";packet size=4096;user id=sa;data source=" + Environment.MachineName + ";persist security info=False;initial catalog= " + cbodatabase.Text + "";
+                constr = "workstation id=" + Environment.MachineName + ";packet size=4096;" + ConfigurationManager.AppSettings["Login"] + ";data source=" + Environment.MachineName + ";persist security info=False;initial catalog= " + cbodatabase.Text + "";
 			}
 		}
 	} 
