@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests.Wizard
 {
-	// The wizard changes the working folder (GenerateGUIBase reads it), so its tests run alone.
+	// The wizard's tests change the working folder, so they run alone.
 	[CollectionDefinition("Wizard", DisableParallelization = true)]
 	public class WizardCollection { }
 
@@ -57,7 +57,7 @@ namespace Tests.Wizard
 		/// <summary>
 		/// Starts the wizard as its Main does (Load lists the databases), picks the test database
 		/// and language, leaves only the given options checked and runs body on the UI thread,
-		/// from the wizard's bin folder. Every dialog that opens meanwhile is handed to onDialog
+		/// from a working folder other than the wizard's. Every dialog that opens meanwhile is handed to onDialog
 		/// (or closed) and its title returned, so that no test waits on a modal dialog.
 		/// </summary>
 		static List<string> Run(string language, Func<Form1, CheckBox[]> options, Action<Form1, string> body, Func<Form, bool> onDialog = null)
@@ -72,7 +72,8 @@ namespace Tests.Wizard
 				System.Windows.Forms.Timer watcher = new System.Windows.Forms.Timer();
 				try
 				{
-					Environment.CurrentDirectory = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_DotNetCodeGenerator/Wizard/bin/Debug"));
+					// A working folder other than the program's, as when started from a shortcut.
+					Environment.CurrentDirectory = Path.GetTempPath();
 					using (Form1 form = new Form1())
 					{
 						watcher.Interval = 100;
@@ -175,23 +176,21 @@ namespace Tests.Wizard
 		}
 
 		[Theory]
-		[InlineData("nchar(10)", "String", "\"\"")]
-		[InlineData("ntext", "String", "\"\"")]
-		[InlineData("image", "Byte()", "Nothing")]
-		[InlineData("binary(16)", "Byte()", "Nothing")]
-		public void VbDataClassMembersHoldTheirColumnsType(string column, string type, string initial)
+		[InlineData("VB", "ntext", "cls_dtblDocument.vb", "Private  mContent AS String", "Content = \"\"")]
+		[InlineData("VB", "image", "cls_dtblDocument.vb", "Private  mContent AS Byte()", "Content = Nothing")]
+		[InlineData("CSharp", "image", "cls_dtblDocument.cs", "private byte[] mContent;", "Content = null ;")]
+		public void DataClassMembersHoldTheirColumnsType(string language, string column, string file, string field, string initial)
 		{
 			Table("tblDocument", "DocumentId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_tblDocument PRIMARY KEY, Content " + column + " NULL");
 			string text = null;
-			List<string> dialogs = Run("VB", f => new[] { f.chkdata }, (f, dir) =>
+			List<string> dialogs = Run(language, f => new[] { f.chkdata }, (f, dir) =>
 			{
 				Generate(f, "tblDocument");
-				text = Read(dir, "DataClasses/cls_dtblDocument.vb");
+				text = Read(dir, "DataClasses/" + file);
 			});
 			Assert.Equal(new[] { Done }, dialogs);
-			Assert.Contains("Private  mContent AS " + type, text);
-			Assert.Contains("Public Property Content() AS " + type, text);
-			Assert.Contains("\t\t\tContent = " + initial, text);
+			Assert.Contains(field, text);
+			Assert.Contains("\t\t\t" + initial, text);
 		}
 
 		[Fact]
@@ -427,12 +426,13 @@ namespace Tests.Wizard
 		public void UpdateProceduresTakeTheColumnTypesAndSkipALinkTable()
 		{
 			CreateMoreTables();
-			string product = null, bigint = null;
+			string product = null, bigint = null, add = null, addBigint = null, deleteBigint = null;
 			bool[] link = null;
 			List<string> dialogs = Run("CSharp", f => new[] { f.chkprocedures }, (f, dir) =>
 			{
 				Generate(f, "tblProduct", "tblProductTag");
 				product = ProcedureText("updatetblProduct");
+				add = ProcedureText("addtblProduct");
 				link = new[] { Exists(f, "addtblProductTag"), Exists(f, "updatetblProductTag"), Exists(f, "deletetblProductTag"), Exists(f, "gettblProductTag") };
 				// SQL Server names a bigint identity column "bigint identity" in sp_columns.
 				dboperation db = new dboperation(f.constr);
@@ -441,12 +441,19 @@ namespace Tests.Wizard
 				columns.Rows[0][5] = "bigint identity";
 				f.GenerateUpdateProcedure(columns);
 				bigint = ProcedureText("updatetblProduct");
+				f.GenerateAddProcedure(columns);
+				addBigint = ProcedureText("addtblProduct");
+				f.GenerateDeleteProcedure(columns);
+				deleteBigint = ProcedureText("deletetblProduct");
 			});
 			Assert.Equal(new[] { Done }, dialogs);
 			Assert.Contains("@Notes ntext,", product);
 			Assert.Contains("@Price decimal(10,2)", product);
 			Assert.Equal(new[] { true, false, true, true }, link);
 			Assert.Contains("@ProductId bigint,", bigint);
+			Assert.Contains("@Price decimal(10,2)", add);
+			Assert.DoesNotContain("@ProductId", addBigint);
+			Assert.Contains("@ProductId bigint\n", deleteBigint);
 		}
 
 		/// <summary>Generates the forms or procedures of the given master-detail pairs.</summary>

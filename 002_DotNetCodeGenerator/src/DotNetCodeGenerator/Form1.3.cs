@@ -302,12 +302,9 @@ namespace DotNetCodeGenerator
 			// further, so the caller cannot tell whether the base forms were created.
 			try
 			{
-				string st = System.Environment.CurrentDirectory;
-				// Drops the last 10 characters of the working directory to reach the folder that
-				// holds "Validation Controls". A directory name shorter than 10 characters makes
-				// Substring throw, and the catch below shows that as a message box before either
-				// base form is written.
-				st = st.Substring(0 , st.Length - 10 );
+				// "Validation Controls" is copied beside the program when it is built, so it is
+				// found there whatever the working folder is.
+				string st = System.AppDomain.CurrentDomain.BaseDirectory;
 
 				string blank = st + @"\Validation Controls";
 				
@@ -473,8 +470,8 @@ namespace DotNetCodeGenerator
 			for (int i = 0 ; i < dtColumns.Rows.Count ; i++)
 			{
 				// A type with no initial value from GetInitValue is assigned an empty string
-				// literal. For a column whose type maps to a non-string type, that generated line
-				// would not compile.
+				// literal, or null for a byte[] array. For a column whose type maps to another
+				// non-string type, that generated line would not compile.
 				if (GetInitValue(dtColumns.Rows[i][5].ToString()) != "")
 				{
 					// The assignment targets the bare column name, such as OrderId, not the
@@ -484,7 +481,7 @@ namespace DotNetCodeGenerator
 				}
 				else
 				{
-					sw.WriteLine("\t\t\t" + dtColumns.Rows[i][3].ToString() + " = \"\" ;");
+					sw.WriteLine("\t\t\t" + dtColumns.Rows[i][3].ToString() + " = " + (GetType(dtColumns.Rows[i][5].ToString()) == "byte[]" ? "null" : "\"\"") + " ;");
 				}
 			}
 

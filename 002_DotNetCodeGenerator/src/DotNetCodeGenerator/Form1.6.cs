@@ -480,7 +480,7 @@ namespace DotNetCodeGenerator
                     type = "long int";
                     break;
                 case "binary":
-                    type = "byte";
+                    type = "byte[]";
                     break;
                 case "bit":
                     type = "int";
@@ -498,7 +498,7 @@ namespace DotNetCodeGenerator
                     type = "float";
                     break;
                 case "image":
-                    type = "Byte";
+                    type = "byte[]";
                     break;
                 case "money":
                     type = "double";

@@ -33,11 +33,14 @@ namespace DotNetCodeGenerator
 				string NoOfChars = dtColumns.Rows[i][6].ToString();
 				string DataType = dtColumns.Rows[i][5].ToString();
 
-				// Identity columns are left out of the parameter list, the column list and the
-				// INSERT, since the database assigns their values; the comparison is exact, so
-				// only the literal type name "int identity" is skipped.
-				if(DataType !="int identity")
+				// Identity columns ("int identity", "bigint identity", ...) are left out of the
+				// parameter list, the column list and the INSERT, since the database assigns their
+				// values.
+				if(!DataType.EndsWith(" identity"))
 				{	
+					// decimal and numeric keep their precision and scale (column 8)
+					if(DataType == "decimal" || DataType == "numeric")
+						DataType = DataType + "(" + NoOfChars + "," + dtColumns.Rows[i][8].ToString() + ")";
 					// Only types that take a length get "(n)" appended, using the value in column
 					// 6; e.g. varchar with 50 gives "@Name varchar(50),".
 					if(IsLengthSpecified(DataType))
@@ -53,7 +56,7 @@ namespace DotNetCodeGenerator
 				}
 			}
 			// Each parameter line ends in ",\n", so cutting two characters removes the trailing
-			// comma and newline; if every column is "int identity" nothing was appended and this
+			// comma and newline; if every column is an identity column nothing was appended and this
 			// cuts into the procedure header instead.
 			addSql = addSql.Substring(0,addSql.Length-2);
 			// The column and parameter lists end in a single comma, so one character is dropped;
@@ -109,11 +112,11 @@ namespace DotNetCodeGenerator
 					string NoOfChars = drows[i][6].ToString();
 					string DataType = drows[i][5].ToString();
 					// Key columns are passed in as parameters, so an identity key is declared as
-					// plain int; "identity" is not valid on a parameter type.
-					if(DataType == "int identity")
-					{
-						DataType = "int";
-					}
+					// its plain type; "identity" is not valid on a parameter type.
+					DataType = DataType.Replace("()", "").Replace(" identity", "");
+					// decimal and numeric keep their precision and scale (column 8)
+					if(DataType == "decimal" || DataType == "numeric")
+						DataType = DataType + "(" + NoOfChars + "," + drows[i][8].ToString() + ")";
 					if(IsLengthSpecified(DataType))
 					{
 						delSql = delSql + "@"+ParmName+ " "+DataType+"("+NoOfChars+"),\n";
