@@ -48,12 +48,11 @@ namespace BelleTix
         {
             get
             {
-                // Trim removes any leading or trailing run of the letters O, R, A, N, D, not whole
-                // words, so an expression or column name starting or ending with those capital
-                // letters is cut too.
+                // Removes a whole OR or AND word left at the start or end, as AND() and OR() write
+                // them with spaces around.
                 string str = _text.ToString();
-                str = str.Trim(new char[] { 'O', 'R' });
-                str = str.Trim(new char[] { 'A', 'N', 'D' });
+                str = System.Text.RegularExpressions.Regex.Replace(str, @"^\s*OR\s|\sOR\s*$", " ");
+                str = System.Text.RegularExpressions.Regex.Replace(str, @"^\s*AND\s|\sAND\s*$", " ");
                 return str;
             }
         }
