@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using DotNetCodeGenerator;
 using DotNetCodeGenerator.CodeGeneration;
 using DotNetCodeGenerator.CodeGeneration.ControlGen;
@@ -15,7 +16,7 @@ namespace Tests.Studio
 {
     /// <summary>
     /// A database of its own on the SQL Server stand-in: dcg_item (identity key), dcg_line (identity
-    /// key, ItemID refers to dcg_item) and dcg_note (no keys).
+    /// key, ItemID refers to dcg_item), dcg_note (no keys) and dcg_tag (one column).
     /// </summary>
     public class GenerateDatabase : IDisposable
     {
@@ -30,7 +31,8 @@ namespace Tests.Studio
             Run(Driver,
                 "CREATE TABLE dcg_item (ItemID int IDENTITY(1,1) PRIMARY KEY, Name nvarchar(50) NOT NULL, Price decimal(10,2))",
                 "CREATE TABLE dcg_line (LineID int IDENTITY(1,1) PRIMARY KEY, ItemID int REFERENCES dcg_item(ItemID), Quantity int)",
-                "CREATE TABLE dcg_note (Body nvarchar(200), Created datetime)");
+                "CREATE TABLE dcg_note (Body nvarchar(200), Created datetime)",
+                "CREATE TABLE dcg_tag (Tag nvarchar(20))");
         }
 
         public static void Run(Driver driver, params string[] statements)
@@ -192,6 +194,115 @@ namespace Tests.Studio
 
             Assert.False(generator.SaveSP());
             Assert.Contains("Exception : \"" + new InvalidCastException().Message, File.ReadAllText(LogWriter.LogFilePath));
+        }
+
+        /// <summary>
+        /// The BOL and DAL compiled into a new solution's bin folder, as the Studio writes them, and
+        /// run in a domain of their own whose ConnStr leads to the test database, as a web site's
+        /// does; gives back what the test there handed to Result.
+        /// </summary>
+        private object[] RunGenerated(string table, CrossAppDomainDelegate test)
+        {
+            Directory.CreateDirectory(_root + "bin");
+            CodeGen generator = Generator(table, "", false);
+            Assert.True(generator.SaveBOL(_root, false, true));
+            Assert.True(generator.SaveDAL(_root, false, true, false));
+            string config = (_root + "Web.config").Replace('\\', '/');
+            File.WriteAllText(config, "<configuration><appSettings><add key=\"ConnStr\" value=\"" +
+                _driver.CreateConnection().ConnectionString + "\" /></appSettings></configuration>");
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+            setup.ConfigurationFile = config;
+            AppDomain domain = AppDomain.CreateDomain("Generated", null, setup);
+            domain.SetData("bin", (_root + "bin\\").Replace('\\', '/'));
+            domain.SetData("table", table);
+            try
+            {
+                domain.DoCallBack(test);
+                return (object[])domain.GetData("result");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        // in the generated code's domain: its BOL class and the DAL's types
+        private static Type Bol()
+        {
+            string bin = (string)AppDomain.CurrentDomain.GetData("bin");
+            string table = (string)AppDomain.CurrentDomain.GetData("table");
+            Assembly.LoadFrom(bin + "DAL.dll");
+            return Assembly.LoadFrom(bin + table + "_BOL.dll").GetType("Shop." + table);
+        }
+
+        private static Type Dal(string name)
+        {
+            return Assembly.LoadFrom(AppDomain.CurrentDomain.GetData("bin") + "DAL.dll").GetType("BelleTix." + name);
+        }
+
+        private static void Result(params object[] values)
+        {
+            AppDomain.CurrentDomain.SetData("result", values);
+        }
+
+        [Fact]
+        public void SingleColumnTableSelectsItsRows()
+        {
+            GenerateDatabase.Run(_driver, "INSERT INTO dcg_tag (Tag) VALUES ('new')");
+            Assert.Equal(new object[] { 1 }, RunGenerated("dcg_tag", () =>
+                Result(((DataTable)Bol().GetMethod("Select", Type.EmptyTypes).Invoke(null, null)).Rows.Count)));
+        }
+
+        [Fact]
+        public void FilterEndingInAndCountsAndClearsItsRows()
+        {
+            GenerateDatabase.Run(_driver, "INSERT INTO dcg_item (Name) VALUES ('Ruler')", "INSERT INTO dcg_item (Name) VALUES ('Ruler')");
+            object[] counted = RunGenerated("dcg_item", () =>
+            {
+                Type bol = Bol();
+                Type filterType = Dal("Filter");
+                object filter = Activator.CreateInstance(filterType);
+                filterType.GetMethod("Add", new[] { typeof(string), Dal("Operator"), typeof(object) })
+                    .Invoke(filter, new[] { bol.GetField("cName").GetValue(null), Enum.Parse(Dal("Operator"), "Equal"), "Ruler" });
+                filterType.GetMethod("AND").Invoke(filter, null);
+
+                Result(bol.GetMethod("GetCount", new[] { filterType }).Invoke(null, new[] { filter }),
+                    bol.GetMethod("Clear", new[] { filterType }).Invoke(Activator.CreateInstance(bol), new[] { filter }));
+            });
+
+            // both the count and the rows Clear deleted
+            Assert.Equal(new object[] { 2, 2 }, counted);
+        }
+
+        [Fact]
+        public void RequestOnAnotherThreadRunsWhileOneHoldsATransaction()
+        {
+            // one request has begun a transaction; a request on another thread counts meanwhile
+            object[] counted = RunGenerated("dcg_tag", () =>
+            {
+                MethodInfo getCount = Bol().GetMethod("GetCount", Type.EmptyTypes);
+                object count = getCount.Invoke(null, null);
+                object dal = Dal("Database").GetProperty("DBObject").GetValue(null, null);
+                IDbTransaction transaction = (IDbTransaction)dal.GetType().GetMethod("GetTransaction").Invoke(dal, null);
+                Thread other = new Thread(() =>
+                {
+                    try
+                    {
+                        count = getCount.Invoke(null, null);
+                    }
+                    catch (Exception e)
+                    {
+                        count = e.InnerException;
+                    }
+                });
+                other.Start();
+                other.Join();
+                transaction.Rollback();
+                Result(count);
+            });
+
+            Assert.IsType<int>(counted[0]);
         }
 
         [Fact]

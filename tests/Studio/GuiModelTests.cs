@@ -7,6 +7,7 @@ using DotNetCodeGenerator;
 using DotNetCodeGenerator.CodeGeneration.ControlGen;
 using DotNetCodeGenerator.DynamicClasses;
 using DotNetCodeGenerator.RuntimeMgr;
+using DotNetCodeGenerator.Shared;
 using Xunit;
 
 namespace Tests.Studio
@@ -170,6 +171,18 @@ namespace Tests.Studio
             Assert.Contains("<%@ Register Src=\"Customers.ascx\" TagName=\"Customers\" TagPrefix=\"UC_Customers\" %>\n" +
                 "<%@ Register Src=\"Orders.ascx\" TagName=\"Orders\" TagPrefix=\"UC_Orders\" %>", markup);
             Assert.Contains("<UC_Customers:Customers ID=\"Customers\" runat=\"server\"/>\n\n<UC_Orders:Orders ID=\"Orders\" runat=\"server\"/>", markup);
+        }
+
+        [Fact]
+        public void PageMarkupNamesTheCodeFileOfTheLanguageChosenLast()
+        {
+            AspxPage page = new AspxPage();
+            page.CodeFile = "Default.aspx.cs";
+            page.Language = CodeLanguage.VBNET;
+            Assert.Contains("CodeFile=\"Default.aspx.vb\"", page.GetPageMarkup());
+
+            page.Language = CodeLanguage.CSharp;
+            Assert.Contains("CodeFile=\"Default.aspx.cs\"", page.GetPageMarkup());
         }
 
         [Fact]

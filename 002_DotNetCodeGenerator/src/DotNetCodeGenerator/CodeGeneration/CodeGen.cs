@@ -707,7 +707,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 "                    _sql += \" WHERE \" + Filter.Text;" + "\r\n" +
 "                }}" + "\r\n" +
 "                " + "\r\n" +
-"                object _ret = _dal.ExecuteQueryValue(MainTransaction, _sql, Filter.Args);" + "\r\n" +
+"                object _ret = _dal.ExecuteNonQuery(MainTransaction, _sql, Filter.Args);" + "\r\n" +
 "" + "\r\n" +
 "                return Convert.ToInt32(_ret);" + "\r\n" +
 "            }}" + "\r\n" +
@@ -1056,9 +1056,8 @@ ColumnName, Type, GetPascalName(ColumnName));
             for (int i = 0; i < this._columns.Length; i++)
             {
                 // The first and middle columns get a comma appended and the last does not. With
-                // columns A, B and C, Star yields "A,B,C". With a single column only the i == 0
-                // branch runs, so that value keeps a trailing comma.
-                if (i == 0)
+                // columns A, B and C, Star yields "A,B,C"; a single column is the last one.
+                if (i == 0 && this._columns.Length > 1)
                 {
                     _columns += "\n\t\t\t\t_columns.Append(c" + this._columns[i].Name + " + \",\");";
                 }
@@ -1303,8 +1302,11 @@ ControlName, GetPascalName(_tableName), ColumnName);
                 Directory.CreateDirectory(FilePath);
             }
 
-            // The library, VB and C# outputs are all produced from the same C# source text.
+            // The library, VB and C# outputs are all produced from the same C# source text. An
+            // empty text means building it failed (the error is logged).
             string _bolCode = this.GetBOL();
+            if (_bolCode == "")
+                return false;
 
             if (SaveDLL)
             {
@@ -1490,8 +1492,8 @@ namespace {0}
 	public class {1}
 	{{
 
-        //database access layer object to use in direct accessing and deals with database.
-        private static DAL _dal = Database.DBObject;
+        //database access layer object of the current thread to use in direct accessing and deals with database.
+        private static DAL _dal {{ get {{ return Database.DBObject; }} }}
 
         public static string TableName = ""{1}"";
 
@@ -2146,9 +2148,9 @@ namespace BelleTix
                     break;
 
                 case DataBaseType.Oracle:
-                    _param = new System.Data.OracleClient.OracleParameter(Name, Value);
+                    _param = new System.Data.OleDb.OleDbParameter(Name, Value);
                     if (Type != null)
-                        ((System.Data.OracleClient.OracleParameter)_param).OracleType = (System.Data.OracleClient.OracleType)Type;
+                        ((System.Data.OleDb.OleDbParameter)_param).OleDbType = (System.Data.OleDb.OleDbType)Type;
                     break;
 
                 case DataBaseType.Other:
@@ -2258,6 +2260,7 @@ namespace BelleTix
     {
         static string _connStr = System.Configuration.ConfigurationManager.AppSettings[""ConnStr""].ToString();
 
+        [ThreadStatic]
         private static DAL _dbObject = null;
         public static DAL DBObject
         {
@@ -2307,9 +2310,9 @@ namespace BelleTix
             get
             {
                 //trim 'OR'
-                string _where = _text.ToString().Trim('O', 'R');
+                string _where = System.Text.RegularExpressions.Regex.Replace(_text.ToString(), @""^\s*OR\s|\sOR\s*$"", "" "");
                 //trim 'AND'
-                _where = _where.Trim('A', 'N', 'D');
+                _where = System.Text.RegularExpressions.Regex.Replace(_where, @""^\s*AND\s|\sAND\s*$"", "" "");
                 return _where;
             }
         }

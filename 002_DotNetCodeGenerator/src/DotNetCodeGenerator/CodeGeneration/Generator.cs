@@ -81,11 +81,10 @@ namespace DotNetCodeGenerator.CodeGeneration
 
                 DataBTParamNames += string.Format("\t@p{0} {1}", Column.Name, Column.OriginalSQLType);
                 // A length suffix is added only for sizes 1 to 8000, so a column reporting size 0
-                // or more than 8000 gets a bare type name.
-                if (Column.Size != 0 && Column.Size <= 8000)
-                {
-                    DataBTParamNames += "(" + Column.Size + ")";
-                }
+                // or more than 8000 gets a bare type name. The delete procedure's parameters get it
+                // too.
+                string Length = Column.Size != 0 && Column.Size <= 8000 ? "(" + Column.Size + ")" : "";
+                DataBTParamNames += Length;
                 if (Column.Name == AutoNumberColumn.Name)
                 {
                     DataBTParamNames += " OUTPUT";
@@ -112,16 +111,17 @@ namespace DotNetCodeGenerator.CodeGeneration
                 else if (Keys.Length == Columns.Length)
                 {
                     UpdateCloumnNames += "[" + Column.Name + "] = @p" + Column.Name + ",\r\n";
-                    WhereClause += string.Format("\t@p{0} {1},\r\n", Column.Name, Column.OriginalSQLType);
+                    WhereClause += string.Format("\t@p{0} {1}{2},\r\n", Column.Name, Column.OriginalSQLType, Length);
                 }
                 else
-                    WhereClause += string.Format("\t@p{0} {1},\r\n", Column.Name, Column.OriginalSQLType);
+                    WhereClause += string.Format("\t@p{0} {1}{2},\r\n", Column.Name, Column.OriginalSQLType, Length);
 
             }
             // With no keys, the first column is used as the row selector; an empty column list
             // would throw here.
             if (Keys.Length == 0)
-                WhereClause += string.Format("\t@p{0} {1},\r\n", Columns[0].Name, Columns[0].OriginalSQLType);
+                WhereClause += string.Format("\t@p{0} {1}{2},\r\n", Columns[0].Name, Columns[0].OriginalSQLType,
+                    Columns[0].Size != 0 && Columns[0].Size <= 8000 ? "(" + Columns[0].Size + ")" : "");
 
             // TrimEnd strips any trailing mix of ',', '\r' and '\n', which removes the last
             // separator left by the loops.
@@ -136,10 +136,10 @@ namespace DotNetCodeGenerator.CodeGeneration
 
             string ParameterNames = "";
 
-            string PramKey = "";
+            string PramKey = "*";
 
             // The first key that is not byte[] becomes the COUNT argument in the save procedure;
-            // if every key is byte[], this stays empty.
+            // with no keys, or only byte[] keys, COUNT(*) is used.
             foreach (ColumnInfo Column in Keys)
             {
                 if (Column.NetDataType != "byte[]")

@@ -152,12 +152,13 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
 
             // Any language other than VBNET is emitted as C#.
             string Language = "C#";
+            string CodeFile = this.CodeFile;
             if (this.Language == CodeLanguage.VBNET) 
             {
                 Language = "VB";
-            	// The .vb name is written back to CodeFile, so it stays after this call. Every
-            	// ".cs" in the path is replaced, not only the extension.
-            	this.CodeFile = this.CodeFile.Replace(".cs",".vb");
+            	// The .vb name is for this markup only; just a ".cs" extension is replaced.
+            	if (CodeFile.EndsWith(".cs"))
+            		CodeFile = CodeFile.Substring(0, CodeFile.Length - 3) + ".vb";
             }
             string Markup = "";
             // Only an exactly empty MasterPageFile gives a standalone html document. Any other
@@ -178,7 +179,7 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
 
 <html xmlns=""http://www.w3.org/1999/xhtml"" >
 <head runat=""server"">
-    <title>""{4}""</title>
+    <title>{4}</title>
 </head>
 <body>
     <form id=""form1"" runat=""server"">

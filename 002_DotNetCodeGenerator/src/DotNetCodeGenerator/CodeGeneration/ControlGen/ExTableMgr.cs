@@ -45,7 +45,7 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
         /// </summary>
         public ExControl GetExControl(ExControl control)
         {            
-            if (_htExTables[control.ControlTableName] == null)
+            if (control.ControlTableName == null || _htExTables[control.ControlTableName] == null)
                 return control;
             ExControl tmp = ((ExTable)_htExTables[control.ControlTableName]).GetExControl(control.ControlColumnName);
             if (tmp != null) return tmp;
