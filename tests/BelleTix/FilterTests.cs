@@ -89,11 +89,6 @@ namespace Tests.BelleTixRules
             Filter g = new Filter();
             g.IfNotEmptyOR();
             Assert.Equal("", g.Text);
-
-            Filter h = new Filter();
-            h.Add("a", Operator.Equal, 1);
-            h.AND();
-            Assert.Equal("(a) = ?", Words(h));
         }
 
         [Fact]

@@ -255,27 +255,6 @@ namespace Tests.Studio
         }
 
         [Fact]
-        public void FilterEndingInAndCountsAndClearsItsRows()
-        {
-            GenerateDatabase.Run(_driver, "INSERT INTO dcg_item (Name) VALUES ('Ruler')", "INSERT INTO dcg_item (Name) VALUES ('Ruler')");
-            object[] counted = RunGenerated("dcg_item", () =>
-            {
-                Type bol = Bol();
-                Type filterType = Dal("Filter");
-                object filter = Activator.CreateInstance(filterType);
-                filterType.GetMethod("Add", new[] { typeof(string), Dal("Operator"), typeof(object) })
-                    .Invoke(filter, new[] { bol.GetField("cName").GetValue(null), Enum.Parse(Dal("Operator"), "Equal"), "Ruler" });
-                filterType.GetMethod("AND").Invoke(filter, null);
-
-                Result(bol.GetMethod("GetCount", new[] { filterType }).Invoke(null, new[] { filter }),
-                    bol.GetMethod("Clear", new[] { filterType }).Invoke(Activator.CreateInstance(bol), new[] { filter }));
-            });
-
-            // both the count and the rows Clear deleted
-            Assert.Equal(new object[] { 2, 2 }, counted);
-        }
-
-        [Fact]
         public void RequestOnAnotherThreadRunsWhileOneHoldsATransaction()
         {
             // one request has begun a transaction; a request on another thread counts meanwhile

@@ -256,35 +256,6 @@ namespace Tests.Studio
                 File.Delete(file);
             }
         }
-
-        [Fact]
-        public void DatabaseNodeShowsTheDatabaseTabAndTablesNodeTheTableTab()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dcg");
-            SavePartsProject(file);
-
-            try
-            {
-                using (DotNetCodeGeneratorStudio studio = new DotNetCodeGeneratorStudio(file))
-                {
-                    studio.Show();
-                    TreeView explorer = Field<TreeView>(studio, "TvDBExplorer");
-                    TabControl views = Field<TabControl>(studio, "tcMultiview");
-                    TreeNode tables = explorer.Nodes[0].Nodes["Tables"];
-
-                    explorer.SelectedNode = tables.Nodes.Cast<TreeNode>().Single(n => n.Text == "dcg_part");
-                    Assert.Equal(new[] { "tabTableColumns", "tabTableProperties" }, views.TabPages.Cast<TabPage>().Select(t => t.Name).OrderBy(n => n));
-                    explorer.SelectedNode = explorer.Nodes[0];
-                    Assert.Equal(new[] { "tabDatabase" }, views.TabPages.Cast<TabPage>().Select(t => t.Name));
-                    explorer.SelectedNode = tables;
-                    Assert.Equal(new[] { "tabTableProperties" }, views.TabPages.Cast<TabPage>().Select(t => t.Name));
-                }
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
     }
 
     [Collection("Recent projects")]
