@@ -302,48 +302,6 @@ namespace Tests.Studio
         }
     }
 
-    /// <summary>
-    /// The first start registers the project files' type in the machine's registry. The trial
-    /// dialog, closed, ends the start; XDG_CONFIG_HOME keeps its counters in a fresh folder.
-    /// </summary>
-    public class FileTypeTests : IDisposable
-    {
-        private readonly string _oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly string _configHome = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-
-        public FileTypeTests()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _configHome);
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldConfigHome);
-            if (Directory.Exists(_configHome))
-            {
-                Directory.Delete(_configHome, true);
-            }
-        }
-
-        [Fact]
-        public void OpenCommandQuotesTheProgramAndTheFile()
-        {
-            Registry.ClassesRoot.DeleteSubKeyTree(".dcg", false);
-            Registry.ClassesRoot.DeleteSubKeyTree("dcg.test", false);
-            using (Timer trial = ProjectFileTests.Answer("Trial Version", null))
-            {
-                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
-            }
-
-            // the folder has spaces in it
-            string program = Environment.GetEnvironmentVariable("programfiles") + "\\DotNet Code Generator\\DotNetCodeGenerator.exe";
-            using (RegistryKey command = Registry.ClassesRoot.OpenSubKey("dcg.test\\shell\\Open\\command"))
-            {
-                Assert.Equal("\"" + program + "\" \"%1\"", command.GetValue(""));
-            }
-        }
-    }
-
     public class SolutionTests
     {
         [Fact]
@@ -374,7 +332,8 @@ namespace Tests.Studio
 
     /// <summary>
     /// The trial counters live in the trial's hidden file under the user's application data
-    /// folder; XDG_CONFIG_HOME points that folder at a fresh one for the test.
+    /// folder; XDG_CONFIG_HOME points that folder at a fresh one for the test. The first start
+    /// also registers the project files' type in the machine's registry.
     /// </summary>
     public class TrialCounterTests : IDisposable
     {
@@ -392,6 +351,24 @@ namespace Tests.Studio
             if (Directory.Exists(_configHome))
             {
                 Directory.Delete(_configHome, true);
+            }
+        }
+
+        [Fact]
+        public void OpenCommandQuotesTheProgramAndTheFile()
+        {
+            Registry.ClassesRoot.DeleteSubKeyTree(".dcg", false);
+            Registry.ClassesRoot.DeleteSubKeyTree("dcg.test", false);
+            using (Timer trial = ProjectFileTests.Answer("Trial Version", null))
+            {
+                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+            }
+
+            // the folder has spaces in it
+            string program = Environment.GetEnvironmentVariable("programfiles") + "\\DotNet Code Generator\\DotNetCodeGenerator.exe";
+            using (RegistryKey command = Registry.ClassesRoot.OpenSubKey("dcg.test\\shell\\Open\\command"))
+            {
+                Assert.Equal("\"" + program + "\" \"%1\"", command.GetValue(""));
             }
         }
 
