@@ -115,7 +115,7 @@ namespace BelleTix
             return GetDataSet(Transaction, SQL, Values);
         }
 
-        #region 啟Sql[
+        #region SQL text
         /// <summary>
         /// Returns -1 when the command never ran because the connection was not open; otherwise
         /// returns the provider's affected-row count.
@@ -243,7 +243,7 @@ namespace BelleTix
             return objIdbDataParameter;
         }
         #endregion
-        #region 啟Sp[
+        #region Stored procedures
         public int SP_ExecuteNonQuery(string SPName)
         {
             return SP_ExecuteNonQuery(SPName, new IDbDataParameter[] { });
@@ -304,7 +304,7 @@ namespace BelleTix
             return SPGetDataSet(Transaction, SPName, Values);
         }
 
-        #region SP_Sql[
+        #region Stored procedure commands
         /// <summary>
         /// Same open, run and close rules as the text path, but parameters are passed as given, so
         /// names and directions come from the caller.
