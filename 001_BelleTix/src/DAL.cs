@@ -133,7 +133,7 @@ namespace BelleTix
 
             // PrepareCommand fetches the connection again and assigns it, so the local
             // objIdbConnection is not what the command uses.
-            PrepareCommand(objIdbCommand, objIdbConnection, (IDbTransaction)objIdbTransaction, SPName, parameterValues);
+            PrepareCommand(objIdbCommand, objIdbConnection, objIdbTransaction, SPName, parameterValues);
             if (objIdbCommand.Connection.State == ConnectionState.Open)
             {
                 innum = objIdbCommand.ExecuteNonQuery();
@@ -160,7 +160,7 @@ namespace BelleTix
             Object getvalue = null;
             IDbConnection objIdbConnection = _dataProvider.GetDBConnection();
 
-            PrepareCommand(objIdbCommand, objIdbConnection, (IDbTransaction)objIdbTransaction, SPName, parameterValues);
+            PrepareCommand(objIdbCommand, objIdbConnection, objIdbTransaction, SPName, parameterValues);
             if (objIdbCommand.Connection.State == ConnectionState.Closed)
             {
                 objIdbCommand.Connection.Open();
@@ -230,14 +230,12 @@ namespace BelleTix
                 objIdbDataParameter = _dataProvider.GetParameter(parameterValues.Length);
 
                 //依參數個數依次放入新產生的參數物件陣列
-                int Pos = 0;
                 for (int i = 0; i < parameterValues.Length; i++)
                 {
                     // A null or DateTime.MinValue value is sent as DBNull by GetDBParameter.
-                    objIdbDataParameter[Pos] = _dataProvider.GetDBParameter(i.ToString(), parameterValues[i], null);
-                    objIdbDataParameter[Pos].Direction = ParameterDirection.Input;
-                    objIdbCommand.Parameters.Add(objIdbDataParameter[Pos]);
-                    Pos++;
+                    objIdbDataParameter[i] = _dataProvider.GetDBParameter(i.ToString(), parameterValues[i], null);
+                    objIdbDataParameter[i].Direction = ParameterDirection.Input;
+                    objIdbCommand.Parameters.Add(objIdbDataParameter[i]);
                 }
             }
             return objIdbDataParameter;
@@ -318,7 +316,7 @@ namespace BelleTix
             int innum = -1;
             IDbConnection objIdbConnection = _dataProvider.GetDBConnection();
 
-            SPPrepareCommand(objIdbCommand, objIdbConnection, (IDbTransaction)objIdbTransaction, SPName, parameterValues);
+            SPPrepareCommand(objIdbCommand, objIdbConnection, objIdbTransaction, SPName, parameterValues);
             if (objIdbCommand.Connection.State == ConnectionState.Closed)
             {
                 objIdbCommand.Connection.Open();
@@ -343,7 +341,7 @@ namespace BelleTix
             object getvalue = null;
             IDbConnection objIdbConnection = _dataProvider.GetDBConnection();
 
-            SPPrepareCommand(objIdbCommand, objIdbConnection, (IDbTransaction)objIdbTransaction, SPName, parameterValues);
+            SPPrepareCommand(objIdbCommand, objIdbConnection, objIdbTransaction, SPName, parameterValues);
             if (objIdbCommand.Connection.State == ConnectionState.Closed)
             {
                 objIdbCommand.Connection.Open();
