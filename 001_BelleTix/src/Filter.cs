@@ -171,8 +171,6 @@ namespace BelleTix
         {
             if ((Value1IsExpression == true) && (Value2IsExpression == true))
             {
-                // Example: Between("Price", 10, false, 20, false) gives " Price BETWEEN ? AND ? "
-                // with args 10, 20.
                 _text.AppendFormat(" {0} BETWEEN {1} AND {2} ", Expression, Value1, Value2);
             }
             else if (Value1IsExpression == true)
@@ -187,6 +185,8 @@ namespace BelleTix
             }
             else
             {
+                // Example: Between("Price", 10, false, 20, false) gives " Price BETWEEN ? AND ? "
+                // with args 10, 20.
                 _text.AppendFormat(" {0} BETWEEN ? AND ? ", Expression);
                 _args.Add(Value1);
                 _args.Add(Value2);
