@@ -6,7 +6,8 @@ using System.Windows.Forms;
 namespace DotNetCodeGenerator
 {
 	/// <summary>
-	/// C# counterparts of the VB generators in Form1.7 and Form1.8.
+	/// C# counterparts of the VB generators in Form1.ProceduresAndVBClasses and
+	/// Form1.VBUtilAndMasterDetail.
 	/// </summary>
 	public partial class Form1 : System.Windows.Forms.Form
 	{
