@@ -144,17 +144,17 @@ namespace DotNetCodeGenerator
 
 		public void CreateUserInterFace(string TableName)
 		{			
-			string strGridFormName ="";
+			string strFormName ="";
 			System.IO.FileStream ObjStream = null;
 			try
 			{
 				// Drops the first three characters of the table name and prefixes "frm", so
 				// "tblCustomer" becomes "frmCustomer". A name shorter than three characters throws
 				// here, and the catch below reports it.
-				strGridFormName = "frm" + TableName.Substring(3,TableName.Length - 3);
+				strFormName = "frm" + TableName.Substring(3,TableName.Length - 3);
 				// FileMode.Create overwrites any existing form file of the same name without
 				// asking.
-				ObjStream = new FileStream(Fpath + "\\" + strGridFormName + ".cs",FileMode.Create);
+				ObjStream = new FileStream(Fpath + "\\" + strFormName + ".cs",FileMode.Create);
 				System.IO.StreamWriter ObjWriter = new System.IO.StreamWriter(ObjStream);
 				ObjWriter.WriteLine("using System;");
 				ObjWriter.WriteLine("using System.Drawing;");
@@ -169,17 +169,17 @@ namespace DotNetCodeGenerator
 				ObjWriter.WriteLine("namespace " + txtprojectname.Text + ".GUI");
 				ObjWriter.WriteLine("{");
 				ObjWriter.WriteLine("	/// <summary>");
-				ObjWriter.WriteLine("	/// Summary description for frm" +  strGridFormName + ".");
+				ObjWriter.WriteLine("	/// Summary description for frm" +  strFormName + ".");
 				ObjWriter.WriteLine("	/// </summary>");
 				// Generated forms derive from frmEntryBase in the GUI.GUIBase namespace of the
 				// target project. The mEditMode field set below comes from that base class.
-				ObjWriter.WriteLine("	public class " + strGridFormName + " : " + txtprojectname.Text + ".GUI.GUIBase.frmEntryBase");
+				ObjWriter.WriteLine("	public class " + strFormName + " : " + txtprojectname.Text + ".GUI.GUIBase.frmEntryBase");
 				ObjWriter.WriteLine("	{");
 				ObjWriter.WriteLine("		#region Controls And Variables");
 				// mID stays -1 unless the four-argument constructor supplies an id.
 				ObjWriter.WriteLine("		private int mID = -1;");
 				ObjWriter.WriteLine("		private DataRow mdr;");
-				ObjWriter.WriteLine("		private " + strGridFormName + "Grid m_GridForm;");				
+				ObjWriter.WriteLine("		private " + strFormName + "Grid m_GridForm;");				
 				// These names assume data classes called cls_i<table> and cls_d<table> are
 				// generated with the full table name, not the stripped one.
 				ObjWriter.WriteLine("		private cls_i" + TableName + " iobj = new cls_i" + TableName + "();");
@@ -189,7 +189,7 @@ namespace DotNetCodeGenerator
 				ObjWriter.WriteLine("		private System.ComponentModel.IContainer components = null;\n		#endregion\n" );
 				// Generate Constructors
 				ObjWriter.WriteLine("		#region Constructors" );
-				ObjWriter.WriteLine("		public " + strGridFormName + "()" );
+				ObjWriter.WriteLine("		public " + strFormName + "()" );
 				ObjWriter.WriteLine("		{" );
 				ObjWriter.WriteLine("			//" );
 				ObjWriter.WriteLine("			// Required for Windows Form Designer support" );
@@ -198,9 +198,9 @@ namespace DotNetCodeGenerator
 				ObjWriter.WriteLine("			//" );
 				ObjWriter.WriteLine("			// TODO: Add any constructor code after InitializeComponent call" );
 				ObjWriter.WriteLine("			//" );
-				ObjWriter.WriteLine("			this.Text = \"" + strGridFormName + "\";" );
+				ObjWriter.WriteLine("			this.Text = \"" + strFormName + "\";" );
 				ObjWriter.WriteLine("		}" );
-				ObjWriter.WriteLine("		public " + strGridFormName + "(" + strGridFormName +  "Grid frmgrid)" );
+				ObjWriter.WriteLine("		public " + strFormName + "(" + strFormName +  "Grid frmgrid)" );
 				ObjWriter.WriteLine("		{" );
 				ObjWriter.WriteLine("			//" );
 				ObjWriter.WriteLine("			// Required for Windows Form Designer support" );
@@ -209,12 +209,12 @@ namespace DotNetCodeGenerator
 				ObjWriter.WriteLine("			//" );
 				ObjWriter.WriteLine("			// TODO: Add any constructor code after InitializeComponent call" );
 				ObjWriter.WriteLine("			//" );
-				ObjWriter.WriteLine("			this.Text = \"" + strGridFormName + "\";");
+				ObjWriter.WriteLine("			this.Text = \"" + strFormName + "\";");
 				ObjWriter.WriteLine("			m_GridForm = frmgrid;" );
 				ObjWriter.WriteLine("		}" );
 				// mode is stored as mEditMode, and dr and frmgrid let the form edit an existing
 				// row and refer back to its grid.
-				ObjWriter.WriteLine("		public " + strGridFormName + "(int id,bool mode,DataRow dr," + strGridFormName +  "Grid frmgrid)" );
+				ObjWriter.WriteLine("		public " + strFormName + "(int id,bool mode,DataRow dr," + strFormName +  "Grid frmgrid)" );
 				ObjWriter.WriteLine("		{" );
 				ObjWriter.WriteLine("			//" );
 				ObjWriter.WriteLine("			// Required for Windows Form Designer support" );
@@ -223,7 +223,7 @@ namespace DotNetCodeGenerator
 				ObjWriter.WriteLine("			//" );
 				ObjWriter.WriteLine("			// TODO: Add any constructor code after InitializeComponent call" );
 				ObjWriter.WriteLine("			//" );
-				ObjWriter.WriteLine("			this.Text = \"" + strGridFormName + "\";" );
+				ObjWriter.WriteLine("			this.Text = \"" + strFormName + "\";" );
 				ObjWriter.WriteLine("			mID = id;" );
 				ObjWriter.WriteLine("			mEditMode = mode;" );
 				ObjWriter.WriteLine("			mdr = dr;");
@@ -279,7 +279,7 @@ namespace DotNetCodeGenerator
 				// the stream is closed or the tail of the form is lost.
 				ObjWriter.Flush();
 				ObjStream.Close();
-				txtprogress.AppendText("frm" + strGridFormName + " Created \n");
+				txtprogress.AppendText("frm" + strFormName + " Created \n");
 			}
 			catch (Exception e)
 			{

@@ -30,7 +30,7 @@ namespace DotNetCodeGenerator
 		/// </summary>
 		public void GenerateControlsReferences(string TableName , System.IO.StreamWriter sw)
 		{
-			string Tablename = "N/A";
+			string FKTable = "N/A";
 			dbobj = new dboperation(constr);
 			DataTable dtColumns = new DataTable();
 			// In the sp_columns result, index 3 is COLUMN_NAME and index 5 is TYPE_NAME. The later
@@ -49,7 +49,7 @@ namespace DotNetCodeGenerator
 					// The label is named after the row index, not the column. GenerateControls
 					// uses the same index, so the declared and the created names match only while
 					// both walk the same sp_columns rows in the same order.
-					if (isForeignKey(TableName , colname , ref Tablename))
+					if (isForeignKey(TableName , colname , ref FKTable))
 					{
 						sw.WriteLine("\t\tprivate System.Windows.Forms.Label label" + iPointer  + ";");
 						sw.WriteLine("\t\tprivate System.Windows.Forms.ComboBox cbo" + colname + ";");
@@ -86,7 +86,7 @@ namespace DotNetCodeGenerator
 		/// </summary>
 		public void GenerateControls(string TableName , System.IO.StreamWriter sw)
 		{
-			string Tablename = "N/A";
+			string FKTable = "N/A";
 			dbobj = new dboperation(constr);
 			DataTable dtColumns = new DataTable();
 			dbobj.objcmd.CommandText = "exec sp_Columns " + SqlLiteral(TableName);
@@ -106,7 +106,7 @@ namespace DotNetCodeGenerator
 
 				if (type != "int identity")
 				{
-					if (isForeignKey(TableName , colname , ref Tablename))
+					if (isForeignKey(TableName , colname , ref FKTable))
 					{
 						sw.WriteLine("\t\t\tthis.label" + iPointer  + " = new System.Windows.Forms.Label();" );
 						sw.WriteLine("\t\t\tthis.label" + iPointer  + ".Text = \"" + colname + "\";" );
@@ -160,7 +160,7 @@ namespace DotNetCodeGenerator
 				string colname = dtColumns.Rows[iPointer][3].ToString() ;
 				if (type != "int identity")
 				{
-					if (isForeignKey(TableName , colname , ref Tablename))
+					if (isForeignKey(TableName , colname , ref FKTable))
 					{
 						sw.WriteLine("\t\t\tthis.groupBox1.Controls.Add(this.label" + iPointer + ");");
 						sw.WriteLine("\t\t\tthis.groupBox1.Controls.Add(this.cbo" + colname + ") ;");
@@ -369,100 +369,100 @@ namespace DotNetCodeGenerator
 		/// <summary>
         /// converts column data types to default specific values
         /// </summary>
-        public string GetInitValue(string ColumnName)
+        public string GetInitValue(string TypeName)
         {
-            string type = "";
-            switch(ColumnName)
+            string value = "";
+            switch(TypeName)
             {
                 case "int identity":
-                    type = "0";
+                    value = "0";
                     break;
                 case "int":
-                    type = "0";
+                    value = "0";
                     break;
                 case "nvarchar":
-                    type = "";
+                    value = "";
                     break;
                 case "varchar":
-                    type = "";
+                    value = "";
                     break;
                 case "bigint":
-                    type = "0";
+                    value = "0";
                     break;
                 case "binary":
-                    type = "";
+                    value = "";
                     break ;
                 case "bit":
-                    type = "0";
+                    value = "0";
                     break;
                 case "char":
-                    type = "";
+                    value = "";
                     break;
                 case "datetime":
-                    type = "System.DateTime.Now.Date";
+                    value = "System.DateTime.Now.Date";
                     break;
                 case "decimal":
-                    type = "0";
+                    value = "0";
                     break;
                 case "float":
-                    type = "0.0F";
+                    value = "0.0F";
                     break;
                 case "image":
-                    type = "";
+                    value = "";
                     break;
                 case "money":
-                    type = "0.0";
+                    value = "0.0";
                     break;
                 case "nchar":
-                    type = "";
+                    value = "";
                     break;
                 case "ntext":
-                    type = "";
+                    value = "";
                     break;
                 case "numeric":
-                    type = "0";
+                    value = "0";
                     break;
                 case "real":
-                    type = "0.0";
+                    value = "0.0";
                     break;
                 case "smalldatetime":
-                    type = "System.DateTime.Now.Date";
+                    value = "System.DateTime.Now.Date";
                     break;
                 case "smallint":
-                    type = "0";
+                    value = "0";
                     break;
                 case "smallmoney":
-                    type = "0.0";
+                    value = "0.0";
                     break;
                 case "sqlvarient":
-                    type = "";
+                    value = "";
                     break;
                 case "text":
-                    type = "";
+                    value = "";
                     break;
                 case "tinyint":
-                    type = "0";
+                    value = "0";
                     break;
                 case "uniqueidetifier":
-                    type = "";
+                    value = "";
                     break;
 				case "varbinary" :
-					type = "";
+					value = "";
 					break ;
                 default:
-                    type = "";
+                    value = "";
                     break;
 
             }
-            return type;
+            return value;
         }
 		/// <summary>
         /// converts  column data types to a .net data type
         /// </summary>
-        public string GetType(string ColumnName)
+        public string GetType(string TypeName)
         {
             string type ;
-            switch (ColumnName)
+            switch (TypeName)
             {
                 case "int identity":
                     type = "int";

@@ -382,12 +382,12 @@ namespace DotNetCodeGenerator
         /// <summary>
         /// GetVBType
         /// </summary>
-        public string GetVBType(string ColumnName)
+        public string GetVBType(string TypeName)
         {
             #region gettype
             // The match is on the exact sp_Columns type name, and any type not listed is generated
             // as String.
-            switch (ColumnName)
+            switch (TypeName)
             {
                 case "int identity":
                     return "Integer";

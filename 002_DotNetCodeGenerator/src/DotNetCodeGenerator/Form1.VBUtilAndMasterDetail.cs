@@ -353,8 +353,8 @@ namespace DotNetCodeGenerator
 			string tablestring = "";
 			string tablestring1 ="";
 			
-			string detailupdate = "";
-			string detailinsert ="";
+			string detailselect = "";
+			string detailset ="";
 
 			
 			SQL = "CREATE PROCEDURE update" + tblname + "\n";
@@ -448,17 +448,17 @@ namespace DotNetCodeGenerator
 						{
 							if(IsPrimaryKey(tblname , fieldName))
 							{
-								detailupdate = detailupdate  + "@" + fieldName + ",";  //update parameters
-								detailinsert = detailinsert + fieldName + " = @" + fieldName  + ",";
+								detailselect = detailselect  + "@" + fieldName + ",";  //update parameters
+								detailset = detailset + fieldName + " = @" + fieldName  + ",";
 							}
 							else
 							{
-								detailupdate = detailupdate  + fieldName + ",";			//update parameters
-								detailinsert = detailinsert + fieldName + " = xml" + tbldetail + "." + fieldName  + ","; //parameters
+								detailselect = detailselect  + fieldName + ",";			//update parameters
+								detailset = detailset + fieldName + " = xml" + tbldetail + "." + fieldName  + ","; //parameters
 							}
 						}
 						else if(detb.Rows[j][5].ToString() != "int identity")
-							detailupdate = detailupdate + (IsPrimaryKey(tblname , fieldName) ? "@" : "") + fieldName + ",";
+							detailselect = detailselect + (IsPrimaryKey(tblname , fieldName) ? "@" : "") + fieldName + ",";
 					}
 				
 
@@ -467,9 +467,9 @@ namespace DotNetCodeGenerator
 					// Each list must be non-empty by now, or Substring throws. For example, a
 					// master table that has only key columns leaves updateString empty.
 					updateString = updateString.Substring(0 , updateString.Length - 1);  //remove the last comma
-					detailinsert =  detailinsert.Substring(0 , detailinsert.Length - 1);  //remove the last comma
+					detailset =  detailset.Substring(0 , detailset.Length - 1);  //remove the last comma
 					tablestring =  tablestring.Substring(0 , tablestring.Length - 1);  //remove the last comma
-					detailupdate = detailupdate.Substring(0 , detailupdate.Length - 1);  //remove the last comma
+					detailselect = detailselect.Substring(0 , detailselect.Length - 1);  //remove the last comma
 
 
 					SQL = SQL + "\nAS \n";
@@ -486,7 +486,7 @@ namespace DotNetCodeGenerator
 					SQL = SQL + "\tExecute sp_xml_preparedocument @idoc OUTPUT ,@" + tbldetail + "\n";
 					SQL = SQL + "\tUPDATE " + tbldetail + "\n";
 					SQL = SQL + "\tSET\n";
-					SQL = SQL + "\t" + detailinsert + "\n";
+					SQL = SQL + "\t" + detailset + "\n";
 					SQL = SQL + "\tFROM OPENXML (@idoc, 'ds" + tbldetail + "/Detail', 2) \n";
 					SQL = SQL + "\tWith(" + tablestring + ")xml" + tbldetail + "\n";
 					// A detail key of 0 in the XML marks a new row, so existing rows are updated
@@ -509,7 +509,7 @@ namespace DotNetCodeGenerator
 					// Identity columns are left out of the insert column list so that SQL Server
 					// assigns them.
 					SQL = SQL + "\tINSERT INTO " + tbldetail + " (" + tablestring1.Substring(0 , tablestring1.Length - 1 ) + ")\n";
-					SQL = SQL + "\tselect " + detailupdate + " \n";
+					SQL = SQL + "\tselect " + detailselect + " \n";
 					SQL = SQL + "\tfrom openxml (@idoc,'ds" + tbldetail + "/Detail',2)\n";
 					SQL = SQL + "\tWith(" + tablestring + ")xml" + tbldetail + "\n";
 					SQL = SQL + "\twhere xml" + tbldetail + "." + GetPrimaryKey(tbldetail) + " = 0 \n";

@@ -596,7 +596,7 @@ namespace DotNetCodeGenerator
 		#region GenerateField
 		public void GenerateMasterDetailOverridenLoadDataMethod(string TableName , StreamWriter sw)
 		{
-			string foreignKeyName = "N/A";
+			string foreignKeyTable = "N/A";
 			dbobj = new dboperation(frm1.constr) ;
 			DataTable dtSelectedDatabaseTableInfo = new DataTable() ;
 			dbobj.objcmd.CommandText = "exec sp_Columns " + QuoteName(TableName) ;
@@ -613,7 +613,7 @@ namespace DotNetCodeGenerator
 				string FieldName = dtSelectedDatabaseTableInfo.Rows[i][3].ToString();
 				if(FieldType!="int identity")
 				{
-					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyName))
+					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyTable))
 					{
 						sw.WriteLine("\t\t\t\tcbo"+FieldName +".SelectedValue = Convert.ToInt32(mdr[\"" + FieldName + "\"].ToString());");
 					}
@@ -637,7 +637,7 @@ namespace DotNetCodeGenerator
 		}
 		public void GenerateMasterDetailControlsReferences(string TableName ,StreamWriter sw)
 		{
-			string foreignKeyName = "N/A";
+			string foreignKeyTable = "N/A";
 			dbobj = new dboperation(frm1.constr) ;
 			DataTable dtSelectedDatabaseTableInfo = new DataTable() ;
 			dbobj.objcmd.CommandText = "exec sp_Columns " + QuoteName(TableName) ;
@@ -649,7 +649,7 @@ namespace DotNetCodeGenerator
 				string FieldName = dtSelectedDatabaseTableInfo.Rows[i][3].ToString();
 				if(FieldType!="int identity")
 				{
-					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyName))
+					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyTable))
 					{
 						sw.WriteLine("\t\tprivate System.Windows.Forms.Label label" +i+";");
 						sw.WriteLine("\t\tprivate System.Windows.Forms.ComboBox cbo"+FieldName+ ";");
@@ -684,7 +684,7 @@ namespace DotNetCodeGenerator
 		}
 		public void GenerateMasterDetailControls(string TableName , StreamWriter sw)
 		{
-			string foreignKeyName = "N/A";
+			string foreignKeyTable = "N/A";
 
 			dbobj = new dboperation(frm1.constr) ;
 			DataTable dtSelectedDatabaseTableInfo = new DataTable() ;
@@ -701,7 +701,7 @@ namespace DotNetCodeGenerator
 				string FieldName = dtSelectedDatabaseTableInfo.Rows[i][3].ToString();
 				if(FieldType!="int identity")
 				{
-					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyName))
+					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyTable))
 					{
 						sw.WriteLine("\t\t\tthis.label" + i + " = new System.Windows.Forms.Label();");
 						sw.WriteLine("\t\t\tthis.label" + i + ".Text = \"" + FieldName + "\";");
@@ -757,7 +757,7 @@ namespace DotNetCodeGenerator
 				string FieldName = dtSelectedDatabaseTableInfo.Rows[i][3].ToString();
 				if(FieldType!="int identity")
 				{
-					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyName))
+					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyTable))
 					{
 						sw.WriteLine("\t\t\tthis.groupBox1.Controls.Add(this.label" + i + ");");
 						sw.WriteLine("\t\t\tthis.groupBox1.Controls.Add(this.cbo"+FieldName+") ;");
@@ -955,7 +955,7 @@ namespace DotNetCodeGenerator
 		#region OnAdd
 		public void GenerateOverridenMasterDetailAddMethod(string TableName , StreamWriter sw)
 		{
-			string foreignKeyName = "N/A";
+			string foreignKeyTable = "N/A";
 			dbobj = new dboperation(frm1.constr) ;
 			DataTable dtSelectedDatabaseTableInfo = new DataTable() ;
 			dbobj.objcmd.CommandText = "exec sp_Columns " + QuoteName(TableName) ;
@@ -979,7 +979,7 @@ namespace DotNetCodeGenerator
 				string FieldName = dtSelectedDatabaseTableInfo.Rows[i][3].ToString();
 				if(FieldType!="int identity")
 				{
-					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyName))
+					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyTable))
 					{
 						sw.WriteLine("\t\t\tdobj." + FieldName + " = Convert.ToInt32(cbo" + FieldName + ".SelectedValue.ToString());");
 					}
@@ -1021,7 +1021,7 @@ namespace DotNetCodeGenerator
 		#region OnUpdate
 		public	void GenerateOverridenMasterDetailUpdateMethod(string TableName , StreamWriter sw)
 		{
-			string foreignKeyName = "N/A";
+			string foreignKeyTable = "N/A";
 			dbobj = new dboperation(frm1.constr) ;
 			DataTable dtSelectedDatabaseTableInfo = new DataTable() ;
 			dbobj.objcmd.CommandText = "exec sp_Columns " + QuoteName(TableName) ;
@@ -1042,7 +1042,7 @@ namespace DotNetCodeGenerator
 				string FieldName = dtSelectedDatabaseTableInfo.Rows[i][3].ToString();
 				if(FieldType!="int identity")
 				{
-					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyName))
+					if(frm1.isForeignKey(TableName , FieldName , ref foreignKeyTable))
 					{
 						sw.WriteLine("\t\t\tdobj." + FieldName + " = Convert.ToInt32(cbo" + FieldName + ".SelectedValue.ToString());");
 					}
