@@ -191,13 +191,13 @@ namespace DotNetCodeGenerator
 			sw.WriteLine("\t\t\tthis.Size = new Size(500," + h + ");");
 			// The bottom controls are placed relative to the form height. With h = 230, the
 			// buttons go at y = 166, the group box is 141 high, and the checkbox goes at y = 106.
-			int x = h - 64 ;
-			int y = x - 25 ;
-			int z = y - 35 ;
-			sw.WriteLine("\t\t\tthis.chkinactive.Location = new System.Drawing.Point(400," + z + ");");
-			sw.WriteLine("\t\t\tthis.groupBox1.Size = new Size(480," + y + ");");
-			sw.WriteLine("\t\t\tthis.btnok.Location = new System.Drawing.Point(48 , " + x + ");");
-			sw.WriteLine("\t\t\tthis.btncancel.Location = new System.Drawing.Point(128, " + x + ");");
+			int btnTop = h - 64 ;
+			int groupHeight = btnTop - 25 ;
+			int chkTop = groupHeight - 35 ;
+			sw.WriteLine("\t\t\tthis.chkinactive.Location = new System.Drawing.Point(400," + chkTop + ");");
+			sw.WriteLine("\t\t\tthis.groupBox1.Size = new Size(480," + groupHeight + ");");
+			sw.WriteLine("\t\t\tthis.btnok.Location = new System.Drawing.Point(48 , " + btnTop + ");");
+			sw.WriteLine("\t\t\tthis.btncancel.Location = new System.Drawing.Point(128, " + btnTop + ");");
 			sw.WriteLine("\t\t\tthis.groupBox1.ResumeLayout();");
 		}
 		public DataRow[] GetTables(string Database)
@@ -605,9 +605,9 @@ namespace DotNetCodeGenerator
 				dbobj.objcmd.CommandText = "exec sp_columns " + SqlLiteral(TableName) + "" ;
 				dr = dbobj.filldata().Tables[0].Select("COLUMN_NAME = '" + (Column == null ? Column : Column.Replace("'", "''")) + "'")[0];
 			}
-			catch(Exception ee)
+			catch(Exception ex)
 			{
-				MessageBox.Show(ee.Message , this.Text);
+				MessageBox.Show(ex.Message , this.Text);
 			}
 			// A column that was not found, or a failed query, maps like an unknown type.
 			return GetType(dr == null ? "" : dr[5].ToString()) ;

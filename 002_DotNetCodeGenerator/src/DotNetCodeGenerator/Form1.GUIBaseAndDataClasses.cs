@@ -304,18 +304,18 @@ namespace DotNetCodeGenerator
 			{
 				// "Validation Controls" is copied beside the program when it is built, so it is
 				// found there whatever the working folder is.
-				string st = System.AppDomain.CurrentDomain.BaseDirectory;
+				string baseDir = System.AppDomain.CurrentDomain.BaseDirectory;
 
-				string blank = st + @"\Validation Controls";
+				string source = baseDir + @"\Validation Controls";
 				
-				string paste = txtpath.Text + @"\Validation Controls";
+				string target = txtpath.Text + @"\Validation Controls";
 
 				// The controls are copied when the target folder does not exist yet or is empty, as
 				// a failed copy leaves it. A folder that holds anything is left as it is.
-				if (! Directory.Exists(paste) || Directory.GetFileSystemEntries(paste).Length == 0)
+				if (! Directory.Exists(target) || Directory.GetFileSystemEntries(target).Length == 0)
 				{
-					Directory.CreateDirectory(paste);
-					xDirectory.Copy(blank , paste , true);
+					Directory.CreateDirectory(target);
+					xDirectory.Copy(source , target , true);
 				}
 			
 				

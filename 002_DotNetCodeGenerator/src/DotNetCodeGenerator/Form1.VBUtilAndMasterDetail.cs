@@ -183,16 +183,16 @@ namespace DotNetCodeGenerator
 		{
 			dbobj = new dboperation(constr);
 			dbobj.objcmd.CommandText = " exec sp_Columns N'" + masterTable.Replace("'", "''") + "'";
-			System.Data.DataTable dt = dbobj.filldata().Tables[0];
+			System.Data.DataTable dtMaster = dbobj.filldata().Tables[0];
 
 			dbobj.objcmd.CommandText = "exec sp_columns N'" + detailTable.Replace("'", "''") + "'";
-			System.Data.DataTable dt1 = dbobj.filldata().Tables[0];
+			System.Data.DataTable dtDetail = dbobj.filldata().Tables[0];
 
 
-			MasterDetailAddStoredProcedure(dt , detailTable);
-			MasterDetailUpdateStoredProcedure(dt , detailTable);
-			GenerateDeleteProcedure(dt);
-			GenerateDeleteProcedure(dt1);
+			MasterDetailAddStoredProcedure(dtMaster , detailTable);
+			MasterDetailUpdateStoredProcedure(dtMaster , detailTable);
+			GenerateDeleteProcedure(dtMaster);
+			GenerateDeleteProcedure(dtDetail);
 		}
 
 		/// <summary>
@@ -351,7 +351,7 @@ namespace DotNetCodeGenerator
 			string SQL;
 			string updateString = "";
 			string tablestring = "";
-			string tablestring1 ="";
+			string detailcols ="";
 			
 			string detailselect = "";
 			string detailset ="";
@@ -503,12 +503,12 @@ namespace DotNetCodeGenerator
 						
 						if(type != "int identity")
 						{
-							tablestring1 = tablestring1 + fieldName + ",";
+							detailcols = detailcols + fieldName + ",";
 						}
 					}
 					// Identity columns are left out of the insert column list so that SQL Server
 					// assigns them.
-					SQL = SQL + "\tINSERT INTO " + tbldetail + " (" + tablestring1.Substring(0 , tablestring1.Length - 1 ) + ")\n";
+					SQL = SQL + "\tINSERT INTO " + tbldetail + " (" + detailcols.Substring(0 , detailcols.Length - 1 ) + ")\n";
 					SQL = SQL + "\tselect " + detailselect + " \n";
 					SQL = SQL + "\tfrom openxml (@idoc,'ds" + tbldetail + "/Detail',2)\n";
 					SQL = SQL + "\tWith(" + tablestring + ")xml" + tbldetail + "\n";

@@ -180,9 +180,9 @@ namespace DotNetCodeGenerator
 				// tables.
 				MessageBox.Show("Code Generation Process Completed Successfully",this.Text);
 			}
-			catch(Exception a)
+			catch(Exception ex)
 			{
-                MessageBox.Show(a.Message); 
+                MessageBox.Show(ex.Message); 
 				// Opens the query batch form on the current connection with the last command text,
 				// so the statement that failed can be inspected and rerun. dbobj was set during
 				// load, so it exists here.
@@ -206,17 +206,17 @@ namespace DotNetCodeGenerator
 
 		private void btnnext_Click(object sender, System.EventArgs e)
 		{
-			int x = tabControl1.SelectedIndex;
+			int tab = tabControl1.SelectedIndex;
 			// Tabs 0 to 2 can move forward; arriving on tab 3 disables Next.
-			if(x >=0 && x<3)
+			if(tab >=0 && tab<3)
 			{
 				tabControl1.SelectedIndex++;
 				btnback.Enabled = true; 
-				if(x == 2)
+				if(tab == 2)
 				{
 					btnnext.Enabled = false; 
 				}
-				if(x==0)
+				if(tab==0)
 				{
                         // Tables are loaded when leaving the first tab, so a database chosen there
                         // takes effect.
@@ -232,13 +232,13 @@ namespace DotNetCodeGenerator
 
 		private void btnback_Click(object sender, System.EventArgs e)
 		{
-			int x = tabControl1.SelectedIndex;
+			int tab = tabControl1.SelectedIndex;
 			// Tabs 1 to 3 can move back; reaching tab 0 disables Back.
-			if(x> 0 && x<4)
+			if(tab> 0 && tab<4)
 			{
 				tabControl1.SelectedIndex--;
 				btnnext.Enabled = true; 
-				if(x==1)
+				if(tab==1)
 				{
 					btnback.Enabled = false; 
 				}

@@ -692,7 +692,7 @@ namespace DotNetCodeGenerator
 			dtSelectedDatabaseTableInfo = dbobj.filldata().Tables[0] ;
 
 			#region ControlsVisual
-			int gbheight = 	(dtSelectedDatabaseTableInfo.Rows.Count * 22) + (120) + 180;
+			int formheight = 	(dtSelectedDatabaseTableInfo.Rows.Count * 22) + (120) + 180;
 			int x = 10;
 			int y = 10;
 			for(int i = 0; i < dtSelectedDatabaseTableInfo.Rows.Count; i++ , y = y + 22)
@@ -789,17 +789,17 @@ namespace DotNetCodeGenerator
 				}
 			}
 			sw.WriteLine("\t\t\tthis.groupBox1.Controls.Add(this.dgdetail) ;");
-			sw.WriteLine("\t\t\tthis.Size = new Size(500," + gbheight.ToString() +");");
-			int gdheight = gbheight - 64   ;
-			int gpheight = gdheight - 25;
-			int chkheight = gpheight - 35 ;
-			sw.WriteLine("\t\t\tthis.chkinactive.Location = new System.Drawing.Point(400," + chkheight +");");
+			sw.WriteLine("\t\t\tthis.Size = new Size(500," + formheight.ToString() +");");
+			int btntop = formheight - 64   ;
+			int groupheight = btntop - 25;
+			int chktop = groupheight - 35 ;
+			sw.WriteLine("\t\t\tthis.chkinactive.Location = new System.Drawing.Point(400," + chktop +");");
             
-			sw.WriteLine("\t\t\tthis.groupBox1.Size = new Size(480," + gpheight +");");
+			sw.WriteLine("\t\t\tthis.groupBox1.Size = new Size(480," + groupheight +");");
 			sw.WriteLine("\t\t\tthis.dgdetail.Size = new Size(480,170);");
-			sw.WriteLine("\t\t\tthis.dgdetail.Location = new System.Drawing.Point(" + x + " , " + (gdheight - 170).ToString() + ");");
-			sw.WriteLine("\t\t\tthis.btnok.Location = new System.Drawing.Point(48 , " + gdheight.ToString() + ");");
-			sw.WriteLine("\t\t\tthis.btncancel.Location = new System.Drawing.Point(128, " + gdheight.ToString() + ");");
+			sw.WriteLine("\t\t\tthis.dgdetail.Location = new System.Drawing.Point(" + x + " , " + (btntop - 170).ToString() + ");");
+			sw.WriteLine("\t\t\tthis.btnok.Location = new System.Drawing.Point(48 , " + btntop.ToString() + ");");
+			sw.WriteLine("\t\t\tthis.btncancel.Location = new System.Drawing.Point(128, " + btntop.ToString() + ");");
 			#endregion
 			sw.WriteLine("\t\t((System.ComponentModel.ISupportInitialize)(this.dgdetail)).EndInit();");
 			sw.WriteLine("\t\t\tthis.groupBox1.ResumeLayout();");
