@@ -202,13 +202,11 @@ namespace DotNetCodeGenerator
 		}
 		public DataRow[] GetTables(string Database)
 		{
-			DataSet ds = new DataSet() ;
 			dbobj = new dboperation(constr);
 			dbobj.objcmd.CommandText = "exec sp_tables";
 			// This keeps only user tables. Views and system tables are dropped, and so is
 			// dtproperties.
-			DataRow[] drTables =  dbobj.filldata().Tables[0].Select("TABLE_TYPE = 'TABLE' and Not TABLE_NAME = 'dtproperties'");
-			return drTables ;
+			return dbobj.filldata().Tables[0].Select("TABLE_TYPE = 'TABLE' and Not TABLE_NAME = 'dtproperties'");
 		}
 		/// <summary>
 		/// This wraps the selected table names in rows with a TABLE_NAME column, so callers can
@@ -228,8 +226,7 @@ namespace DotNetCodeGenerator
 				dr[2] = lstSelectedTables.Items[i].ToString() ;
 				dt.Rows.Add(dr);
 			}
-			DataRow[] dr2 = dt.Select();
-			return dr2 ;
+			return dt.Select();
 		}
 		public string GetWhereClause(string TableName)
 		{

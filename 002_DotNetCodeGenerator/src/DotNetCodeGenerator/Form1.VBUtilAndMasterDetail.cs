@@ -202,12 +202,10 @@ namespace DotNetCodeGenerator
 		public bool IsProcedureExist(dboperation dbobj , string p_ProcedureName)
 		{
 			
-			object olValue ;
 			string SQL =  "select * from " + cbodatabase.Text + "..sysobjects where id = object_id(N'" + cbodatabase.Text + "..[" + p_ProcedureName.Replace("'", "''") +"]')";
 			
 			dbobj.objcmd.CommandText = SQL;
-			olValue = dbobj.executeScaler  ();
-			if(olValue == null)
+			if(dbobj.executeScaler() == null)
 				return false;
 			return true;
 		}
@@ -546,8 +544,7 @@ namespace DotNetCodeGenerator
 
 		public void CsharpGenerateMasterDetailForm(string tblmaster , string tblDetail)
 		{
-			clsGenerateMasterDetailForm fob = new clsGenerateMasterDetailForm(this,tblmaster , tblDetail , MDGPath  ,txtprojectname.Text);
-			fob.GenerateMasterDetailForm();
+			new clsGenerateMasterDetailForm(this,tblmaster , tblDetail , MDGPath  ,txtprojectname.Text).GenerateMasterDetailForm();
 		}
 		#endregion
 
