@@ -15,7 +15,7 @@ namespace DotNetCodeGenerator
 		internal ArrayList master = new ArrayList();
 		internal ArrayList detail = new ArrayList();
 		internal string path = "";
-		internal string tempPath = "";
+		internal string Dpath = "";
 		internal string Ipath = "";
 		internal string Fpath = "";
 		internal string GUIBasePath = "";

@@ -363,7 +363,7 @@ namespace DotNetCodeGenerator
 			// FileMode.Create overwrites any existing cls_d file for this table. The "cls_d"
 			// prefix must match the class and constructor names written below and in
 			// GenerateConstructor.
-			FileStream fs = new FileStream(tempPath + @"\cls_d" + tblName +".cs" , System.IO.FileMode.Create);
+			FileStream fs = new FileStream(Dpath + @"\cls_d" + tblName +".cs" , System.IO.FileMode.Create);
 			StreamWriter sw = new StreamWriter(fs);	
 			try
 			{

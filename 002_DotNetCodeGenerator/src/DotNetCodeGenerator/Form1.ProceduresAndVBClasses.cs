@@ -313,9 +313,9 @@ namespace DotNetCodeGenerator
 		public void GenerateVBDataClasses(string tblName)
 		{
             #region dataclass
-            // The data class goes into tempPath while the interface class goes into Ipath; the two
+            // The data class goes into Dpath while the interface class goes into Ipath; the two
             // files are written to separate folders.
-            FileStream MyFileStream = new FileStream(tempPath + "\\cls_d" + tblName + ".vb", FileMode.Create);
+            FileStream MyFileStream = new FileStream(Dpath + "\\cls_d" + tblName + ".vb", FileMode.Create);
             StreamWriter sw = new StreamWriter(MyFileStream);
 			try
 			{

@@ -61,11 +61,11 @@ namespace DotNetCodeGenerator
 				{
 					path = txtpath.Text;
 					drTables =GetTablesFromList();
-					tempPath= path; 
-					tempPath = tempPath+"\\DataClasses";
-					if(!System.IO.Directory.Exists(tempPath))
+					Dpath= path; 
+					Dpath = Dpath+"\\DataClasses";
+					if(!System.IO.Directory.Exists(Dpath))
 					{
-						System.IO.Directory.CreateDirectory(tempPath);
+						System.IO.Directory.CreateDirectory(Dpath);
 					}                 
 					Ipath =path+"\\Interface";
 					if(!System.IO.Directory.Exists(Ipath))
@@ -124,11 +124,11 @@ namespace DotNetCodeGenerator
                 {
                     path = txtpath.Text;
                     drTables = GetTablesFromList();
-                    tempPath = path;
-                    tempPath = tempPath + "\\DataClasses";
-                    if (!System.IO.Directory.Exists(tempPath))
+                    Dpath = path;
+                    Dpath = Dpath + "\\DataClasses";
+                    if (!System.IO.Directory.Exists(Dpath))
                     {
-                        System.IO.Directory.CreateDirectory(tempPath);
+                        System.IO.Directory.CreateDirectory(Dpath);
                     }
                     Ipath = path + "\\Interface";
                     if (!System.IO.Directory.Exists(Ipath))
