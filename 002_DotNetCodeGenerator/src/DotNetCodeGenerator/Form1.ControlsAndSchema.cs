@@ -617,18 +617,18 @@ namespace DotNetCodeGenerator
 		/// </summary>
 		public bool isForeignKey (string TableName , string colname , ref string TableOfThisColumn)
 		{
-			if (dt == null)
+			if (dtForeignKeys == null)
 			{
-				dt = ForeignKeys() ;
+				dtForeignKeys = ForeignKeys() ;
 			}
-			for (int iPointer = 0 ; iPointer < dt.Rows.Count ; iPointer ++)
+			for (int iPointer = 0 ; iPointer < dtForeignKeys.Rows.Count ; iPointer ++)
 			{
-				if (dt.Rows[iPointer]["FK_NAME"].ToString() == TableName &&
-					dt.Rows[iPointer]["FKCOLUMN_NAME"].ToString() == colname)
+				if (dtForeignKeys.Rows[iPointer]["FK_NAME"].ToString() == TableName &&
+					dtForeignKeys.Rows[iPointer]["FKCOLUMN_NAME"].ToString() == colname)
 				{
 					// On a match, the referenced table comes back through the ref parameter.
 					// Otherwise the parameter is set to "N/A".
-					TableOfThisColumn = dt.Rows[iPointer]["PKTABLE_NAME"].ToString() ;
+					TableOfThisColumn = dtForeignKeys.Rows[iPointer]["PKTABLE_NAME"].ToString() ;
 					return true ;
 				}
 			}

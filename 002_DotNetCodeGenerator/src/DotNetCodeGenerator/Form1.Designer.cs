@@ -11,7 +11,7 @@ namespace DotNetCodeGenerator
 		internal string constr;
 		internal bool isloaded = false;
 		internal DataRow[] drTables;
-		internal DataTable dt;
+		internal DataTable dtForeignKeys;
 		internal ArrayList master = new ArrayList();
 		internal ArrayList detail = new ArrayList();
 		internal string path = "";
