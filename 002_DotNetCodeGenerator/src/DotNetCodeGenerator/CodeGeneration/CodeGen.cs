@@ -176,7 +176,7 @@ namespace DotNetCodeGenerator.CodeGeneration
             {
                 // Copies each column onto the new instance by its property name. Columns whose
                 // names are not valid identifiers break the generated code.
-                _Statment += string.Format("\t\t\t{0}.{1} = {1};\r\n", this.GetPascalName(this._tableName), col.Name);
+                _Statment += string.Format("\t\t\t{0}.{1} = {1};\r\n", this.GetFieldName(this._tableName), col.Name);
             }
             string _clone = string.Format(
 @"
@@ -187,7 +187,7 @@ namespace DotNetCodeGenerator.CodeGeneration
 
             return {1};
         }}
-", this._tableName, this.GetPascalName(this._tableName), _Statment);
+", this._tableName, this.GetFieldName(this._tableName), _Statment);
             return _clone;
         }
 
@@ -502,7 +502,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
                 _paramName = col.Name;
                 // The value passed to each parameter is the generated private field (underscore
                 // plus a lower-cased first letter), not the public property.
-                _type = this.GetPascalName(_paramName);
+                _type = this.GetFieldName(_paramName);
 
                 // Only the auto-increment column gets an InputOutput parameter that is returned
                 // through the ref argument. Every other column becomes a plain input parameter at
@@ -539,7 +539,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             foreach (ColumnInfo col in _columns)
             {
                 _paramName = col.Name;
-                _type = this.GetPascalName(_paramName);
+                _type = this.GetFieldName(_paramName);
                 _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _type);
                 ParamsCount++;
             }
@@ -559,7 +559,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
                 foreach (ColumnInfo col in _pKeys)
                 {
                     _paramName = col.Name;
-                    _type = this.GetPascalName(_paramName);
+                    _type = this.GetFieldName(_paramName);
                     _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _type);
                     ParamsCount++;
                 }
@@ -720,7 +720,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 "" + "\r\n" +
 "" + "\r\n" +
 "" + "\r\n" +
-"", this._tableName, GetPascalName(this._tableName));
+"", this._tableName, GetFieldName(this._tableName));
 
             _select += string.Format(
 @"
@@ -772,7 +772,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
                 throw exp;
             }}
         }}
-", this._tableName, GetPascalName(this._tableName), star);
+", this._tableName, GetFieldName(this._tableName), star);
 
             return _select;
         }
@@ -812,7 +812,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 				throw exp;
 			}}
 		}}
-", this._tableName, GetPascalName(this._tableName), _selectColumns);
+", this._tableName, GetFieldName(this._tableName), _selectColumns);
 
             // The key-based CreateInstance overload needs at least one key for its parameter list
             // and filter. Its tail trimming would also fail on an empty string.
@@ -876,7 +876,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             string _methodic = string.Format(
 
                     "\r\n        /// <summary>\r\n        /// Create instance of {0} based on the key(s) of the table\r\n        /// </summary>        \r\n        /// <seealso cref=\"CreateInstance(DataRow)\"/>\r\n        /// <returns>{0} object</returns>\r\n\t\tpublic static {0} CreateInstance({1})\r\n\t\t{{\r\n\t\t\ttry\r\n\t\t\t{{\r\n\t\t\t\t{0} {2}\t\t= null;\r\n\r\n                {3}\r\n\t\t\t\tDataTable _table = Select(_filter);\r\n\t\t\t\tif(_table.Rows.Count != 0)\r\n\t\t\t\t{{\r\n\t\t\t\t\t{2} = CreateInstance(_table.Rows[0]);\r\n\t\t\t\t}}\r\n\r\n\t\t\t\treturn {2};\r\n\t\t\t\t\r\n\t\t\t}}\r\n\t\t\tcatch(Exception exp)\r\n\t\t\t{{\r\n\t\t\t\tthrow exp;\r\n\t\t\t}}\r\n\t\t}}\r\n"
-                    , this._tableName, _parameters, this.GetPascalName(_tableName), _filters);
+                    , this._tableName, _parameters, this.GetFieldName(_tableName), _filters);
 
             return _methodic;
         }
@@ -941,42 +941,42 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 
         private string GetConvertStatement(string TableName, string Type, string ColumnName)
         {
-            string _pascalTableName = GetPascalName(TableName);
+            string _tableFieldName = GetFieldName(TableName);
 
             switch (Type)
             {
                 case "int":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToInt32({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToInt32({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "float":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToSingle({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToSingle({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "double":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToDouble({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToDouble({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "short":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToInt16({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToInt16({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "byte":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToByte({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToByte({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "long":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToInt64({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToInt64({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "byte[]":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = ((byte[]){0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = ((byte[]){0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "string":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = {0}Row[c{1}].ToString();\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = {0}Row[c{1}].ToString();\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "DateTime":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToDateTime({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToDateTime({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "decimal":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToDecimal({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToDecimal({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 case "bool":
-                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToBoolean({0}Row[c{1}]);\r\n", TableName, ColumnName, _pascalTableName, ColumnName);
+                    return string.Format("\t\t\t\tif(!{0}Row.IsNull(c{1}))\r\n\t\t\t\t\t{2}.{1} = Convert.ToBoolean({0}Row[c{1}]);\r\n", TableName, ColumnName, _tableFieldName, ColumnName);
 
                 default:
                     return "";
@@ -1027,7 +1027,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
         private string GetDataMemberName(string ColumnName, string Type)
         {
             string memberName =
-            "\n\t\t" + "private " + Type + " " + GetPascalName(ColumnName) + ";";
+            "\n\t\t" + "private " + Type + " " + GetFieldName(ColumnName) + ";";
             return memberName;
         }
 
@@ -1045,7 +1045,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             get {{ return {2};}}  
         }}
         ",
-ColumnName, Type, GetPascalName(ColumnName));
+ColumnName, Type, GetFieldName(ColumnName));
 
             return properityName;
         }
@@ -1110,15 +1110,15 @@ ColumnName, Type, GetPascalName(ColumnName));
         /// only the first character, e.g. "CustomerID" becomes "_customerID". An empty name throws
         /// on Name[0].
         /// </summary>
-        private string GetPascalName(string Name)
+        private string GetFieldName(string Name)
         {
-            string pascal = "_" + Name[0].ToString().ToLower();
+            string field = "_" + Name[0].ToString().ToLower();
             if (Name.Length > 1)
             {
-                pascal += Name.Substring(1);
+                field += Name.Substring(1);
             }
 
-            return pascal;
+            return field;
         }
 
         private string GetSaveMemberStat(string ColumnName, string ControlName, string ControlType)
@@ -1136,22 +1136,22 @@ ColumnName, Type, GetPascalName(ColumnName));
                 _saveMemberStat = string.Format(
 
 "{0}.{1} = {2}.SelectedValue != null ? {3} : {4};",
-this.GetPascalName(_tableName), ColumnName, ControlName, this.GetConvertTo(dataType, ControlName + ".SelectedValue"), this.GetConvertTo(dataType, "0"));
+this.GetFieldName(_tableName), ColumnName, ControlName, this.GetConvertTo(dataType, ControlName + ".SelectedValue"), this.GetConvertTo(dataType, "0"));
             }
             else if (ControlType.ToUpper().Contains("DATETIME"))
             {
                 _saveMemberStat = string.Format("{0}.{1} = {2}.Value;",
-    this.GetPascalName(_tableName), ColumnName, ControlName);
+    this.GetFieldName(_tableName), ColumnName, ControlName);
             }
             else if (!dataType.ToUpper().Contains("STRING"))
             {
                 _saveMemberStat = string.Format("{0}.{1} = {2};",
-this.GetPascalName(_tableName), ColumnName, this.GetConvertTo(dataType, ControlName + ".Text"));
+this.GetFieldName(_tableName), ColumnName, this.GetConvertTo(dataType, ControlName + ".Text"));
             }
             else
             {
                 _saveMemberStat = string.Format("{0}.{1} = {2}.Text;",
-    this.GetPascalName(_tableName), ColumnName, ControlName);
+    this.GetFieldName(_tableName), ColumnName, ControlName);
             }
 
             return _saveMemberStat;
@@ -1170,10 +1170,10 @@ this.GetPascalName(_tableName), ColumnName, this.GetConvertTo(dataType, ControlN
                 // when no item matches.
                 if (!dataType.ToUpper().Contains("STRING"))
                     _readMemberStat = string.Format("{0}.SelectedValue = {1}.{2}.ToString();",
-                        ControlName, GetPascalName(_tableName), ColumnName);
+                        ControlName, GetFieldName(_tableName), ColumnName);
                 else
                     _readMemberStat = string.Format("{0}.SelectedValue = {0}.Items.FindByValue({1}.{2}).Value;",
-                        ControlName, GetPascalName(_tableName), ColumnName);
+                        ControlName, GetFieldName(_tableName), ColumnName);
             }
             else if (ControlType.ToUpper().Contains("DATETIME"))
             {
@@ -1181,22 +1181,22 @@ this.GetPascalName(_tableName), ColumnName, this.GetConvertTo(dataType, ControlN
                 // DateTime.MinValue when that text is null.
                 _readMemberStat = string.Format(
 "{0}.SelectedValue = ({1}.{2} != null && {1}.{2}.ToString() != null) ? DateTime.Parse({1}.{2}.ToString()) : DateTime.MinValue;",
-ControlName, GetPascalName(_tableName), ColumnName);
+ControlName, GetFieldName(_tableName), ColumnName);
             }
             else if (ControlType.ToUpper().Contains("BYTE[]"))
             {
                 _readMemberStat = string.Format("{0}.Value = {1}.{2};",
-ControlName, GetPascalName(_tableName), ColumnName);
+ControlName, GetFieldName(_tableName), ColumnName);
             }
             else if (!dataType.ToUpper().Contains("STRING"))
             {
                 _readMemberStat = string.Format("{0}.Text = {1}.{2}.ToString();",
-    ControlName, GetPascalName(_tableName), ColumnName);
+    ControlName, GetFieldName(_tableName), ColumnName);
             }
             else
             {
                 _readMemberStat = string.Format("{0}.Text = {1}.{2};",
-    ControlName, GetPascalName(_tableName), ColumnName);
+    ControlName, GetFieldName(_tableName), ColumnName);
             }
 
 
@@ -2564,7 +2564,7 @@ using {7};
     }}
 
  ",
-GetPascalName(_tableName), this._tableName, ControlsBind, ReadMembers, SaveMembers, EnableMembers, ClearMembers, DALNameSpace);
+GetFieldName(_tableName), this._tableName, ControlsBind, ReadMembers, SaveMembers, EnableMembers, ClearMembers, DALNameSpace);
 
                 return bolCode;
             }
