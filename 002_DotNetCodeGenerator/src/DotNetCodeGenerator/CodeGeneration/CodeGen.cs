@@ -389,7 +389,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 
             int ParamsCount = 0;
 
-            string _save = string.Format(
+            string _update = string.Format(
 @"
         /// <summary>
         /// Update a {0}
@@ -419,7 +419,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 		}}      
 ", this._tableName, this._spPrefix);
 
-            _save += string.Format(
+            _update += string.Format(
 @"
         private IDbDataParameter[] GetUpdateParams()
         {{
@@ -431,7 +431,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 ", GetUpdateParamsString(out ParamsCount), ParamsCount);
 
 
-            return _save;
+            return _update;
         }
 
         private string GetDeleteMethods()
@@ -444,7 +444,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             }
 
             int ParamsCount = 0;
-            string _save = string.Format(
+            string _delete = string.Format(
 @"
 		/// <summary>
 		/// Delete a {0}
@@ -476,7 +476,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
         ", this._tableName, this._spPrefix);
 
 
-            _save += string.Format(
+            _delete += string.Format(
 @"
         private IDbDataParameter[] GetDeleteParams()
         {{
@@ -487,13 +487,13 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
         }} 
 ", GetDeleteParamsString(out ParamsCount), ParamsCount);
 
-            return _save;
+            return _delete;
         }
 
         private string GetInsertParamsString(out int ParamsCount)
         {
             string _paramName = "";
-            object _type = null;
+            string _fieldName = null;
             ParamsCount = 0;
 
             string _sqlParams = "";
@@ -502,7 +502,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
                 _paramName = col.Name;
                 // The value passed to each parameter is the generated private field (underscore
                 // plus a lower-cased first letter), not the public property.
-                _type = this.GetFieldName(_paramName);
+                _fieldName = this.GetFieldName(_paramName);
 
                 // Only the auto-increment column gets an InputOutput parameter that is returned
                 // through the ref argument. Every other column becomes a plain input parameter at
@@ -513,11 +513,11 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 @"
             AutoNumberParam = _dal.GetDBParameter(""@p{0}"", {1});
 			AutoNumberParam.Direction = ParameterDirection.InputOutput;
-", _paramName, _type);
+", _paramName, _fieldName);
                     _sqlParams += string.Format("\n\t\t\t_sqlParams[{0}] = AutoNumberParam;", ParamsCount);
                 }
                 else
-                    _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _type);
+                    _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _fieldName);
 
                 // ParamsCount is written back through the out argument and sizes the generated
                 // IDbDataParameter array. It must advance once per emitted element, so three
@@ -532,15 +532,15 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
         private string GetUpdateParamsString(out int ParamsCount)
         {
             string _paramName = "";
-            object _type = null;
+            string _fieldName = null;
             ParamsCount = 0;
 
             string _sqlParams = "";
             foreach (ColumnInfo col in _columns)
             {
                 _paramName = col.Name;
-                _type = this.GetFieldName(_paramName);
-                _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _type);
+                _fieldName = this.GetFieldName(_paramName);
+                _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _fieldName);
                 ParamsCount++;
             }
 
@@ -551,7 +551,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
         private string GetDeleteParamsString(out int ParamsCount)
         {
             string _paramName = "";
-            object _type = null;
+            string _fieldName = null;
             string _sqlParams = "";
             ParamsCount = 0;
             if (_pKeys != null)
@@ -559,8 +559,8 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
                 foreach (ColumnInfo col in _pKeys)
                 {
                     _paramName = col.Name;
-                    _type = this.GetFieldName(_paramName);
-                    _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _type);
+                    _fieldName = this.GetFieldName(_paramName);
+                    _sqlParams += "\n\t\t\t" + string.Format("_sqlParams[{0}] = _dal.GetDBParameter(\"@p{1}\", {2});", ParamsCount, _paramName, _fieldName);
                     ParamsCount++;
                 }
             }
@@ -573,11 +573,11 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             // COUNT uses the first primary-key column when one exists; otherwise it falls back to
             // the quoted "*", giving COUNT(*). The value is inserted as code into the generated
             // string.Format, so it must be either an identifier or a quoted string.
-            string star = "\"*\"";
+            string countColumn = "\"*\"";
             // The value "c" + name refers to the static column-name field that GetColumnsName
             // emits, e.g. column Id becomes cId.
             if (_pKeys.Length > 0)
-                star = "c" + _pKeys[0].Name;
+                countColumn = "c" + _pKeys[0].Name;
 
             string _select = string.Format(
 
@@ -772,7 +772,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
                 throw exp;
             }}
         }}
-", this._tableName, GetFieldName(this._tableName), star);
+", this._tableName, GetFieldName(this._tableName), countColumn);
 
             return _select;
         }
