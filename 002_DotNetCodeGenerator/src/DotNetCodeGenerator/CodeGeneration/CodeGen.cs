@@ -144,10 +144,8 @@ namespace DotNetCodeGenerator.CodeGeneration
         /// </summary>
         private string GenStaticMethods()
         {
-            string _staticMethods = GetSelectMethods() + "\n\n" +
+            return GetSelectMethods() + "\n\n" +
                                     GetCreateObjectMethods();
-
-            return _staticMethods;
         }
 
         private string GenInstanceMethods()
@@ -178,7 +176,7 @@ namespace DotNetCodeGenerator.CodeGeneration
                 // names are not valid identifiers break the generated code.
                 _Statment += string.Format("\t\t\t{0}.{1} = {1};\r\n", this.GetFieldName(this._tableName), col.Name);
             }
-            string _clone = string.Format(
+            return string.Format(
 @"
         public object Clone()
         {{
@@ -188,7 +186,6 @@ namespace DotNetCodeGenerator.CodeGeneration
             return {1};
         }}
 ", this._tableName, this.GetFieldName(this._tableName), _Statment);
-            return _clone;
         }
 
         private string GetSaveMethods()
@@ -851,13 +848,11 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             _parameters = _parameters.Remove(_parameters.Length - 3, 3);
             _tParams = _tParams.Remove(_tParams.Length - 3, 3);
 
-            string _select =
+            return
                 string.Format(
 
                     " \r\n        /// <summary>\r\n        /// Select from {0}s table one {0} with passed {1}.\r\n        /// </summary>\r\n{2}        /// <returns>DataTable contains selected {0} data.</returns>        \r\n        public static DataTable Get{0}({3})\r\n        {{\r\n            return Select(\"{4}\" , {5});\r\n        }}\r\n        ",
                     _tableName, _parameters, _comments, _tParams, _where, _parameters);
-
-            return _select;
         }
 
         private string GetCreateInstanceMethod()
@@ -873,12 +868,10 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             //remove tail
             _parameters = _parameters.Remove(_parameters.Length - 3, 3);
 
-            string _methodic = string.Format(
+            return string.Format(
 
                     "\r\n        /// <summary>\r\n        /// Create instance of {0} based on the key(s) of the table\r\n        /// </summary>        \r\n        /// <seealso cref=\"CreateInstance(DataRow)\"/>\r\n        /// <returns>{0} object</returns>\r\n\t\tpublic static {0} CreateInstance({1})\r\n\t\t{{\r\n\t\t\ttry\r\n\t\t\t{{\r\n\t\t\t\t{0} {2}\t\t= null;\r\n\r\n                {3}\r\n\t\t\t\tDataTable _table = Select(_filter);\r\n\t\t\t\tif(_table.Rows.Count != 0)\r\n\t\t\t\t{{\r\n\t\t\t\t\t{2} = CreateInstance(_table.Rows[0]);\r\n\t\t\t\t}}\r\n\r\n\t\t\t\treturn {2};\r\n\t\t\t\t\r\n\t\t\t}}\r\n\t\t\tcatch(Exception exp)\r\n\t\t\t{{\r\n\t\t\t\tthrow exp;\r\n\t\t\t}}\r\n\t\t}}\r\n"
                     , this._tableName, _parameters, this.GetFieldName(_tableName), _filters);
-
-            return _methodic;
         }
 
         /// <summary>
@@ -1026,14 +1019,13 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 
         private string GetDataMemberName(string ColumnName, string Type)
         {
-            string memberName =
+            return
             "\n\t\t" + "private " + Type + " " + GetFieldName(ColumnName) + ";";
-            return memberName;
         }
 
         private string GetProperityName(string ColumnName, string Type)
         {
-            string properityName = string.Format(
+            return string.Format(
 
 @"
         /// <summary>
@@ -1046,8 +1038,6 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
         }}
         ",
 ColumnName, Type, GetFieldName(ColumnName));
-
-            return properityName;
         }
 
         private string GetAllColumnsProperity()
@@ -1073,7 +1063,7 @@ ColumnName, Type, GetFieldName(ColumnName));
 
             _columns += "\n";
 
-            string _columnsProperity = string.Format(
+            return string.Format(
 
 @"
         /// <summary>
@@ -1101,8 +1091,6 @@ ColumnName, Type, GetFieldName(ColumnName));
             }}  
         }}
         ", _columns);
-
-            return _columnsProperity;
         }
 
         /// <summary>
@@ -1228,11 +1216,7 @@ ControlName, GetFieldName(_tableName), ColumnName);
 
         private string GetControlEnableStat(string ControlName, string ControlType)
         {
-            string _clearMemberStat = "";
-
-            _clearMemberStat = string.Format("{0}.Enabled = Enable;", ControlName);
-
-            return _clearMemberStat;
+            return string.Format("{0}.Enabled = Enable;", ControlName);
         }
 
         /// <summary>
@@ -1475,7 +1459,7 @@ ControlName, GetFieldName(_tableName), ColumnName);
         {
             try
             {
-                string bolCode = string.Format(
+                return string.Format(
 
 @"
 using System;
@@ -1552,8 +1536,6 @@ GenProperties(),
 GenStaticMethods(),
 GenInstanceMethods(),
 GetCloneMethod());
-
-                return bolCode;
             }
             catch (Exception exp)
             {
@@ -1566,7 +1548,7 @@ GetCloneMethod());
         {
             try
             {
-                string dalCode =
+                return
 
 @"
 
@@ -1947,7 +1929,6 @@ namespace BelleTix
 }
 
 ";
-                return dalCode;
             }
             catch (Exception exp)
             {
@@ -1960,7 +1941,7 @@ namespace BelleTix
         {
             try
             {
-                string Code =
+                return
 
 @"
 
@@ -2229,9 +2210,6 @@ namespace BelleTix
 }
 
 ";
-
-
-                return Code;
             }
             catch (Exception exp)
             {
@@ -2244,7 +2222,7 @@ namespace BelleTix
         {
             try
             {
-                string Code =
+                return
 
 @"
 
@@ -2483,9 +2461,6 @@ namespace BelleTix
 
 }
 ";
-
-
-                return Code;
             }
             catch (Exception exp)
             {
@@ -2498,7 +2473,7 @@ namespace BelleTix
         {
             try
             {
-                string bolCode = string.Format(
+                return string.Format(
 
 @"using System;
 using System.Web.UI;
@@ -2565,8 +2540,6 @@ using {7};
 
  ",
 GetFieldName(_tableName), this._tableName, ControlsBind, ReadMembers, SaveMembers, EnableMembers, ClearMembers, DALNameSpace);
-
-                return bolCode;
             }
             catch (Exception exp)
             {
@@ -2583,7 +2556,7 @@ GetFieldName(_tableName), this._tableName, ControlsBind, ReadMembers, SaveMember
 
             try
             {
-                string bolCode = string.Format(
+                return string.Format(
 
 @"using System;
 using System.Web.UI;
@@ -2602,8 +2575,6 @@ using System.Web.UI;
     }}
 
  ", PageName);
-
-                return bolCode;
             }
             catch (Exception exp)
             {
