@@ -67,10 +67,10 @@ namespace DotNetCodeGenerator.CodeGeneration
             string SaveSPName = string.Format("{0}{1}_save", SPPrefix, TableName.Trim());
 
             string UpdateCloumnNames = "";
-            string DataBTName = "";
-            string DataBTValueNames = "";
-            string DataBTParamNames = "";
-            string WhereClause = "";
+            string ColumnNames = "";
+            string ValueNames = "";
+            string ParamDeclarations = "";
+            string KeyParamDeclarations = "";
 
             foreach (ColumnInfo Column in Columns)
             {
@@ -79,27 +79,27 @@ namespace DotNetCodeGenerator.CodeGeneration
                 if (Column.OriginalSQLType == "timestamp")
                     continue;
 
-                DataBTParamNames += string.Format("\t@p{0} {1}", Column.Name, Column.OriginalSQLType);
+                ParamDeclarations += string.Format("\t@p{0} {1}", Column.Name, Column.OriginalSQLType);
                 // A length suffix is added only for sizes 1 to 8000, so a column reporting size 0
                 // or more than 8000 gets a bare type name. The delete procedure's parameters get it
                 // too.
                 string Length = Column.Size != 0 && Column.Size <= 8000 ? "(" + Column.Size + ")" : "";
-                DataBTParamNames += Length;
+                ParamDeclarations += Length;
                 if (Column.Name == AutoNumberColumn.Name)
                 {
-                    DataBTParamNames += " OUTPUT";
+                    ParamDeclarations += " OUTPUT";
                 }
-                DataBTParamNames += ",\r\n";
+                ParamDeclarations += ",\r\n";
 
 
-                DataBTName += "[" + Column.Name + "],\r\n";
+                ColumnNames += "[" + Column.Name + "],\r\n";
 
                 // The auto-number column is inserted from @NewID, the value produced by
                 // pro_GetNextID, rather than from its own parameter.
                 if (Column.Name != AutoNumberColumn.Name)
-                    DataBTValueNames += "@p" + Column.Name + ",\r\n";
+                    ValueNames += "@p" + Column.Name + ",\r\n";
                 else
-                    DataBTValueNames += "@NewID,\r\n";
+                    ValueNames += "@NewID,\r\n";
                 bool Skip = false;
                 foreach (ColumnInfo Key in Keys)
                 {
@@ -111,30 +111,30 @@ namespace DotNetCodeGenerator.CodeGeneration
                 else if (Keys.Length == Columns.Length)
                 {
                     UpdateCloumnNames += "[" + Column.Name + "] = @p" + Column.Name + ",\r\n";
-                    WhereClause += string.Format("\t@p{0} {1}{2},\r\n", Column.Name, Column.OriginalSQLType, Length);
+                    KeyParamDeclarations += string.Format("\t@p{0} {1}{2},\r\n", Column.Name, Column.OriginalSQLType, Length);
                 }
                 else
-                    WhereClause += string.Format("\t@p{0} {1}{2},\r\n", Column.Name, Column.OriginalSQLType, Length);
+                    KeyParamDeclarations += string.Format("\t@p{0} {1}{2},\r\n", Column.Name, Column.OriginalSQLType, Length);
 
             }
             // With no keys, the first column is used as the row selector; an empty column list
             // would throw here.
             if (Keys.Length == 0)
-                WhereClause += string.Format("\t@p{0} {1}{2},\r\n", Columns[0].Name, Columns[0].OriginalSQLType,
+                KeyParamDeclarations += string.Format("\t@p{0} {1}{2},\r\n", Columns[0].Name, Columns[0].OriginalSQLType,
                     Columns[0].Size != 0 && Columns[0].Size <= 8000 ? "(" + Columns[0].Size + ")" : "");
 
             // TrimEnd strips any trailing mix of ',', '\r' and '\n', which removes the last
             // separator left by the loops.
             UpdateCloumnNames = UpdateCloumnNames.TrimEnd(",\r\n".ToCharArray());
-            DataBTName = DataBTName.TrimEnd(",\r\n".ToCharArray());
-            DataBTValueNames = DataBTValueNames.TrimEnd(",\r\n".ToCharArray());
-            DataBTParamNames = DataBTParamNames.TrimEnd(",\r\n".ToCharArray());
-            WhereClause = WhereClause.TrimEnd(",\r\n".ToCharArray());
+            ColumnNames = ColumnNames.TrimEnd(",\r\n".ToCharArray());
+            ValueNames = ValueNames.TrimEnd(",\r\n".ToCharArray());
+            ParamDeclarations = ParamDeclarations.TrimEnd(",\r\n".ToCharArray());
+            KeyParamDeclarations = KeyParamDeclarations.TrimEnd(",\r\n".ToCharArray());
 
 
 
 
-            string ParameterNames = "";
+            string KeyCondition = "";
 
             string PramKey = "*";
 
@@ -153,16 +153,16 @@ namespace DotNetCodeGenerator.CodeGeneration
             {
                 foreach (ColumnInfo Column in Keys)
                 {
-                    ParameterNames += string.Format("{0} = @p{0} AND\r\n", Column.Name);
+                    KeyCondition += string.Format("{0} = @p{0} AND\r\n", Column.Name);
                 }
                 // TrimEnd removes any trailing 'A', 'N', 'D', '\r' or '\n' characters, not the
                 // exact word "AND". A key name ending in one of those letters loses those letters
                 // as well.
-                ParameterNames = ParameterNames.TrimEnd("AND\r\n".ToCharArray());
+                KeyCondition = KeyCondition.TrimEnd("AND\r\n".ToCharArray());
             }
             else
             {
-                ParameterNames += string.Format("{0} =  @p{0}\r\n", Columns[0].Name);
+                KeyCondition += string.Format("{0} =  @p{0}\r\n", Columns[0].Name);
 
 
             }
@@ -276,11 +276,11 @@ namespace DotNetCodeGenerator.CodeGeneration
                 "\r\n";
             // All four templates get the same argument list, so placeholder numbers mean the same
             // thing in each; a template simply ignores the arguments it does not use.
-            InsertSQL = string.Format(InsertSQL, InsertSPName, DataBTParamNames, PramKey, TableName, ParameterNames.Replace("\n", "\n\t\t\t\t\t"),
-                TableName, UpdateCloumnNames.Replace("\n", "\n\t\t\t\t\t"), ParameterNames.Replace("\n", "\n\t\t\t\t\t"), gethNewKey, TableName, DataBTName.Replace("\n", "\n\t\t\t"), DataBTValueNames.Replace("\n", "\n\t\t\t"), SetAutoNumber);
+            InsertSQL = string.Format(InsertSQL, InsertSPName, ParamDeclarations, PramKey, TableName, KeyCondition.Replace("\n", "\n\t\t\t\t\t"),
+                TableName, UpdateCloumnNames.Replace("\n", "\n\t\t\t\t\t"), KeyCondition.Replace("\n", "\n\t\t\t\t\t"), gethNewKey, TableName, ColumnNames.Replace("\n", "\n\t\t\t"), ValueNames.Replace("\n", "\n\t\t\t"), SetAutoNumber);
 
             // Updat stored procedure text
-            string UpdateParams = DataBTParamNames;
+            string UpdateParams = ParamDeclarations;
             // The update procedure takes the insert parameters without OUTPUT, because it never
             // generates a key.
             while (UpdateParams.Contains("OUTPUT"))
@@ -309,9 +309,9 @@ namespace DotNetCodeGenerator.CodeGeneration
                 "\r\n";
 
 
-            UpdateSql = string.Format(UpdateSql, UpdateSPName, UpdateParams, PramKey, TableName, ParameterNames.Replace("\n", "\n\t\t\t\t\t"),
-                TableName, UpdateCloumnNames.Replace("\n", "\n\t\t\t\t\t"), ParameterNames.Replace("\n", "\n\t\t\t\t\t"), gethNewKey, TableName, DataBTName.Replace("\n", "\n\t\t\t")
-                , DataBTValueNames.Replace("\n", "\n\t\t\t"), SetAutoNumber);
+            UpdateSql = string.Format(UpdateSql, UpdateSPName, UpdateParams, PramKey, TableName, KeyCondition.Replace("\n", "\n\t\t\t\t\t"),
+                TableName, UpdateCloumnNames.Replace("\n", "\n\t\t\t\t\t"), KeyCondition.Replace("\n", "\n\t\t\t\t\t"), gethNewKey, TableName, ColumnNames.Replace("\n", "\n\t\t\t")
+                , ValueNames.Replace("\n", "\n\t\t\t"), SetAutoNumber);
 
             // Delete stored procedure text
             if (Keys.Length != 0)
@@ -324,7 +324,7 @@ namespace DotNetCodeGenerator.CodeGeneration
                     "AS\r\n" +
                     "\tDELETE FROM [{2}]\r\n" +
                     "\tWHERE   {3}";
-                DeleteSql = string.Format(DeleteSql, DeleteSPName, WhereClause, TableName, ParameterNames.Replace("\n", "\n\t\t\t"));
+                DeleteSql = string.Format(DeleteSql, DeleteSPName, KeyParamDeclarations, TableName, KeyCondition.Replace("\n", "\n\t\t\t"));
             }
             else
             {
@@ -336,7 +336,7 @@ namespace DotNetCodeGenerator.CodeGeneration
                     "AS\r\n" +
                     "\tDELETE FROM [{2}]\r\n" +
                     "\tWHERE   {3}";
-                DeleteSql = string.Format(DeleteSql, DeleteSPName, WhereClause, TableName, ParameterNames.Replace("\n", "\n\t\t\t"));
+                DeleteSql = string.Format(DeleteSql, DeleteSPName, KeyParamDeclarations, TableName, KeyCondition.Replace("\n", "\n\t\t\t"));
 
             }
 
@@ -387,9 +387,9 @@ namespace DotNetCodeGenerator.CodeGeneration
                 "\tCommit\r\n" +
                 "\tReturn 0\r\n" +
                 "\r\n";
-            SaveSql = string.Format(SaveSql, SaveSPName, DataBTParamNames, PramKey, TableName, ParameterNames.Replace("\n", "\n\t\t\t\t\t"),
-                 TableName, UpdateCloumnNames.Replace("\n", "\n\t\t\t\t\t"), ParameterNames.Replace("\n", "\n\t\t\t\t\t"), gethNewKey, TableName, DataBTName.Replace("\n", "\n\t\t\t")
-                 , DataBTValueNames.Replace("\n", "\n\t\t\t"), SetAutoNumber);
+            SaveSql = string.Format(SaveSql, SaveSPName, ParamDeclarations, PramKey, TableName, KeyCondition.Replace("\n", "\n\t\t\t\t\t"),
+                 TableName, UpdateCloumnNames.Replace("\n", "\n\t\t\t\t\t"), KeyCondition.Replace("\n", "\n\t\t\t\t\t"), gethNewKey, TableName, ColumnNames.Replace("\n", "\n\t\t\t")
+                 , ValueNames.Replace("\n", "\n\t\t\t"), SetAutoNumber);
 
 
             try
