@@ -127,16 +127,16 @@ namespace DotNetCodeGenerator.CodeGeneration
 
         private string GetColumnsName()
         {
-            string _columns = "";
+            string _columnFields = "";
             foreach (ColumnInfo col in this._columns)
             {
                 // Each column becomes a static field named "c" plus the column name, holding the
                 // column name itself. The generated filters, CreateInstance and Star all refer to
                 // these fields.
-                _columns += string.Format("\t\tpublic static readonly string c{0} = \"{0}\";\r\n", col.Name);
+                _columnFields += string.Format("\t\tpublic static readonly string c{0} = \"{0}\";\r\n", col.Name);
             }
 
-            return _columns;
+            return _columnFields;
         }
 
         /// <summary>
@@ -1042,26 +1042,26 @@ ColumnName, Type, GetFieldName(ColumnName));
 
         private string GetAllColumnsProperity()
         {
-            string _columns = "";
+            string _appends = "";
             for (int i = 0; i < this._columns.Length; i++)
             {
                 // The first and middle columns get a comma appended and the last does not. With
                 // columns A, B and C, Star yields "A,B,C"; a single column is the last one.
                 if (i == 0 && this._columns.Length > 1)
                 {
-                    _columns += "\n\t\t\t\t_columns.Append(c" + this._columns[i].Name + " + \",\");";
+                    _appends += "\n\t\t\t\t_columns.Append(c" + this._columns[i].Name + " + \",\");";
                 }
                 else if (i == this._columns.Length - 1)
                 {
-                    _columns += "\n\t\t\t\t_columns.Append(c" + this._columns[i].Name + " );";
+                    _appends += "\n\t\t\t\t_columns.Append(c" + this._columns[i].Name + " );";
                 }
                 else
                 {
-                    _columns += "\n\t\t\t\t_columns.Append(c" + this._columns[i].Name + " + \",\");";
+                    _appends += "\n\t\t\t\t_columns.Append(c" + this._columns[i].Name + " + \",\");";
                 }
             }
 
-            _columns += "\n";
+            _appends += "\n";
 
             return string.Format(
 
@@ -1090,7 +1090,7 @@ ColumnName, Type, GetFieldName(ColumnName));
                 return Star.Split(',');
             }}  
         }}
-        ", _columns);
+        ", _appends);
         }
 
         /// <summary>
