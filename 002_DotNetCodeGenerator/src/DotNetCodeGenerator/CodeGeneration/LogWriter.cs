@@ -39,15 +39,15 @@ namespace DotNetCodeGenerator.CodeGeneration
                         Directory.CreateDirectory(dir);
                     }
                 }
-                using (FileStream f = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
+                using (FileStream stream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write))
                 {
-                    StreamWriter m = new StreamWriter(f);
+                    StreamWriter writer = new StreamWriter(stream);
                     // OpenOrCreate starts at offset 0, so seeking to the end makes each entry
                     // append instead of overwriting earlier ones.
-                    m.BaseStream.Seek(0, SeekOrigin.End);
-                    m.Write("======" + DateTime.Now.ToShortDateString() + "======\n" + text + "\r\n");
-                    m.Flush();
-                    m.Close();
+                    writer.BaseStream.Seek(0, SeekOrigin.End);
+                    writer.Write("======" + DateTime.Now.ToShortDateString() + "======\n" + text + "\r\n");
+                    writer.Flush();
+                    writer.Close();
                 }
             }
             catch { }

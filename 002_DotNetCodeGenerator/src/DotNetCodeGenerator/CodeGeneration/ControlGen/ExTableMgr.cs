@@ -47,8 +47,8 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
         {            
             if (control.ControlTableName == null || _htExTables[control.ControlTableName] == null)
                 return control;
-            ExControl tmp = ((ExTable)_htExTables[control.ControlTableName]).GetExControl(control.ControlColumnName);
-            if (tmp != null) return tmp;
+            ExControl stored = ((ExTable)_htExTables[control.ControlTableName]).GetExControl(control.ControlColumnName);
+            if (stored != null) return stored;
             return control;
         }
         
