@@ -415,9 +415,7 @@ namespace DotNetCodeGenerator.CodeGeneration
 
                 // Existing procedures with the same names are dropped first, so the CREATE
                 // statements below do not fail on an existing name.
-                string RemovedStatement = ClearOldProcedure(TableName,SPPrefix);
-
-                Statements = RemovedStatement.Split(';');
+                Statements = ClearOldProcedure(TableName,SPPrefix).Split(';');
                 foreach (string stmt in Statements)
                 {
                     if (stmt.Trim() != "")
@@ -525,7 +523,7 @@ namespace DotNetCodeGenerator.CodeGeneration
         /// </summary>
         public static string ClearOldProcedure(string TableName , string SPPrefix)
         {
-            string ResultSql =
+            return
             string.Format("\r\n" +
                 "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[{1}{0}_insert]') and OBJECTPROPERTY(id, N'IsProcedure') = 1)\r\n" +
                 "Drop  PROCEDURE dbo.[{1}{0}_insert];\r\n" +
@@ -539,7 +537,6 @@ namespace DotNetCodeGenerator.CodeGeneration
                 "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[{1}{0}_save]') and OBJECTPROPERTY(id, N'IsProcedure') = 1)\r\n" +
                 "Drop  PROCEDURE dbo.[{1}{0}_save];\r\n" +
                 "\r\n", TableName , SPPrefix);
-            return ResultSql;
         }
         
     }

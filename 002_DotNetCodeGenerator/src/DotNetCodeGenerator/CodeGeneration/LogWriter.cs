@@ -15,13 +15,11 @@ namespace DotNetCodeGenerator.CodeGeneration
 
         public static void WriteException(Exception ex)
         {
-            string Filepath = LogFilePath;
-            string Content =
+            WriteLog(
                 string.Format("Exception : \"{0}\" , \n in \"{1}\" , \n Stack Trace \"{2}\"",
                             ex.Message,
                             ex.Source,
-                            ex.StackTrace);
-            WriteLog(Content);
+                            ex.StackTrace));
         }
 
         public static void WriteLog(string text)

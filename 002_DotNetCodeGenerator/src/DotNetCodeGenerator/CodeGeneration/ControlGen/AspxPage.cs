@@ -123,9 +123,8 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
 			// The sort is not stable, so controls with equal ControlPageIndex may come out in any
 			// order.
 			AList.Sort(new CExUserControlSort());
-		 ExUserControl[] controlsList =
+			return
                 (ExUserControl[]) AList.ToArray(typeof (ExUserControl));
-            return controlsList;
         }
 
 		/// <summary>
@@ -136,10 +135,9 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
 		public string GetPageMarkup()
 		{
 
-            ExUserControl[] controlsList = GetExUserControlsList();
             string Registers = "";
             string Content = "";
-            foreach (ExUserControl control in controlsList)
+            foreach (ExUserControl control in GetExUserControlsList())
             {
                 Registers +=
                 string.Format("\n<%@ Register Src=\"{0}\" TagName=\"{1}\" TagPrefix=\"{2}\" %>",

@@ -43,9 +43,7 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
 
         public string GetUserControlMarkup(string PageName, string ControlName)
         {
-            ASPNETMarkupGen cg = new ASPNETMarkupGen(GetExUserControl(PageName, ControlName));
-
-            return cg.GetUserControlMarkup();
+            return new ASPNETMarkupGen(GetExUserControl(PageName, ControlName)).GetUserControlMarkup();
         }
         //-------------------------
 

@@ -58,9 +58,8 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
             if (! _htExTables.Contains(TableName))
                 return new ExControl[0];
   
-            ExControl[] controlsList =
+            return
                 ((ExTable) _htExTables[TableName]).GetExControlsSelectedList();
-            return  controlsList;
         }
 
 		public void SetTableControlsIndex(String TableName, string[,] ControlsIndex)
@@ -94,10 +93,8 @@ namespace DotNetCodeGenerator.CodeGeneration.ControlGen
             if (! _htExTables.Contains(TableName))
                 return "";
 
-            ASPNETMarkupGen cg =
-                new ASPNETMarkupGen((ExTable)_htExTables[TableName]);
-
-            return cg.GetExTableMarkup();
+            return
+                new ASPNETMarkupGen((ExTable)_htExTables[TableName]).GetExTableMarkup();
         }
     }
 }
