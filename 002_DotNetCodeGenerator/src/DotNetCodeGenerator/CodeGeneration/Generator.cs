@@ -5,16 +5,15 @@ using DotNetCodeGenerator.Database;
 using DotNetCodeGenerator.Database.Info;
 namespace DotNetCodeGenerator.CodeGeneration
 {
-    /// <summary>
-    /// Summary description for Generator.
-    /// </summary>
-    /// 
     public enum ProcedureType
     {
         Update,
         Insert,
         Delete
     }
+    /// <summary>
+    /// Summary description for Generator.
+    /// </summary>
     public class SPGenerator
     {
 
