@@ -192,7 +192,7 @@ namespace DotNetCodeGenerator.CodeGeneration
         {
             int ParamsCount = 0;
 
-            string _sqlParams = "";
+            string _executeCall = "";
             string _autoNumberMember = "";
             string _assignAutoNumber = "";
 
@@ -205,12 +205,12 @@ namespace DotNetCodeGenerator.CodeGeneration
                 // The generated Save passes _autoNumberParam by ref so GetSaveParams can hand back
                 // the InputOutput parameter. After the call, its Value holds the database-assigned
                 // number.
-                _sqlParams = "\r\n\t\t\t\tIDbDataParameter _autoNumberParam = null;\t\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, _spName, GetSaveParams(ref _autoNumberParam));";
+                _executeCall = "\r\n\t\t\t\tIDbDataParameter _autoNumberParam = null;\t\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, _spName, GetSaveParams(ref _autoNumberParam));";
                 _assignAutoNumber =
 string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (({1})_autoNumberParam.Value);", _autoIncKey.Name, _autoIncKey.NetDataType);
             }
             else
-                _sqlParams = "\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, _spName, GetSaveParams());";
+                _executeCall = "\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, _spName, GetSaveParams());";
 
             string _save = "";
 
@@ -248,7 +248,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 				throw exp;
 			}}
 		}}
-", this._tableName, _sqlParams, _assignAutoNumber, this._spPrefix);
+", this._tableName, _executeCall, _assignAutoNumber, this._spPrefix);
 
             _save += string.Format(
 @"
@@ -268,20 +268,20 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
         {
             int ParamsCount = 0;
 
-            string _sqlParams = "";
+            string _executeCall = "";
             string _autoNumberMember = "";
             string _assignAutoNumber = "";
 
             if (_autoIncKey.Name != "")
             {
                 _autoNumberMember = "ref IDbDataParameter AutoNumberParam";
-                _sqlParams = string.Format(
+                _executeCall = string.Format(
 "\r\n\t\t\t\tIDbDataParameter _autoNumberParam = null;\t\r\n                _dal.SP_ExecuteNonQuery(MainTransaction, \"{0}{1}_insert\", GetInsertParams(ref _autoNumberParam));",
                                     this._spPrefix, this._tableName);
                 _assignAutoNumber = string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (({1})_autoNumberParam.Value);", _autoIncKey.Name, _autoIncKey.NetDataType);
             }
             else
-                _sqlParams = string.Format("\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, \"{0}{1}_insert\", GetInsertParams());", this._spPrefix, this._tableName);
+                _executeCall = string.Format("\r\n\t\t\t\t_dal.SP_ExecuteNonQuery(MainTransaction, \"{0}{1}_insert\", GetInsertParams());", this._spPrefix, this._tableName);
 
             string _filter = "Filter _filter = new Filter();";
             foreach (ColumnInfo col in _pKeys)
@@ -360,7 +360,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
 				throw exp;
 			}}
 		}}
-", this._tableName, _sqlParams, _assignAutoNumber, this._spPrefix);
+", this._tableName, _executeCall, _assignAutoNumber, this._spPrefix);
 
             _save += string.Format(
 @"
