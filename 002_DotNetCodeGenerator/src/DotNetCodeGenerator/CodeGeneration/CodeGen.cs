@@ -292,7 +292,7 @@ string.Format("\r\n                //Assign AutoNumber Column\r\n\t\t\t\t{0} = (
             _filter.AND();
 ", _tableName, col.Name);
 
-            // Strips the trailing "\r\n            _filter.AND();\r\n" that the loop appends after
+            // Strips the trailing "_filter.AND();" line that the loop appends after
             // the last key, so the generated filter never ends in a dangling AND. With no primary
             // keys nothing was appended, so this cuts 16 characters off the "Filter _filter = new
             // Filter();" text itself; the result is only emitted when _pKeys.Length > 0.
