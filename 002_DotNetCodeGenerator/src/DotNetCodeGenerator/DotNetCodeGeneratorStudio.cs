@@ -241,15 +241,15 @@ namespace DotNetCodeGenerator
             }
 
             // reinsert items from table fields sequence
-            ArrayList Lst = new ArrayList(this.lvTableColumns.Items);
-            foreach (ListViewItem LST in Lst)
+            ArrayList columnItems = new ArrayList(this.lvTableColumns.Items);
+            foreach (ListViewItem columnItem in columnItems)
             {
-                ExControl tcp = this._project.ExTableGen.GetExControl(TvDBExplorer.SelectedNode.Text, LST.Text);
+                ExControl tcp = this._project.ExTableGen.GetExControl(TvDBExplorer.SelectedNode.Text, columnItem.Text);
                 if (tcp != null)
                 {
-                    _bindObjGrid = (LST == Lst[Lst.Count - 1] ? true : false);
-                    this.lvTableColumns.Items.Remove(LST);
-                    this.lvTableColumns.Items.Insert(tcp.ControlIndex, LST);
+                    _bindObjGrid = (columnItem == columnItems[columnItems.Count - 1] ? true : false);
+                    this.lvTableColumns.Items.Remove(columnItem);
+                    this.lvTableColumns.Items.Insert(tcp.ControlIndex, columnItem);
                     lvTableColumns.Items[tcp.ControlIndex].Checked = tcp.ControlSelected;
                 }
             }
@@ -257,12 +257,12 @@ namespace DotNetCodeGenerator
 
         private void buildTreeView()
         {
-            Thread t = null;
+            Thread progressThread = null;
 
             try
             {
-                t = new Thread(new ThreadStart(LoadProgress.ShowForm));
-                t.Start();
+                progressThread = new Thread(new ThreadStart(LoadProgress.ShowForm));
+                progressThread.Start();
                 Application.DoEvents();
             }
             catch
@@ -324,13 +324,13 @@ namespace DotNetCodeGenerator
             else
             {
                 // The Loading window, which stays on top, is closed before the message shows.
-                t.Abort();
+                progressThread.Abort();
                 MessageBox.Show(this, "Error in the connection Parameters, retry.");
             }
 
             try
             {
-                t.Abort();
+                progressThread.Abort();
             }
             catch
             {
@@ -889,8 +889,8 @@ namespace DotNetCodeGenerator
 		{
 			bool result = false;
 			SaveCurrent();// call the function to save current load control or page
-			BinaryFormatter f = new BinaryFormatter();
-			FileStream s = null;
+			BinaryFormatter formatter = new BinaryFormatter();
+			FileStream stream = null;
 			string fileName = "";
 			try
 			{
@@ -912,9 +912,9 @@ namespace DotNetCodeGenerator
 					fileName = _project.FileName;
 				}
 
-				s = File.Open(fileName, FileMode.Create);
+				stream = File.Open(fileName, FileMode.Create);
 				_project.FileName = fileName;
-				f.Serialize(s, this._project);
+				formatter.Serialize(stream, this._project);
 				_preferences.RecentProjects.Add(fileName);
 				MessageBox.Show("Save successful.", "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				result = true;
@@ -931,9 +931,9 @@ namespace DotNetCodeGenerator
 			}
 			finally
 			{
-				if (s != null)
+				if (stream != null)
 				{
-					s.Close();
+					stream.Close();
 				}
 				this.Cursor = Cursors.Default;
 			}
@@ -1411,9 +1411,9 @@ namespace DotNetCodeGenerator
 			foreach (ColumnInfo info in cols)
 			{
 				isConIdentRowPK = false;
-				foreach (ConstraintInfo info1 in constraints)
+				foreach (ConstraintInfo constraint in constraints)
 				{
-					if (info1.Name.StartsWith("FK") && (info1.Columns[0] == info.Name))
+					if (constraint.Name.StartsWith("FK") && (constraint.Columns[0] == info.Name))
 					{
 						isConIdentRowPK = true;
 					}
@@ -1450,14 +1450,14 @@ namespace DotNetCodeGenerator
 		private void SaveCurrTableControlsIndex()
 		{
 
-			string[,] temp = new string[3, lvTableColumns.Items.Count];
+			string[,] controlsIndex = new string[3, lvTableColumns.Items.Count];
 			for (int i = 0; i < lvTableColumns.Items.Count; i++)
 			{
-				temp[0, i] = lvTableColumns.Items[i].Text;
-				temp[1, i] = lvTableColumns.Items[i].Index.ToString();
-				temp[2, i] = lvTableColumns.Items[i].Checked.ToString();
+				controlsIndex[0, i] = lvTableColumns.Items[i].Text;
+				controlsIndex[1, i] = lvTableColumns.Items[i].Index.ToString();
+				controlsIndex[2, i] = lvTableColumns.Items[i].Checked.ToString();
 			}
-			this._project.ExTableGen.SetTableControlsIndex(_currentSelectedTable, temp);
+			this._project.ExTableGen.SetTableControlsIndex(_currentSelectedTable, controlsIndex);
 		}
 
 		private object GetDynamicClassObject(string ClassName)
@@ -1547,8 +1547,8 @@ namespace DotNetCodeGenerator
 
 		private void ShowLoadForm()
 		{
-			LoadProgress x = new LoadProgress();
-			x.ShowDialog();
+			LoadProgress loadProgress = new LoadProgress();
+			loadProgress.ShowDialog();
 		}
 
 		#region Code Generation
@@ -1568,7 +1568,7 @@ namespace DotNetCodeGenerator
 				return;
 			}
 
-			string _name = "";
+			string _result = "";
 			string _savePath = "";
 
 			//Save Current Table Selected Cretria
@@ -1607,11 +1607,11 @@ namespace DotNetCodeGenerator
 				_savePath += _frmSaveOptions.SolutionName + "\\";
 			}
 
-			_name = StartGeneration(SaveResource, _savePath, _frmSaveOptions);
+			_result = StartGeneration(SaveResource, _savePath, _frmSaveOptions);
 
-			if (_name != "")
+			if (_result != "")
 			{
-				MessageBox.Show(_name, "Saving Result", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				MessageBox.Show(_result, "Saving Result", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 
             new System.Threading.Thread(new ThreadStart(SendErrorReport.SendReport)).Start();
@@ -1719,10 +1719,10 @@ namespace DotNetCodeGenerator
 				name = node.Text;
 				generator.TableName = name;
 
-				ExTable pdt = this._project.ExTableGen.GetTableProp(name);
-				if (pdt.UseAutoIncrementColumn)
+				ExTable tableProp = this._project.ExTableGen.GetTableProp(name);
+				if (tableProp.UseAutoIncrementColumn)
 				{
-					generator.AutoIncColumn = pdt.AutoIncrementColumn;
+					generator.AutoIncColumn = tableProp.AutoIncrementColumn;
 				}
 				else
 				{
@@ -1792,7 +1792,7 @@ namespace DotNetCodeGenerator
 				tcMultiview.TabPages.Remove(page);
 			}
 
-			int TabedLect = 0;
+			int insertIndex = 0;
 
 			foreach (TabsViews tv in Tabs)
 			{
@@ -1801,19 +1801,19 @@ namespace DotNetCodeGenerator
 					case TabsViews.None:
 						continue;
 					case TabsViews.Database:
-						tcMultiview.TabPages.Insert(TabedLect, (TabPage)_viewsTabs["tabDatabase"]);
+						tcMultiview.TabPages.Insert(insertIndex, (TabPage)_viewsTabs["tabDatabase"]);
 						continue;
 					case TabsViews.TableColumns:
-						tcMultiview.TabPages.Insert(TabedLect, (TabPage)_viewsTabs["tabTableColumns"]);
+						tcMultiview.TabPages.Insert(insertIndex, (TabPage)_viewsTabs["tabTableColumns"]);
 						continue;
 					case TabsViews.Tables:
-						tcMultiview.TabPages.Insert(TabedLect, (TabPage)_viewsTabs["tabTableProperties"]);
+						tcMultiview.TabPages.Insert(insertIndex, (TabPage)_viewsTabs["tabTableProperties"]);
 						continue;
 					case TabsViews.UserControlProp:
-						tcMultiview.TabPages.Insert(TabedLect, (TabPage)_viewsTabs["tabUserControlProperity"]);
+						tcMultiview.TabPages.Insert(insertIndex, (TabPage)_viewsTabs["tabUserControlProperity"]);
 						continue;
 					case TabsViews.ASPXPageProp:
-						tcMultiview.TabPages.Insert(TabedLect, (TabPage)_viewsTabs["tabAspxProperties"]);
+						tcMultiview.TabPages.Insert(insertIndex, (TabPage)_viewsTabs["tabAspxProperties"]);
 						continue;
 					default:
 						continue;
@@ -1986,8 +1986,8 @@ namespace DotNetCodeGenerator
 
 		private void toolStripMenuItemFeedBack_Click(object sender, EventArgs e)
 		{
-			FeedBack x = new FeedBack();
-			x.ShowDialog();
+			FeedBack feedBack = new FeedBack();
+			feedBack.ShowDialog();
 		}
 
 		private void cSSTemplateToolStripMenuItem_Click(object sender, EventArgs e)
