@@ -28,14 +28,14 @@ namespace DotNetCodeGenerator.RuntimeMgr
 			XmlDocument		xmlDoc = new XmlDocument();
 			xmlDoc.Load(xmlReader);
 			xmlReader.Close();
-			string	xPath1 = "//ControlsDefaults/Type[@From='" + DBType.DBType + "']";
-			string	xPath2 = "//ControlsDefaults/Lable";
-			string	xPath3 = "//ControlsDefaults/lookup_control";
+			string	typeXPath = "//ControlsDefaults/Type[@From='" + DBType.DBType + "']";
+			string	labelXPath = "//ControlsDefaults/Lable";
+			string	lookupXPath = "//ControlsDefaults/lookup_control";
 			if(xmlDoc !=null && DBType !=null)
 			{
 				// Only the first Type node matching the DB type is used. If none matches,
 				// ControlType and ControlPrefix keep their earlier values.
-				XmlNodeList xnl = xmlDoc.SelectNodes(xPath1);
+				XmlNodeList xnl = xmlDoc.SelectNodes(typeXPath);
 				if(xnl != null)
 				{
 					if(xnl.Count > 0)
@@ -46,7 +46,7 @@ namespace DotNetCodeGenerator.RuntimeMgr
 				}
 				// Label and lookup settings are read from the first node of each section, whatever
 				// the DB type.
-				xnl = xmlDoc.SelectNodes(xPath2);
+				xnl = xmlDoc.SelectNodes(labelXPath);
 				if(xnl != null)
 				{
 					if(xnl.Count > 0)
@@ -61,7 +61,7 @@ namespace DotNetCodeGenerator.RuntimeMgr
 					}
 				}
 
-				xnl = xmlDoc.SelectNodes(xPath3);
+				xnl = xmlDoc.SelectNodes(lookupXPath);
 				if(xnl != null)
 				{
 					if(xnl.Count > 0)
