@@ -18,17 +18,17 @@ namespace DotNetCodeGenerator
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// t replaces the placeholder text set by InitializeComponent, so the assignment must stay
+		/// text replaces the placeholder text set by InitializeComponent, so the assignment must stay
 		/// after that call.
 		/// </summary>
-		public Form2(string t)
+		public Form2(string text)
 		{
 			//
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
 
-			this.richTextBox1.Text = t;
+			this.richTextBox1.Text = text;
 		}
 
 		/// <summary>
