@@ -1323,8 +1323,7 @@ namespace DotNetCodeGenerator
 
 		public string GetSmartNameDetection(string Name)
 		{
-			string PtrUpCase = "[A-Z]";
-			Regex re = new Regex(PtrUpCase);
+			Regex re = new Regex("[A-Z]");
 
 			if (Name.Contains("_"))
 			{
@@ -1462,8 +1461,7 @@ namespace DotNetCodeGenerator
 
 		private object GetDynamicClassObject(string ClassName)
 		{
-			DynamicClassMgr dcmgr = new DynamicClassMgr();
-			object result = dcmgr.LoadSchema(ClassName);
+			object result = new DynamicClassMgr().LoadSchema(ClassName);
 
 			if (result != null)
 			{
@@ -1505,8 +1503,7 @@ namespace DotNetCodeGenerator
 
 		protected ColumnInfo GetTableColumnInfo(string ColumnName)
 		{
-			ColumnInfo infoResult = this._project.DBDriver.Extractor.GetColumnInfo(_currentSelectedTable, ColumnName);
-			return infoResult;
+			return this._project.DBDriver.Extractor.GetColumnInfo(_currentSelectedTable, ColumnName);
 		}
 
 		protected int GetTableColumnMaxLength(string ColumnName)
@@ -1582,9 +1579,8 @@ namespace DotNetCodeGenerator
 			{
 				return;
 			}
-            DialogResult _dlgRes = dlgSaveASPX.ShowDialog();
 
-			if (_dlgRes == DialogResult.Cancel)
+			if (dlgSaveASPX.ShowDialog() == DialogResult.Cancel)
 			{
 				return;
 			}
