@@ -567,15 +567,15 @@ namespace DotNetCodeGenerator
 				{
 					if (e.X < tn.Bounds.X)
 					{
-						if (this.tvProjectExplorer.SelectedNode.SelectedImageIndex == 1)
+						if (this.tvProjectExplorer.SelectedNode.SelectedImageIndex == (int)ImgList.UnChecked)
 						{
-							this.tvProjectExplorer.SelectedNode.SelectedImageIndex = 0;
-							this.tvProjectExplorer.SelectedNode.ImageIndex = 0;
+							this.tvProjectExplorer.SelectedNode.SelectedImageIndex = (int)ImgList.Checked;
+							this.tvProjectExplorer.SelectedNode.ImageIndex = (int)ImgList.Checked;
 						}
-						else if (this.tvProjectExplorer.SelectedNode.SelectedImageIndex == 0)
+						else if (this.tvProjectExplorer.SelectedNode.SelectedImageIndex == (int)ImgList.Checked)
 						{
-							this.tvProjectExplorer.SelectedNode.SelectedImageIndex = 1;
-							this.tvProjectExplorer.SelectedNode.ImageIndex = 1;
+							this.tvProjectExplorer.SelectedNode.SelectedImageIndex = (int)ImgList.UnChecked;
+							this.tvProjectExplorer.SelectedNode.ImageIndex = (int)ImgList.UnChecked;
 						}
 					}
 				}
@@ -700,7 +700,7 @@ namespace DotNetCodeGenerator
 				{
 					newNode = (TreeNode)((TreeNode)e.Data.GetData("System.Windows.Forms.TreeNode")).Clone();
 					newNode.Tag = ProjExplorerNodes.Page_UserControl;
-					newNode.ImageIndex = newNode.SelectedImageIndex = 1;
+					newNode.ImageIndex = newNode.SelectedImageIndex = (int)ImgList.UnChecked;
 					destinationNode.Nodes.Add(newNode);
 				}
 
@@ -732,7 +732,7 @@ namespace DotNetCodeGenerator
 				tn.Text = "Default.aspx";
 			}
 
-			tn.ImageIndex = tn.SelectedImageIndex = 1;
+			tn.ImageIndex = tn.SelectedImageIndex = (int)ImgList.UnChecked;
 			tvProjectExplorer.SelectedNode.Nodes.Add(tn);
 
 			tvProjectExplorer.SelectedNode.ExpandAll();
@@ -1636,7 +1636,7 @@ namespace DotNetCodeGenerator
 					{
 						foreach (TreeNode pageNode in tvProjectExplorer.Nodes[0].Nodes[1].Nodes)
 						{
-							if (pageNode.ImageIndex != 1)
+							if (pageNode.ImageIndex != (int)ImgList.UnChecked)
 							{
 								found++;
 								_markup = _project.AspxPageMgr.GetAspxPageMarkup(pageNode.Text);
@@ -1649,7 +1649,7 @@ namespace DotNetCodeGenerator
 								File.WriteAllText(_savePath + "GUI" + "\\" + _fileName, _markup);
 								foreach (TreeNode ucNode in pageNode.Nodes)
 								{
-									if (ucNode.ImageIndex != 1)
+									if (ucNode.ImageIndex != (int)ImgList.UnChecked)
 									{
 										generator.TableName = ucNode.Text;
 										_markup = _project.AspxPageMgr.GetUserControlMarkup(ucNode.Parent.Text, ucNode.Text);
@@ -1832,7 +1832,7 @@ namespace DotNetCodeGenerator
 			tvProjectExplorer.Nodes.Clear();
 			TreeNode projectNode = new TreeNode(_project.DBName + " Project");
 			projectNode.Tag = ProjExplorerNodes.ProjectNode;
-			projectNode.ImageIndex = projectNode.SelectedImageIndex = 4;
+			projectNode.ImageIndex = projectNode.SelectedImageIndex = (int)ImgList.WebSite;
 
 			ArrayList controlsList = new ArrayList();
 
@@ -1841,7 +1841,7 @@ namespace DotNetCodeGenerator
 				if (_project.ExTableGen.GetTableProp(table).TableSelected)
 				{
 					TreeNode tmpControlNode = new TreeNode();
-					tmpControlNode.SelectedImageIndex = tmpControlNode.ImageIndex = 3;
+					tmpControlNode.SelectedImageIndex = tmpControlNode.ImageIndex = (int)ImgList.UserControl;
 					tmpControlNode.Text = table;
 					tmpControlNode.Name = table;
 					tmpControlNode.Tag = ProjExplorerNodes.UserControl_UserControl;
@@ -1854,7 +1854,7 @@ namespace DotNetCodeGenerator
 				if (_project.ExTableGen.GetTableProp(view).TableSelected)
 				{
 					TreeNode tmpControlNode = new TreeNode();
-					tmpControlNode.SelectedImageIndex = tmpControlNode.ImageIndex = 3;
+					tmpControlNode.SelectedImageIndex = tmpControlNode.ImageIndex = (int)ImgList.UserControl;
 					tmpControlNode.Text = view;
 					tmpControlNode.Name = view;
 					tmpControlNode.Tag = ProjExplorerNodes.UserControl_UserControl;
@@ -1867,12 +1867,12 @@ namespace DotNetCodeGenerator
 
 			TreeNode controlsRoot = new TreeNode("User Controls List", controls);
 			controlsRoot.Tag = ProjExplorerNodes.UserControlRoot;
-			controlsRoot.ImageIndex = controlsRoot.SelectedImageIndex = 3;
+			controlsRoot.ImageIndex = controlsRoot.SelectedImageIndex = (int)ImgList.UserControl;
 			projectNode.Nodes.Add(controlsRoot);
 
 			TreeNode pagesRoot = new TreeNode("Pages");
 			pagesRoot.Tag = ProjExplorerNodes.PageRoot;
-			pagesRoot.ImageIndex = pagesRoot.SelectedImageIndex = 2;
+			pagesRoot.ImageIndex = pagesRoot.SelectedImageIndex = (int)ImgList.Page;
 			projectNode.Nodes.Add(pagesRoot);
 
 			AspxPage[] pages = _project.AspxPageMgr.GetAllPages();
@@ -1882,11 +1882,11 @@ namespace DotNetCodeGenerator
 				pageNode.Tag = ProjExplorerNodes.Page;
 				if (page.PageSelected)
 				{
-					pageNode.SelectedImageIndex = 0;
+					pageNode.SelectedImageIndex = (int)ImgList.Checked;
 				}
 				else
 				{
-					pageNode.SelectedImageIndex = 1;
+					pageNode.SelectedImageIndex = (int)ImgList.UnChecked;
 				}
 				pageNode.ImageIndex = pageNode.SelectedImageIndex;
 
@@ -1899,11 +1899,11 @@ namespace DotNetCodeGenerator
 						ucNode.Tag = ProjExplorerNodes.Page_UserControl;
 						if (uc.ControlSelected)
 						{
-							ucNode.SelectedImageIndex = 0;
+							ucNode.SelectedImageIndex = (int)ImgList.Checked;
 						}
 						else
 						{
-							ucNode.SelectedImageIndex = 1;
+							ucNode.SelectedImageIndex = (int)ImgList.UnChecked;
 						}
 						ucNode.ImageIndex = ucNode.SelectedImageIndex;
 						pageNode.Nodes.Add(ucNode);
