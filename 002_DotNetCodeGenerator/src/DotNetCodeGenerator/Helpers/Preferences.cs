@@ -28,9 +28,9 @@ namespace DotNetCodeGenerator.Helpers
 
         public void Load()
         {
-            // Reads a fixed four slots rather than RecentProjectsCount, so raising that field
-            // alone does not load more entries.
-            for (int i = 0; i < 4; i++)
+            // Reads one slot per recent project that the collection keeps, as many as Save can
+            // have written.
+            for (int i = 0; i < RecentProjectsCount; i++)
             {
                 // A slot that cannot be read is skipped, so one missing or malformed entry does
                 // not stop the remaining slots from loading.
