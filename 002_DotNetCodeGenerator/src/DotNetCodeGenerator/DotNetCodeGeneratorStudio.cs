@@ -857,7 +857,7 @@ namespace DotNetCodeGenerator
 					}
 					break;
 				case "tabGUIExplorer":
-					this.LoadUserControlToListView();
+					this.LoadUserControlToTreeView();
 					break;
 			}
 
@@ -1822,7 +1822,7 @@ namespace DotNetCodeGenerator
 			cmbAutoNumber.Enabled = chkAutoNumber.Checked;
 		}
 
-		private void LoadUserControlToListView()
+		private void LoadUserControlToTreeView()
 		{
 			if (_project.DBDriver == null)
 			{
